@@ -16,8 +16,6 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using jp.co.teldanex.AriesManager.AriesClient.Common;
-using jp.co.teldanex.AriesManager.AriesClient.Console_m.Setting;
 
 namespace jp.co.teldanex.AriesManager.AriesUtil
 {

@@ -1,4 +1,3 @@
-using jp.co.teldanex.fiscannerManager.FMUtil;
 
 using System.Xml.Serialization;
 

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Xml;
 
 using jp.co.teldanex.AriesManager.AriesUtil;
-using jp.co.teldanex.fiscannerManager.Common;
 using jp.co.teldanex.fiscannerManager.Agent;
 
 namespace jp.co.teldanex.fiscannerManager.Agent

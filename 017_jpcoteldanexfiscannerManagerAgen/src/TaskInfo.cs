@@ -1,6 +1,6 @@
 using System;
 
-using OperateTaskFile;
+using static jp.co.teldanex.fiscannerManager.Agent.OperateTaskFile;
 
 namespace jp.co.teldanex.fiscannerManager.Agent
 {

@@ -1,4 +1,3 @@
-using jp.co.teldanex.utils;
 using System;
 
 namespace jp.co.teldanex.fiscannerManager.Agent

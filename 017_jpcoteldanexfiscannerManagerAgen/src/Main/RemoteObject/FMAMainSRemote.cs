@@ -3,10 +3,7 @@ using System.Net;
 using System.Xml.Serialization;
 using System.Runtime.Remoting;
 
-using jp.co.teldanex.fiscannerManager.Agent.Main.CommandService;
-using jp.co.teldanex.fiscannerManager.Agent.FMAUpdtRemTsk;
 using jp.co.teldanex.AriesManager.AriesUtil;
-using jp.co.teldanex.FMAMailTemplate;
 
 
 namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using AriesUtil.Environment;
 namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
 {
     /// <summary>

@@ -1,0 +1,37 @@
+#!/usr/bin/env bash
+# Starts one program of the agent under Mono, laid out as an installed agent would be on Windows:
+# seeds Mono's file registry (MONO_REGISTRY_PATH) with HKLM\SOFTWARE\Pelvitia\CentralAdminAgent,
+# copies the build output (with the shipped data files) into the install folder, makes the common
+# application-data folder, puts the Windows-tool stand-ins of stubs/ on PATH, then runs the program.
+#   ./run.sh Program.exe [arguments]          a console or WinForms program (WinForms: under xvfb-run)
+#   ./run.sh --service FMAService.exe          the service, under mono-service (stops with --stop)
+# AGENT_HOME (default build/agent) holds install/, comapp/ and registry/; settings the programs wrote
+# into comapp/ stay from run to run.
+set -euo pipefail
+root=$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)
+home=${AGENT_HOME:-$root/build/agent}
+mkdir -p "$home"
+home=$(cd "$home" && pwd)
+inst=$home/install/
+comapp=$home/comapp/
+key=$home/registry/LocalMachine/software/pelvitia/centraladminagent
+mkdir -p "$inst" "$comapp" "$key" "$HOME/Desktop"
+cp -a "$root/build/bin/." "$root/data/install/." "$inst"
+cp -an "$root/data/comapp/." "$comapp"
+if [ ! -f "$key/values.xml" ] || ! grep -q "$inst" "$key/values.xml"; then
+  cat > "$key/values.xml" <<XML
+<values>
+<value name="InstallLocation" type="string">$inst</value>
+<value name="ComAppLocation" type="string">$comapp</value>
+</values>
+XML
+fi
+export MONO_REGISTRY_PATH=$home/registry MONO_IOMAP=all SystemDrive=/
+export PATH=$root/stubs/bin:$PATH
+[ "$#" -gt 0 ] || { echo "usage: $0 [--service|--stop] Program.exe [arguments]" >&2; exit 2; }
+cd "$inst"
+case "$1" in
+  --service) shift; exec mono-service -l:"$home/$1.lock" -d:"$inst" -m:CentralAdminAgent "$inst$1" "${@:2}" ;;
+  --stop) shift; kill "$(cat "$home/$1.lock")" ;;
+  *) prog=$1; shift; exec mono --debug "$inst$prog" "$@" ;;
+esac
