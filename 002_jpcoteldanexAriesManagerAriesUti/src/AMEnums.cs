@@ -22,6 +22,17 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         Resume = 4,
         Login = 5,
         Logout = 6,
+        DoJob = 7,
+        ClearFatalError = 8,
+        EventNotify = 9,
+        SendMail = 10,
+        ClearErrorLog = 11,
+        NON_CONNECTION = Unknown,
+        _AGENT_ACTION_NONE = Unknown,
+        SCAN_OFF = PowerOff,
+        Action_Power_Off = PowerOff,
+        LOGIN_ON = Login,
+        Action_Logon = Login,
     }
     public enum AMRemoteAction
     {
@@ -90,6 +101,64 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         /// numbers gives an unnamed value.
         /// </summary>
         NetworkSetupTool = 41, // For NST
+        AGENT = Agent,
+        IMPRINTER = ImprinterFirm,
+        FIRMWARE = Firm,
+        CGA = CGAFirm,
+        TWAIN = TwainDriver,
+        ISIS = IsisDriver,
+        HVRS = Hvrs,
+        SVRS = Svrs,
+        SDKRUNTIME = ScannerControlRuntime,
+        SCANDALL = ScandAllPRO,
+        SCANDALL_LITE = ScandAllPROLite,
+        SCANTOSPS = ScanToSPS,
+        MANUAL = Manual,
+        USERAPP = FiApp,
+        PAPER_STREAM_IP_TWAIN = PaperStreamIP_TWAIN,
+        PAPER_STREAM_IP_ISIS = PaperStreamIP_ISIS,
+        PAPER_STREAM_CAPTURE = PaperStreamCapture,
+        SCAN_SNAP_MANAGER_FI = ScanSnapManagerForFiSeries,
+        BARCODE_2D = Barcode2DForPaperStream,
+        NW_TOOL = NetworkSetupTool,
+        PAPER_STREAM_IP_TWAIN_SETTING = PaperStreamIP_TWAIN_Setting,
+        PAPER_STREAM_IP_ISIS_SETTING = PaperStreamIP_ISIS_Setting,
+        PAPER_STREAM_CAPTURE_SETTING = PaperStreamCapture_Setting,
+        SOP_SETTING = SOPSetting,
+        TWAIN_ENV = TwainDriverSetting,
+        SDAPRO_SETTING = ScandAllProSetting,
+        AGENT_SETTING = AgentSetting,
+        Top = Firm,
+        StartUp = ImprinterFirm,
+        Bootstrap = CGAFirm,
+        Scanner = Hvrs,
+        RTTYPE_SCANNER_FIRMWARE = Firm,
+        RTTYPE_IMPRIMMER_FIRMWARE = ImprinterFirm,
+        RTTYPE_CLEANTOOLAPP_DSP = 42,
+        RTTYPE_APP_VER = 43,
+        RTTYPE_SCANAPP = 44,
+        RTTYPE_CTRL_VER = 45,
+        RTTYPE_IMPACTJUDGEMENT = 46,
+        RTTYPE_CALICHECKER = 47,
+        RTTYPE_BARCODEAPP = 48,
+        RTTYPE_MANAGERTOOLAPP = 49,
+        RTTYPE_IMAGEOPERATION_DSP01 = 50,
+        RTTYPE_PSIP_PLUGIN_XSL_VER = 51,
+        RTTYPE_DOCUMENTCORRECT_DSP = 52,
+        RTTYPE_MANAGERTOOLAPP_DSP = 53,
+        RTTYPE_UPGTOOLAPP = 54,
+        RTTYPE_PSIP = 55,
+        RTTYPE_PSIP_ONEVXD = 56,
+        RTTYPE_PSIP_NET20_HST = 57,
+        RTTYPE_SW_RW = 58,
+        RTTYPE_SW_RO = 59,
+        RTTYPE_MODEL_FUNCTION_LICENCE = 60,
+        RTTYPE_IMAGEOPERATION_DSP00 = 61,
+        RTTYPE_SCANNER_UTILITY = 62,
+        RTTYPE_PSIP_NETAUTO = 63,
+        RTTYPE_PSIP_PLUGIN_VER = 64,
+        RTTYPE_PSIP_NET20 = 65,
+        RTTYPE_PSIP_PLUGIN_XML_VER = 66,
     }
     public enum AMTimeLimitKind
     {
@@ -115,12 +184,15 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
     {
         Network = 0,
         Image = 1,
+        SCANNERTYPE_SCANNER = Image,
+        _IMAGE_SCANNER = Image,
     }
     public enum AMScannerEventKind
     {
         Nothing = 0,
         PeparJam = 1,
         MultiFeed = 2,
+        None = Nothing,
     }
     public enum AMStatisticsType
     {

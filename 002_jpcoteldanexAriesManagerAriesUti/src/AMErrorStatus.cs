@@ -24,5 +24,8 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// イベント発生
 		/// </summary>
 		EventOccurred = 3,
+		ERR_NO = Normal,
+		ERR = ErrorOccurred,
+		_ERR = ErrorOccurred,
 	}
 }

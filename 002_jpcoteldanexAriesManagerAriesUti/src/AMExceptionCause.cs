@@ -88,5 +88,8 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// 内部エラー
 		/// </summary>
 		Internal = 19,
+		BR_ERR_NICERROR = Network,
+		DataImportFailed = InvalidData,
+		UNEXPECTED_FAILURE = Internal,
 	}
 }

@@ -19,5 +19,8 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// 致命的エラー
 		/// </summary>
 		Critical,
+		AGENT = Error,
+		FAIL = Error,
+		NotApplied = Warning,
 	}
 }

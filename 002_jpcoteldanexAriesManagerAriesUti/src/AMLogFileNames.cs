@@ -14,5 +14,6 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// ユーザログ
 		/// </summary>
 		UserLog,
+		_FMAMAIN_LOG_FILE = SystemLog,
 	}
 }

@@ -18,6 +18,10 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// <summary>
 		/// もどしローラ
 		/// </summary>
-		AssistRoller = 2
+		AssistRoller = 2,
+		FEED = FeedRoller,
+		AMAC_FEEDROLLER = FeedRoller,
+		ASSIST = AssistRoller,
+		AMAC_ASSISTROLLER = AssistRoller,
 	}
 }

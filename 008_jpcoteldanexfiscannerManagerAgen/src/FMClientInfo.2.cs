@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Threading;
 using jp.co.teldanex.AriesManager.AriesUtil;
+using FMInventoryWin32 = jp.co.teldanex.fiscannerManager.Agent.FMASTIInfoWin32;
 
 namespace jp.co.teldanex.fiscannerManager.Agent
 {

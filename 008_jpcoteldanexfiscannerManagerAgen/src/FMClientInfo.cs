@@ -166,7 +166,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             REQUEST = -2,
             ERROR = -1,
             ONLINE = 0,
-            OFForBUSY = 1
+            OFForBUSY = 1,
+            READY = ONLINE,
         }
 
         /// <summary>

@@ -32,6 +32,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         public const uint STIERR_NO_MATCH = 0x80070491;      // There is no match with a device identifier.
         public const uint STIERR_DEVICE_NOT_READY = 0x80070021; // A device installed in the system is not ready for use. 
+        // COMException.ErrorCode of a device list with no matching device
+        public const int STI_E_NODEVICE = unchecked((int)STIERR_NO_MATCH);
+        public const int StiDeviceTypeScanner = (int)STI_DEVICE_TYPE.StiDeviceTypeScanner;
 
         /// <summary>
         /// These are bit flags; BOTH is STATUS | DATA, that is 1 | 2 = 3, and DATA gives exclusive
@@ -167,6 +170,18 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         [DllImport("Sti.dll", CharSet = CharSet.Unicode)]
         public static extern int StiCreateInstanceW(IntPtr hinst, uint dwVer, [MarshalAs(UnmanagedType.Interface)]out IStillImage ppSti, IntPtr punkOuter);
+
+        [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+        public static extern IntPtr CreateMutex(IntPtr lpMutexAttributes, bool bInitialOwner, string lpName);
+
+        [DllImport("kernel32.dll", SetLastError = true)]
+        public static extern bool ReleaseMutex(IntPtr hMutex);
+
+        [DllImport("kernel32.dll", SetLastError = true)]
+        public static extern bool CloseHandle(IntPtr hObject);
+
+        [DllImport("kernel32.dll", SetLastError = true)]
+        public static extern IntPtr LocalFree(IntPtr hMem);
         #endregion
 
 

@@ -25,7 +25,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Initializing,
         Scanning,
         Accepted,
-        Active
+        Active,
+        NotReady,
     }
 
     /// <summary>
@@ -253,7 +254,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         EVENT_CONSMSWAP,	// スキャナ切り替え (消耗品情報通知用)
         EVENT_READEND_JOB,	// ジョブ読み取り終了
         EVENT_NOTSUPPORT,	// 未サポートなスキャナを検出した（サーバサイドに未接続時）
-        EVENT_NEW_SCANNER	// 新しいスキャナを検出した場合
+        EVENT_NEW_SCANNER,	// 新しいスキャナを検出した場合
+        None = EVENT_IGNORE,
+        EventEngineSystemMessageUid = EVENT_CONSMINFO,
+        EventEngineReplaceMessageUid = EVENT_CONSMSWAP,
+        EventEngineRemovedUid = EVENT_SCNSWAP,
+        EventEngineNewMngMfpInfoUid = EVENT_NEW_SCANNER,
+        EventEngineDeviceDriverVerMismatchUid = EVENT_NOTSUPPORT,
     }
 
     /// <summary>
@@ -262,7 +269,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
     public enum FMAConvCulMode
     {
         NeutralToERGCul,
-        ERGCulToNeutral
+        ERGCulToNeutral,
+        Parent2Child = NeutralToERGCul,
     }
 
     /// <summary>
@@ -302,6 +310,18 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         CONSM_INK_PRE,			// プリインプリンタ印影位置（表面、前位置）
         CONSM_INK_FRNT,			// プリインプリンタ印影位置（表面）
         CONSM_INK_BACK,			// プリインプリンタ印影位置（裏面）
+        CONSM_NONE = CONSM_UNKNOWN,
+        CONSUM_KIND_C_NONE = CONSM_UNKNOWN,
+        CONSUM_KIND_C_PAD = CONSM_ROLLER_PAD,
+        CONSUM_KIND_C_PICK = CONSM_ROLLER_PCK,
+        CONSUM_KIND_C_BRAKE = CONSM_ROLLER_BRK,
+        CONSUM_KIND_C_SEPARATOR = CONSM_ROLLER_SEP,
+        CONSUM_KIND_C_FEED = CONSM_ROLLER_FED,
+        CONSUM_KIND_C_ASSIST = CONSM_ROLLER_ASS,
+        CONSUM_KIND_C_PRINTER_POS = CONSM_INK_POST,
+        CONSUM_KIND_C_PRINTER_PRE = CONSM_INK_PRE,
+        CONSUM_KIND_C_PRINTER_FRONT = CONSM_INK_FRNT,
+        CONSUM_KIND_C_PRINTER_BACK = CONSM_INK_BACK,
     }
 
     /// <summary>
@@ -600,6 +620,36 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// 内部例外
         /// </summary>
         Internal = 99,
+        AUTHENTICATION_ERROR = 100,
+        MULTIPLE_UPLOAD_SERVER = 101,
+        SERVERERROR = ErrorInServer,
+        SERVERERROR_RETRY = RetryableErrorInServer,
+        SERVERERROR_NO_RETRY = ErrorInServer,
+        SERVER_RETRY_OVER_ERROR = RetryOver_NetworkError,
+        SERVER_LIMIT_OVER = OverRegisteredLimit,
+        SERVER_STATUS_LIMIT_OVER = OverManagedLimit,
+        SERVER_IN_MAINTENANCE = Maintenance,
+        VERSION_MISMATCH = NotSupportedServerVL,
+        LACK_OF_DISK_SPACE = LackOfDiskSpace,
+        FILE_NOTFOUND = DownloadUpdateError,
+        SIGNALINTERRUPT = ExitBySignal,
+        OTHER_EXCEPTION = Internal,
+        BR_ERR_LOGIC = Internal,
+        UNKNOWN_FAILED_ACCESS_MEMORY = Internal,
+        UNEXPECTED_ERROR = Internal,
+        Error_Exception = Internal,
+        SYSTEMERROR_RESOURCE_NOT_FOUND = Internal,
+        DEP_EXECUTE_FILE_NOT_FOUND = ScannerInfoAccessError,
+        DRIVER_FAILED_SEARCH_SCANNER = ScannerInfoAccessError,
+        BR_ERR_SCANNEROFFLINE = ScannerInfoAccessError,
+        FTSC_NOT_AVAILABLE = ErrorNoDriver,
+        BR_ERR_NONSUPPORTEDINSTSTAT_SOP_DLL = ErrorNoDriver,
+        BR_ERR_NONSUPPORTEDINSTSTAT_SOP = SaveSOP_ErrorNoDriver,
+        BR_ERR_UNSUPPORTEDINSTVER_SOP = SaveSOP_UnsupportedSOP,
+        BR_ERR_UNSUPPORTEDFIRMVER = SaveSOP_UnsupportedFirmVL,
+        BR_ERR_NONSUPPORTEDSCANNER_AGENT = SaveSOP_UnsupportedScanner,
+        BR_ERR_NONSUPPORTEDINSTSTAT_SCANALLPRO = SaveSAPEnv_ErrorNoSAP,
+        BR_ERR_UNSUPPORTEDINSTVER_SCANALLPRO = SaveSAPEnv_UnsupportedSAP,
     }
 
     public enum FMAExceptionType
@@ -611,7 +661,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Warning,
         Error,
         Critical,
-        Info
+        Info,
+        SYSTEMERROR = Error,
+        AGENT = Error,
+        OTHER = Error,
+        COMMON = Error,
+        TypeAgentException = Error,
+        ILLEGALBFUNCCALL = Error,
+        PROGRAM_ERROR = Error,
+        Fatal = Critical,
     }
 
     public enum FMAUpdateProductId
@@ -648,7 +706,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         MANUAL,
         USER,
         NW_TOOL,
-        UNKNOWN
+        UNKNOWN,
+        SCANNER = FIRMWARE,
+        SCAN_BASE_SOFTWARE = SCANDALL_ENV,
     }
 
     public enum FMAUpdateState
@@ -663,7 +723,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         UpdateExec_Success = 30,
         UpdateExec_Failed = 31,
         UpdateExec_CannotApply = 32,
-        UpdateNotifyFinished = 40
+        UpdateNotifyFinished = 40,
+        NONE = DownloadNothing,
+        NONFM = DownloadNothing,
     }
     /// <summary>
     /// タスクファイルに設定する送信メール区分（スキャナ情報時を通常送信する場合）
@@ -678,12 +740,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// 0 can be told apart from an intended test mail.
         /// </summary>
         TestScannerInfoMail = 3,   // テストメール用. 値「0」が誤配信された場合の対策
+        TestMail = TestErrorMail,
     }
 
     public enum FMAProtcolType
     { 
         http,       // HTTP
-        https       // HTTPS
+        https,       // HTTPS
+        HTTP = http,
+        HTTPS = https,
     }
 
     /// <summary>

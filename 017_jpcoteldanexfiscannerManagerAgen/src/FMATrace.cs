@@ -16,6 +16,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>トレースログレベル。</summary>
         public enum TraceLogType { Detail, Info, Warning, Error }
 
+        /// <summary>処理開始・終了のトレース文字列。</summary>
+        public const string TRACE_START = "Start";
+        public const string TRACE_END = "End";
+
 
         /// <summary>トレースログファイルオープン状態。</summary>
         private enum FileOpen { open = 1, notopen = 0, error = -1 }

@@ -7,7 +7,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
     using System.Text.RegularExpressions;
     using System.Threading;
     using jp.co.teldanex.AriesManager.AriesUtil;
-    using jp.co.teldanex.util;
 
 
     /// <summary>
@@ -541,6 +540,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             TmpSendErrListXML,
 
 
+            AH30XML = OldUserSettingXML,
+            TempUserSettingXML = TmpUserSettingXML,
+            StartupSettingXML = TmpAgentSettingXML,
+            ExceptErrListXML = TmpSendErrListXML,
+            TmpExceptErrListXML = SendErrListXML,
         }
 
         /// <summary>
@@ -1286,6 +1290,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         /// <param name="source">このメソッドを呼び出したメソッド名 </param>
         /// <param name="e">例外オブジェクト </param>
+        /// <summary>
+        /// 情報レベルでトレースを出力する。
+        /// </summary>
+        protected void WriteTrace(string source, string message)
+        {
+            WriteTrace(source, message, AMTrace.Priotity.Info);
+        }
+
         protected void WriteTraceException(string source, Exception e)
         {
             // As in WriteTrace, a missing trace instance turns this into a no-op.

@@ -643,7 +643,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             SendSOPEvent,
             SendConsumablesAndReplacingInfo,
             SendMailScannerInfo,
-            NotifySupportStatus
+            NotifySupportStatus,
+            ScannerStatus = SendConsumablesAndReplacingInfo,
+            ScannerInfoMail = SendMailScannerInfo,
+            DriverVerMismatch = NotifySupportStatus,
         }
         #endregion      
     }

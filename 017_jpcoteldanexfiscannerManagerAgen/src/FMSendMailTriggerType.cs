@@ -13,5 +13,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// スキャンの都度送信します。
         /// </summary>
         ScanTrigger = 1,
+        Date = DateTrigger,
+        Scans = ScanTrigger,
     }
 }

@@ -25,5 +25,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// other
         /// </summary>
         OtherRetry = -4,
+        MustError = RetryMust,
+        WCFFaultError = OtherRetry,
     }
 }

@@ -22,5 +22,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         UpdateInternalError = -3,
 
+        MustUpdateError = UpdateRetryMust,
     }
 }

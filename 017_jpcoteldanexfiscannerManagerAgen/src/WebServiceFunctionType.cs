@@ -22,6 +22,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// キュー送信
         /// </summary>
-        Queue = 3
+        Queue = 3,
+        NONE = Normal,
     }
 }

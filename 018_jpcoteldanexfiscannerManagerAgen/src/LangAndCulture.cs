@@ -52,7 +52,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             #region サーバのLCIDを取る
             try
             {
-                jp.co.teldanex.fiscannerManager.Agent.FMAClientInfo.FMARegistedServerInfoXml FMARegistedServerInfoXml = new jp.co.teldanex.fiscannerManager.Agent.FMAClientInfo.FMARegistedServerInfoXml();
+                jp.co.teldanex.fiscannerManager.Agent.FMARegistedServerInfoXml FMARegistedServerInfoXml = new jp.co.teldanex.fiscannerManager.Agent.FMARegistedServerInfoXml();
                 // Throws if the stored server OS language is not a recognised culture name,
                 // leaving SvrCultureID at 0x409.
                 System.Globalization.CultureInfo ORSctInfo = new System.Globalization.CultureInfo(FMARegistedServerInfoXml.ServerInfo_OSLanguage);
@@ -70,7 +70,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             #region メールで送るLCIDを持っとく
             try
             {
-                FMAClientInfo.FMAUserSettingXml OUserSettingXml = new FMAClientInfo.FMAUserSettingXml();
+                FMAUserSettingXml OUserSettingXml = new FMAUserSettingXml();
                 this.LCIDforMail = FMACommonLib.ConvertCultureID(FMAConvCulMode.Parent2Child,
                 OUserSettingXml.MailNotification_parentLCID);
             }
