@@ -16,7 +16,7 @@ inst=$home/install/
 comapp=$home/comapp/
 key=$home/registry/LocalMachine/software/pelvitia/centraladminagent
 mkdir -p "$inst" "$comapp" "$key" "$HOME/Desktop"
-cp -a "$root/build/bin/." "$root/data/install/." "$inst"
+cp -a "${BuildRoot:-$root/build/}bin/." "$root/data/install/." "$inst"
 cp -an "$root/data/comapp/." "$comapp"
 if [ ! -f "$key/values.xml" ] || ! grep -q "$inst" "$key/values.xml"; then
   cat > "$key/values.xml" <<XML
@@ -26,7 +26,7 @@ if [ ! -f "$key/values.xml" ] || ! grep -q "$inst" "$key/values.xml"; then
 </values>
 XML
 fi
-export MONO_REGISTRY_PATH=$home/registry MONO_IOMAP=all SystemDrive=/
+export MONO_REGISTRY_PATH=$home/registry MONO_IOMAP=all SystemDrive=/ windir=${inst}windows
 export PATH=$root/stubs/bin:$PATH
 [ "$#" -gt 0 ] || { echo "usage: $0 [--service|--stop] Program.exe [arguments]" >&2; exit 2; }
 cd "$inst"

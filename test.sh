@@ -4,4 +4,4 @@ set -euo pipefail
 cd "$(dirname "${BASH_SOURCE[0]}")"
 dotnet build CentralAdminAgent.sln -nologo -v quiet
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
-MONO_IOMAP=all mono "$runner" build/tests/AgentTests.dll -noshadow "$@"
+AGENT_REPO=$PWD MONO_IOMAP=all mono "$runner" "${BuildRoot:-build/}tests/AgentTests.dll" -noshadow "$@"

@@ -10,8 +10,8 @@ namespace AgentTests
     /// </summary>
     public sealed class AgentHome : IDisposable
     {
-        public static readonly string Root = Path.GetFullPath(Path.Combine(
-            Path.GetDirectoryName(typeof(AgentHome).Assembly.Location), "..", ".."));
+        // test.sh names the repository's root.
+        public static readonly string Root = Environment.GetEnvironmentVariable("AGENT_REPO");
 
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "agenttest-" + Guid.NewGuid().ToString("N"));
         public string Install => Path.Combine(Dir, "install") + "/";

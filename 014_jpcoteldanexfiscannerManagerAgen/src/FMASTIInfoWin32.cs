@@ -307,7 +307,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// Exposes methods that a still image class driver uses to control a specific class device instance.  
         /// </summary>
-        [Guid("641bd880-2dc8-11d0-90ea-00aa0060f86c")]
+        [ComImport, Guid("641bd880-2dc8-11d0-90ea-00aa0060f86c")]
         [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
         public interface IStillImage
         {
@@ -450,7 +450,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// The IStiDevice interface is used to control still image scanning operations.
         /// </summary>
-        [Guid("6CFA5A80-2DC8-11D0-90EA-00AA0060F86C"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+        [ComImport, Guid("6CFA5A80-2DC8-11D0-90EA-00AA0060F86C"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
         public interface IStiDevice
         {
             /// <summary>
