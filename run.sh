@@ -15,7 +15,7 @@ home=$(cd "$home" && pwd)
 inst=$home/install/
 comapp=$home/comapp/
 key=$home/registry/LocalMachine/software/pelvitia/centraladminagent
-mkdir -p "$inst" "$comapp" "$key" "$HOME/Desktop"
+mkdir -p "$inst" "${comapp}logs" "$key" "$HOME/Desktop"
 cp -a "${BuildRoot:-$root/build/}bin/." "$root/data/install/." "$inst"
 cp -an "$root/data/comapp/." "$comapp"
 if [ ! -f "$key/values.xml" ] || ! grep -q "$inst" "$key/values.xml"; then

@@ -18,6 +18,8 @@ namespace AgentTests
         public string ComApp => Path.Combine(Dir, "comapp") + "/";
         public string Home => Path.Combine(Dir, "home");
         public string RegistryValues => Path.Combine(Dir, "registry/LocalMachine/software/pelvitia/centraladminagent/values.xml");
+        /// <summary>Environment variables added to each run (e.g. AGENT_SCANNER).</summary>
+        public readonly System.Collections.Generic.Dictionary<string, string> Env = new System.Collections.Generic.Dictionary<string, string>();
 
         public AgentHome()
         {
@@ -36,6 +38,7 @@ namespace AgentTests
             psi.Arguments = string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\""));
             psi.EnvironmentVariables["AGENT_HOME"] = Dir;
             psi.EnvironmentVariables["HOME"] = Home;
+            foreach (var e in Env) psi.EnvironmentVariables[e.Key] = e.Value;
             using (var p = Process.Start(psi))
             {
                 var err = p.StandardError.ReadToEndAsync();

@@ -33,6 +33,13 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         Action_Power_Off = PowerOff,
         LOGIN_ON = Login,
         Action_Logon = Login,
+        POWER_OFF = PowerOff,
+        OFFLINE = PowerOff,
+        TurnedOff = PowerOff,
+        Exception = PowerOff,
+        ReadyEnable = PowerOn,
+        ForceOnline = Login,
+        LockUnknown = Logout,
     }
     public enum AMRemoteAction
     {
@@ -159,6 +166,9 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         RTTYPE_PSIP_PLUGIN_VER = 64,
         RTTYPE_PSIP_NET20 = 65,
         RTTYPE_PSIP_PLUGIN_XML_VER = 66,
+        FirmUpdate = Firm,
+        UpTool = RTTYPE_UPGTOOLAPP,
+        BootImage = Bootstrap,
     }
     public enum AMTimeLimitKind
     {
@@ -186,6 +196,7 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         Image = 1,
         SCANNERTYPE_SCANNER = Image,
         _IMAGE_SCANNER = Image,
+        MAIN = Image,
     }
     public enum AMScannerEventKind
     {

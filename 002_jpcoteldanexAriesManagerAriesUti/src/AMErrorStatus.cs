@@ -27,5 +27,8 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		ERR_NO = Normal,
 		ERR = ErrorOccurred,
 		_ERR = ErrorOccurred,
+		NORMAL = Normal,
+		FM_ERROR_EVENT = ErrorOccurred,
+		FM_ERROR_CLEAR = ReadEnd,
 	}
 }

@@ -91,5 +91,7 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		BR_ERR_NICERROR = Network,
 		DataImportFailed = InvalidData,
 		UNEXPECTED_FAILURE = Internal,
+		SystemError = Internal,
+		FAILED_CONVERT_SID = Environment,
 	}
 }

@@ -22,5 +22,6 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		AGENT = Error,
 		FAIL = Error,
 		NotApplied = Warning,
+		SYSTEM = Error,
 	}
 }

@@ -6,11 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 using jp.co.teldanex.fiscannerManager.Agent.Properties;
-using jp.co.teldanex.fiscannerManager.Agent.Util;
-using jp.co.teldanex.fiscannerManager.Agent.Main.LogEventInfo;
-using jp.co.teldanex.fiscannerManager.Agent.Setting;
 using jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject;
-using jp.co.teldanex.fiscannerManager.Agent.Main.Remote;
 
 using jp.co.teldanex.AriesManager.AriesUtil;
 

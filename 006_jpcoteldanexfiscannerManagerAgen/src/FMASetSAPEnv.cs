@@ -54,7 +54,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
 
             // 実行ファイル絶対パス
-            string scandAllImpProc = String.Format("\"{0}{1}\"", rootFolder.ToString(), EXEC_SET_SAP_ENV_NAME);
+            string scandAllImpProc = String.Format("{0}{1}", rootFolder.ToString(), EXEC_SET_SAP_ENV_NAME);
 
             // プロセスの実行
             try

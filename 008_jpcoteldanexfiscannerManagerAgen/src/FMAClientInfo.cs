@@ -27,7 +27,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// The numeric values are fixed explicitly; keep them unchanged when adding types.
         /// </summary>
         FTSCINFO = 0,
-        STI = 1
+        STI = 1,
+        FM_DEVICE_SNMP_INVENTORY = 2,
     }
 
     /// <summary>
@@ -41,6 +42,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// UNKNOWN is 99 rather than 2, leaving room for more vendor values below it.
         /// </summary>
         UNKNOWN = 99,
+        FM_VENDOR_FI = PELVITIA,
+        FM_VENDOR_UNKNOWN = UNKNOWN,
     }
     /// <summary>
     /// 接続区分
@@ -54,7 +57,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         UnKnown = 0,
         USB,
         SCSI,
-        Network
+        Network,
+        Null = UnKnown,
+        UsbConnecting = USB,
+        NetworkConnecting = Network,
+        PSIPNetwork = Network,
     }
     /// <summary>
     /// スキャナ状態
@@ -68,7 +75,17 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         UnKnown = -1,
         Ready = 0,
         Offline,
-        Busy
+        Busy,
+        Run = Ready,
+        Stop = Offline,
+        TimeOut = UnKnown,
+    }
+    /// <summary>
+    /// スキャナイベント種別(MIB動作状態の更新契機)
+    /// </summary>
+    public enum FMScannerEventType
+    {
+        DiscoverdScannerLocked = 0,  // ロック中のスキャナを検出
     }
 
     /// <summary>

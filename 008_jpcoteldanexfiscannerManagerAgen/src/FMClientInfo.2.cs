@@ -4610,6 +4610,17 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             Win32.WritePrivateProfileString("ScannerInfo", "OperatingStatus", ((int)type).ToString(), path);
             trace.Info(FUNC, "End.");
         }
+
+        /// <summary>
+        /// 動作状態更新(イベント種別付き)
+        /// </summary>
+        /// <param name="scannerAction">状態</param>
+        /// <param name="eventType">更新契機のイベント種別</param>
+        public void WriteMibInfoOperatingStatus(AMScannerAction scannerAction, FMScannerEventType eventType)
+        {
+            trace.Info("FMClientInfo.WriteMibInfoOperatingStatus", String.Format("eventType={0}", eventType));
+            WriteMibInfoOperatingStatus(scannerAction);
+        }
         /// <summary>
         /// 消耗品状態判定処理
         /// </summary>

@@ -7,19 +7,14 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Management;
 using jp.co.teldanex.AriesManager.AriesUtil;
-using jp.co.teldanex.fiscannerManager.Util;
 using System.Net.NetworkInformation;
 using System.IO;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Collections;
-using jp.co.teldanex.fiscannerManager.ClientInfo;
 using System.Security.Principal;
-using FMOutputScannerEvent;
-using jp.co.teldanex.fiscannerManager.Communicate;
 using System.Runtime.InteropServices;
 using System.Text;
-using jp.co.teldanex.fiscannerManager.Exception;
 
 namespace jp.co.teldanex.fiscannerManager.Agent
 {

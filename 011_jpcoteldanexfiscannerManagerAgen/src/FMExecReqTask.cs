@@ -3,6 +3,7 @@ using System.Threading;
 using System.Collections;
 using System.Globalization;
 using jp.co.teldanex.AriesManager.AriesUtil;
+using ReleaseType = jp.co.teldanex.AriesManager.AriesUtil.AMReleaseType;
 
 namespace jp.co.teldanex.fiscannerManager.Agent
 {

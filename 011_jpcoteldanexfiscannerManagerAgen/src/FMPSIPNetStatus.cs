@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 using jp.co.teldanex.AriesManager.AriesUtil;
-using jp.co.teldanex.fiscannerManager.Network;
 using System.Threading;
 using System.Runtime.InteropServices;
 
@@ -228,7 +227,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         }
 
                         FMScannerConnection connection = FMScannerConnection.Null;
-                        AMScannerStatusInfo scannerStatusInfo = clientInfo.GetScannerStatusForPSIPNet(ref connection);
+                        AMScannerStatusInfo scannerStatusInfo = clientInfo.GetScannerStatusForPSIPNet(out connection);
                         trace.Info(methodName, string.Format("connection={0}", connection));
                         // The status task is sent only for a scanner on a PSIP network connection.
                         // Otherwise the remembered addresses and status are reset, so the next

@@ -1,6 +1,5 @@
 using System;
 using jp.co.teldanex.AriesManager.AriesUtil;
-using jp.co.teldanex.fiscannerManager.AppUtil;
 using jp.co.teldanex.fiscannerManager.Agent.Properties;
 
 namespace jp.co.teldanex.fiscannerManager.Agent

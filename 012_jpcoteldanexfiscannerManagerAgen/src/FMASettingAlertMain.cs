@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using jp.co.teldanex.AriesManager.AriesUtil;
-using jp.co.teldanex.FMAUtil;
 using System.Xml.XPath;
 using System.Threading;
 using System.Security.AccessControl;

@@ -1970,10 +1970,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 catch
                 {
                     // ログ出力要求を行う。
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.TLTYP_INF, "Write XML Retry");
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Write XML Retry");
                     // 失敗したら、少し待っていて、リトライする
                     Thread.Sleep(300);
                     retryCount++;
+                    if (retryCount >= 20)
+                    {
+                        throw;
+                    }
                 }
             }
             return;

@@ -105,4 +105,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Unknown = 9,
     }
 
+    /// <summary>
+    /// The support level that InstallVer_*.dll GetSCASupportLevel reports (as 008 FMInventoryFTSC checks it).
+    /// </summary>
+    internal enum InstallVersionDLLLevel
+    {
+        SVRS = 1,
+        ISIS = 2,
+        PSIP = 3,
+    }
+
 }

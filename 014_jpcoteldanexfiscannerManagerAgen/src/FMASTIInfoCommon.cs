@@ -223,7 +223,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             //STIInfoXmlPhysTypeScannerScsiInt(0: Int,1:SCSI,2:usb)
 
-            if (scannerConnection == 2)
+            if (scannerConnection == (uint)FMASTIInfoWin32.STI_HW_CONFIG.STI_HW_CONFIG_USB)
             {
                 return (uint)ScannerType.USB;
             }

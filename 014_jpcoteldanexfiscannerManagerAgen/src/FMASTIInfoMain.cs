@@ -75,7 +75,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 string strTracePath = string.Format(@"{0}logs\FMASTIInfo.log", FMACommonLib.GetAgentCommonAppLocation());
 
                 //ローテーション単位
-                if (xmlSetting.STIInfoTraceType == FMATraceLogType.Days)
+                if (xmlSetting.STIInfoTraceType == (int)FMTraceType.Days)
                 {
                     //日数単位
                     trace = new AMTrace(strTracePath, iTracePriotity, xmlSetting.STIInfoTraceDays);

@@ -137,19 +137,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
             // Every ID not listed here, including any value added to the enum later, is treated as
             // one that needs a marker update.
             switch (updateProductID) {
-                case FMAUpdateProductId.FMA_UPDATE_INIT:
-                case FMAUpdateProductId.FMA_UPDATE_CENTRAL:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_FMHIP_NETWORK:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_SOP:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_CGA:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_SCANDALL:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_SCANTOSPS:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_ERG:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_MANUAL_AND_TOOLS:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_SERVICE_MANUAL:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_PLUGIN_INFO:
-                case FMAUpdateProductId.FMA_UPDATE_TABLULAR_SCANDALL_CUSTOMIZE:
-                case FMAUpdateProductId.FMA_LAST_UPDATE_PRODUCT:
+                // FMA_UPDATE_INIT and FMA_LAST_UPDATE_PRODUCT name no product, FMA_UPDATE_CENTRAL is the
+                // agent; the FMA_UPDATE_TABLULAR_* products have no FMAUpdateProductId here.
+                case FMAUpdateProductId.UNKNOWN:
+                case FMAUpdateProductId.AGENT:
                     FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CheckUpdateDLL(E) Check False.");
                     return false;
             }
@@ -188,7 +179,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
             string expandPath = this.setUpPath;
             // Only the central product can be redirected to a user-configured install folder.
             // Every other ID expands under setUpPath.
-            if (updateProductID == FMAUpdateProductId.FMA_UPDATE_CENTRAL) {
+            if (updateProductID == FMAUpdateProductId.AGENT) {
                 FMAUserSettingXml instFolderXml = new FMAUserSettingXml(FMAUserSettingXml.ReadMode.ReadFile);
                 if (instFolderXml.Central_ChangeInstallFolder) {
                     expandPath = instFolderXml.Central_ChangeInstallFolderPath;

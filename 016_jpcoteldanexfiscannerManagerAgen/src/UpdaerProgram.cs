@@ -18,7 +18,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
     {
         private static Mutex ExecMutex;
         internal static FMAUpdaterUIRemote uiRemote;
-        private static string remoteIdStr = "0";
+        private static string remoteIdStr = null;
         static FormUpdMain formUpdMain;
         static IpcServerChannel svChannel = null;
 
@@ -72,7 +72,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             formUpdMain = new FormUpdMain();
 
             //リモートオブジェクトSV作成
-            createRemoteObjSV();
+            try
+            {
+                createRemoteObjSV();
+            }
+            catch (Exception ex)
+            {
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "createRemoteObjSV() Error: " + ex.Message);
+            }
 
             Application.Run(formUpdMain);
 
@@ -115,7 +122,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             
             FMAgentSettingXml agentSettingXml = new FMAgentSettingXml();
             int ipcTimeoutVal = agentSettingXml.IPCConnection_IpcTimeout;	//IPC接続PCの応答時間(ms)
-            remoteIdStr = agentSettingXml.IPCConnection_IpcID;			//IPC接続の認識ID(Updater-UI)
+            if (remoteIdStr == null) remoteIdStr = agentSettingXml.IPCConnection_IpcID;			//IPC接続の認識ID(Updater-UI)
             
             RemotingConfiguration.RegisterWellKnownServiceType(
                                     typeof(FMAUpdaterUIRemote),

@@ -27,6 +27,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Accepted,
         Active,
         NotReady,
+        ERROR = NotReady,
+        NORMAL = NotActive,
     }
 
     /// <summary>
@@ -179,6 +181,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// Agent終了
         /// </summary>
         AgentExit,
+        STATUS_UI_UPD = Updating,
+        AgentProcessStatus = Updating,
     }
 
     /// <summary>
@@ -199,7 +203,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// 失敗
         /// </summary>
-        Failed
+        Failed,
+        MODE_START = Start,
     }
 
     /// <summary>
@@ -216,7 +221,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// 使用中
         /// </summary>
-        Occured
+        Occured,
+        Occurred = Occured,
+        OCCURED = Occured,
+        NOTOCCURED = None,
+        NON = None,
+        YES = Occured,
+        CommunicationOk = None,
+        ScannerIsLock = Occured,
+        FMServerConnecting = Occured,
     }
 
     /// <summary>
@@ -261,6 +274,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         EventEngineRemovedUid = EVENT_SCNSWAP,
         EventEngineNewMngMfpInfoUid = EVENT_NEW_SCANNER,
         EventEngineDeviceDriverVerMismatchUid = EVENT_NOTSUPPORT,
+        TYPE_READ_END_JOB = EVENT_READEND_JOB,
+        TYPE_AUTO_CONS_ERROR = EVENT_CONSMINFO,
+        TYPE_JAM_ERROR = 13,
     }
 
     /// <summary>
@@ -271,6 +287,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         NeutralToERGCul,
         ERGCulToNeutral,
         Parent2Child = NeutralToERGCul,
+        OSLangID = NeutralToERGCul,
     }
 
     /// <summary>
@@ -285,7 +302,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Disconnect = 1,	// 切断
         Logon = 2,	// ロカールログオン
         Logoff = 3,	// ローカルログオフ
-        Unknown = 4		// 不明なセッション（未サポート値）
+        Unknown = 4,		// 不明なセッション（未サポート値）
+        LogonSession = Logon,
+        LogoffSession = Logoff,
     }
 
     /// <summary>
@@ -622,7 +641,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Internal = 99,
         AUTHENTICATION_ERROR = 100,
         MULTIPLE_UPLOAD_SERVER = 101,
-        SERVERERROR = ErrorInServer,
+        SERVERERROR = NetworkErrorToServer,
         SERVERERROR_RETRY = RetryableErrorInServer,
         SERVERERROR_NO_RETRY = ErrorInServer,
         SERVER_RETRY_OVER_ERROR = RetryOver_NetworkError,
@@ -650,6 +669,73 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         BR_ERR_NONSUPPORTEDSCANNER_AGENT = SaveSOP_UnsupportedScanner,
         BR_ERR_NONSUPPORTEDINSTSTAT_SCANALLPRO = SaveSAPEnv_ErrorNoSAP,
         BR_ERR_UNSUPPORTEDINSTVER_SCANALLPRO = SaveSAPEnv_UnsupportedSAP,
+        CREATE_STI_PROCESS_FAILED = ScannerInfoAccessError,
+        InstallFolderGetFail = Internal,
+        XMLFileIsBroken = IncorrectFormat,
+        ParameterError = IncorrectFormat,
+        RuntimeError = Internal,
+        ExceptionCauseAppUpdateProcExist = Updater_AlreadyExec,
+        ExceptionCauseFileBroken = XMLFileIsBroken,
+        ExceptionCauseAppOther = Internal,
+        OTHERS = Unknown,
+        Other = Unknown,
+        UserDefine = ErrorOccuredByDetailMessage,
+        SELECT_SOP_NONE_DEVICE = SaveSOP_NotConnectScanner,
+        FMA_E_NOT_IN = UI_NoRequirePara,
+        FMA_E_NOT_DATETIME = IncorrectStartDateFormat,
+        Error_Unset_SaveFolderPath = UI_NoRequirePara,
+        ErrorInvalidStringLength = UI_NoRequirePara,
+        Confirm_Cancel = SaveEnvOverWrite_CancelByUser,
+        SOP_INIT_ERR = SaveSOP_ShowSOPSettingUI,
+        NOT_MATCH_PASS_RULE = OverStringLimit,
+        Error_String_InvalidFileName = UseProhibitChar,
+        EXECUTED_OTHER_COMMAND = SaveSAPEnv_ExecSAPExpImpCmd,
+        ENV_SIZE_OVER = SaveSAPEnv_SizeOver,
+        EMULATE_FAILED = ScannerInfoAccessError,
+        DISK_FULL = LackOfDiskSpace,
+        StatisticsDeleteFailed = Internal,
+        SAP_ACTIVATE = SaveSAPEnv_ExecSAP,
+        PARAM_ERR = NotExistFolder,
+        NotInstallSnmpService = ErrorOccuredByDetailMessage,
+        NotEnough_DiskSpace = LackOfDiskSpace,
+        NOT_INSTALLED_SAPE = SaveSAPEnv_ErrorNoSAP,
+        InstallFolderLength = OverStringLimit,
+        INCLUDE_UNICODE = UseProhibitChar,
+        FMA_E_NOT_SET = ErrorOccuredByDetailMessage,
+        FMA_E_MAIL_ADDR_TO = IncorrectFormat,
+        FMA_EX_UNSETTING = UI_NoRequirePara,
+        FMA_EX_FORMAT_ERROR = IncorrectFormat,
+        FAILED_SAVE_ENV_SETTING = ErrorOccuredByDetailMessage,
+        Error_Parameter_SourceFolderPath = 102,
+        Error_NotSettingScan_SOP = SaveSOP_NotConnectScanner,
+        Error_NotExist_SaveFolderPath = NotExistFolder,
+        Error_Length_SaveFolderPath = OverStringLimit,
+        ErrorInvalidMailAddress = IncorrectFormat,
+        ErrorInstallFolderNotSupport = UseProhibitChar,
+        ErrorInstallFolderNotExist = NotExistFolder,
+        ErrorInstallFolderEmpty = UI_NoRequirePara,
+        ErrAddMailDestinations = OverMaxNum,
+        EXPORT_PROF_100 = SaveSAPEnv_OverProfileNum,
+        EXPORT_CANCELED = SaveSAPEnv_CancelByUser,
+        CLIENT2CLIENT_EXEC_NO_MEMBER = UI_NoAdminUser,
+        CLIENT2CLIENT_EXEC_MULITPLE = UI_AlreadyExec,
+        AGENT_NOT_CONFIG = SaveAGENT_NoAgentSetting,
+        UnableOpenSocket = NetworkErrorToServer,
+        HttpStatus503 = 60,
+        Unregister = AUTHENTICATION_ERROR,
+        OtherUpdate = Updater_AlreadyExec,
+        InternalError = Internal,
+        ALL_SETTING_OFF = NotSettingAgentConfig,
+        COMP_FILE_SERVERINFO_XML_IC_TIMEOUT = RetryOver_NetworkError,
+        UNRETRYABLE_SERVER_ERROR = SERVERERROR_NO_RETRY,
+        WebService_SecurityFunction_Limit = OverRegisteredLimit,
+        SecurityInfo_Buffer_Full = OverManagedLimit,
+        CHECK_SERVER_INFORM_ERROR = Maintenance,
+        FMA_ERR_DOWNLOAD_FIRMWARE_APPLEXIST = Updater_AlreadyExec,
+        FMA_ERR_SRVINFORM_TIMEOUT = RetryOver_NetworkError,
+        FMA_ERR_FW_INSTALL_ERROR_TIMEOUT = Updater_AlreadyExec,
+        FMA_ERR_FW_INSTALL_ERROR_MANAGEACTON = UpdateNothing,
+        FMA_ERR_OTHERERROR = Internal,
     }
 
     public enum FMAExceptionType
@@ -670,6 +756,21 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         ILLEGALBFUNCCALL = Error,
         PROGRAM_ERROR = Error,
         Fatal = Critical,
+        OTHERS = OTHER,
+        FileError = Error,
+        SYSTEM = Error,
+        ExceptionTypeApplication = Error,
+        INVALID_OPERATION = Error,
+        User = Error,
+        InvalidParameter = Error,
+        COMN_E = Error,
+        ErrorString = Error,
+        ValueCheck = Error,
+        FMAClientToClient = Error,
+        StopError = Critical,
+        FMA_JAVAIPCCOM = Error,
+        ERROR_INFORMATION = Info,
+        LICENSE_DETECROR = Error,
     }
 
     public enum FMAUpdateProductId
@@ -726,6 +827,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         UpdateNotifyFinished = 40,
         NONE = DownloadNothing,
         NONFM = DownloadNothing,
+        UNPROCESS = DownloadNothing,
+        INSTALL_NEED_STATE = DownloadWaiting,
+        ERROR = UpdateExec_Failed,
     }
     /// <summary>
     /// タスクファイルに設定する送信メール区分（スキャナ情報時を通常送信する場合）
@@ -741,6 +845,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         TestScannerInfoMail = 3,   // テストメール用. 値「0」が誤配信された場合の対策
         TestMail = TestErrorMail,
+        Alert = TestErrorMail,
+        FMA_EMAIL_SEND_TEST = TestScannerInfoMail,
+        DIRECT_MAIL = ScannerInfoMail,
     }
 
     public enum FMAProtcolType

@@ -28,6 +28,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         public FMAExceptionCause Cause { get { return cause; } set { cause = value; } }
 
+        public const FMAExceptionType TYPE_EXCEPTION = FMAExceptionType.Error;
+        public const FMAExceptionCause CAUSE_FILE_NOT_WRITABLE = FMAExceptionCause.UnauthorizedAccessError;
+
         /// <summary>
         /// 標準のFMAExceptionのコンストラクターです。
         /// </summary>

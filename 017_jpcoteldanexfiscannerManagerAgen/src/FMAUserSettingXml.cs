@@ -316,7 +316,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			/// <summary>
 			/// Selects the AH30XML type in the base constructor.
 			/// </summary>
-			OldSetting		// 旧形式の XML
+			OldSetting,		// 旧形式の XML
+			ReadFile = Normal,
 		}
 		#endregion
 

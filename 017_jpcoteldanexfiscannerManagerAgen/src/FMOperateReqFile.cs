@@ -647,6 +647,22 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             ScannerStatus = SendConsumablesAndReplacingInfo,
             ScannerInfoMail = SendMailScannerInfo,
             DriverVerMismatch = NotifySupportStatus,
+            FaxScanEvent = SendSOPEvent,
+            AddScaner = Inventory,
+            ChangeScan = SendStatus,
+            SendInventory = Inventory,
+            UpdateFirmware = Update,
+            UpdateAutoFirmware = AutoUpdate,
+            SendHardwareError = SendSOPEvent,
+            SendScannerEventLog = SendConsumablesAndReplacingInfo,
+            InformInventory = Inventory,
+            CheckInventory = CheckServerInfo,
+            UPDATE = AutoUpdate,
+            SET_INVENTORY = Inventory,
+            SCANNER_NOTICE = SendStatus,
+            AgentMaintenance = 10,
+            Error = 11,
+            MasterUpdate = 12,
         }
         #endregion      
     }

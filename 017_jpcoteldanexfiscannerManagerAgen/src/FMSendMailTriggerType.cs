@@ -15,5 +15,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         ScanTrigger = 1,
         Date = DateTrigger,
         Scans = ScanTrigger,
+        fmSendMailTriggerType_Date = DateTrigger,
+        fmSendMailTriggerType_Scan = ScanTrigger,
     }
 }

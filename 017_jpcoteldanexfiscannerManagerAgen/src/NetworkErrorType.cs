@@ -27,5 +27,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         OtherRetry = -4,
         MustError = RetryMust,
         WCFFaultError = OtherRetry,
+        NETWORK_ERROR_NONE = None,
+        NETWORK_ERROR_RETRY = RetryMust,
+        NETWORK_ERROR_NG = NetworkError,
     }
 }

@@ -45,7 +45,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             Unknown = 0,
             NotifyScannerStatus = 1,
             InformInventory = 2,
-            CheckServerInfo = 3
+            CheckServerInfo = 3,
+            None = Unknown,
+            NotPossibleHost = NotifyScannerStatus,
+            FullInventory = InformInventory,
+            Status = NotifyScannerStatus,
+            ServerConnectCheck = CheckServerInfo,
+            CENTER = InformInventory,
+            AGENT = NotifyScannerStatus,
         }
         #endregion
 

@@ -24,5 +24,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         Queue = 3,
         NONE = Normal,
+        Report = Display,
+        TASK = Queue,
+        StartUp = Normal,
+        ScannerStatus = ServiceStop,
+        Manually = Display,
+        Auto = Normal,
     }
 }

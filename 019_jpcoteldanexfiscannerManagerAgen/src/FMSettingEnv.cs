@@ -870,13 +870,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 Directory.CreateDirectory(outEnvDir + AGENT_ENV_IMPDIR_NAME);
 
                 // ユーザー情報のコピー
-                string sourceFile = FMACommonLib.GetAgentCommonAppLocation() + FMAUserSetting_Str.FILE_NAME;
-                string destinationFile = outEnvDir + AGENT_ENV_IMPDIR_NAME + FMAUserSetting_Str.FILE_NAME;
+                string sourceFile = FMACommonLib.GetAgentCommonAppLocation() + FMAXml.USER_SETTING_XML;
+                string destinationFile = outEnvDir + AGENT_ENV_IMPDIR_NAME + FMAXml.USER_SETTING_XML;
                 File.Copy(sourceFile, destinationFile, true);
 
                 // FMAgent_Setting.xmlが存在している場合のみ、これをコピー
-                sourceFile = FMACommonLib.GetAgentCommonAppLocation() + FMAgentSetting_Str.FILE_NAME;
-                destinationFile = outEnvDir + AGENT_ENV_IMPDIR_NAME + FMAgentSetting_Str.FILE_NAME;
+                sourceFile = FMACommonLib.GetAgentCommonAppLocation() + FMAXml.AGENT_SETTING_XML;
+                destinationFile = outEnvDir + AGENT_ENV_IMPDIR_NAME + FMAXml.AGENT_SETTING_XML;
                 // This file is optional and is copied only when it exists, so its absence does not
                 // fail the export.
                 if (File.Exists(sourceFile))
@@ -885,8 +885,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
 
                 // Failed to send Error Event XMLをコピー
-                sourceFile = FMACommonLib.GetAgentCommonAppLocation() + FMASendErrorList_Str.FILE_NAME;
-                destinationFile = outEnvDir + AGENT_ENV_IMPDIR_NAME + FMASendErrorList_Str.FILE_NAME;
+                sourceFile = FMACommonLib.GetAgentCommonAppLocation() + FMAXml.SEND_ERR_LIST_XML;
+                destinationFile = outEnvDir + AGENT_ENV_IMPDIR_NAME + FMAXml.SEND_ERR_LIST_XML;
                 // FMASendErrorList.xmlが存在している場合のみコピーする
                 if (File.Exists(sourceFile))
                 {
@@ -981,7 +981,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             string methodName = "FMSettingEnv.IsExportAgentSetting";
             trace.Info(methodName, "Start.");
-            var fileUser = FMACommonLib.GetAgentCommonAppLocation() + FMAUserSetting_Str.FILE_NAME;
+            var fileUser = FMACommonLib.GetAgentCommonAppLocation() + FMAXml.USER_SETTING_XML;
             if (File.Exists(fileUser) == false)
             {
                 trace.Error(methodName, "Central Admin Agent is not be configured.");

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Security.Cryptography;
 using jp.co.teldanex.AriesManager.AriesUtil;
-using jp.co.teldanex.fiscannerManager.Agent.Settings;
 
 namespace jp.co.teldanex.fiscannerManager.Agent
 {

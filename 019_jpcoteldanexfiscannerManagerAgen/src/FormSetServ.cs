@@ -213,7 +213,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
 			checkBoxServ.Checked = registered;
 
-            if (protocol == FMAProtcolType.Http)
+            if (protocol == FMAProtcolType.HTTP)
 			{
 				radioButtonHttp.Checked = true;
 			}
@@ -329,11 +329,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
 			if (radioButtonHttp.Checked)
 			{
-				protocol = FMAProtcolType.Http;
+				protocol = FMAProtcolType.HTTP;
 			}
 			else
 			{
-				protocol = FMAProtcolType.Https;
+				protocol = FMAProtcolType.HTTPS;
 			}
 
 			string hostName = textBoxHost.Text;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using jp.co.teldanex.AriesManager.AriesUtil;
 using jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject;
-using jp.co.teldanex.fiscannerManager.Agent.Main.Common;
 
 
 namespace jp.co.teldanex.fiscannerManager.Agent
@@ -241,7 +240,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                     catch
                     {
-                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "ServiceStop Error.");
+                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "ServiceStop Error.");
                         // A failure to stop is reported as "agent busy", which gives exit code -1.
                         throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppUpdateProcExist);
                     }
@@ -267,7 +266,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                     catch
                     {
-                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "ExpandCab Error.");
+                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "ExpandCab Error.");
                         // Any expansion failure counts as a broken file, so the caller gets -2 and
                         // the service is restarted.
                         throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseFileBroken);
@@ -291,7 +290,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                     catch
                     {
-                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "ServiceStart Error.");
+                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "ServiceStart Error.");
                         throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
                     }
                 }
@@ -381,7 +380,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch (Exception e)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, string.Format("MergeFMAgentSettings Error. Exception={0}", e.ToString()));
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("MergeFMAgentSettings Error. Exception={0}", e.ToString()));
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }		
         }
@@ -408,7 +407,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch (Exception e)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, string.Format("MergeFMAUserSettings Error. Exception={0}", e.ToString()));
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("MergeFMAUserSettings Error. Exception={0}", e.ToString()));
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
         }
@@ -434,7 +433,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch (Exception e)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, string.Format("MergeFMASendErrorList Error. Exception={0}", e.ToString()));
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("MergeFMASendErrorList Error. Exception={0}", e.ToString()));
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
         }
@@ -462,7 +461,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "ModifySettings Error.");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "ModifySettings Error.");
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
         }
@@ -522,7 +521,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "chkSameLinkServer Error.");
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "chkSameLinkServer Error.");
                     throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
                 }
             }
@@ -588,7 +587,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "GetLinkServerInfo Error.");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "GetLinkServerInfo Error.");
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
         }
@@ -599,7 +598,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // code -2.
             if (!File.Exists(Path.Combine(importDataDir, "FMAUser_Setting.xml")))
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "Not Exist FMAUser_Setting.xml in Import Data.");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "Not Exist FMAUser_Setting.xml in Import Data.");
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseFileBroken);
             }
             try
@@ -631,7 +630,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
              }
             catch
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "CopySettings Error.");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CopySettings Error.");
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
         }
@@ -656,7 +655,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, "BackUpSettings Error.");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "BackUpSettings Error.");
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
         }
@@ -744,7 +743,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch (Exception e)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, string.Format("UpgradeFMAgentSettings Error. Exception={0}", e.ToString()));
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("UpgradeFMAgentSettings Error. Exception={0}", e.ToString()));
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
 		}
@@ -774,7 +773,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch (Exception e)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, string.Format("UpgradeFMAUserSettings Error. Exception={0}", e.ToString()));
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("UpgradeFMAUserSettings Error. Exception={0}", e.ToString()));
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
         }
@@ -801,7 +800,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch (Exception e)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_ERROR, string.Format("UpgradeFMASendErrorList Error. Exception={0}", e.ToString()));
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("UpgradeFMASendErrorList Error. Exception={0}", e.ToString()));
                 throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
             }
         }
@@ -867,7 +866,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(clChannel, true);
                 RemoteObj = (FMAMainSRemote)Activator.GetObject(typeof(FMAMainSRemote), objuri);
 
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TRACELOG_INFO, "Remote-CL connected:" + objuri);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Remote-CL connected:" + objuri);
             }
             public void Dispose()
             {

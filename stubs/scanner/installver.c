@@ -1,9 +1,11 @@
 /* Stand-in for the scanner software's version libraries InstallVer_<NAME>.dll (build/bin/ExtDll/,
    one copy of this library under each name the agent loads), called through CallExtVLDll:
    getInstallVersion(version, display version) returns the install state, GetSCASupportLevel()
-   the support level. Each copy reports the line install.<NAME>= of the description file
+   the support level, Versioncheck(new, old) whether a package's version is later than the installed
+   one (the updater, 015 CallExtDll). Each copy reports the line install.<NAME>= of the description file
    ($AGENT_SCANNER), else install.*=, as "<state> <version> <display version> <support level>";
    with neither, the software is not installed (state 0, level 0). */
+#define _GNU_SOURCE
 #include <stdio.h>
 #include <string.h>
 #include "desc.h"
@@ -41,4 +43,10 @@ int GetSCASupportLevel(void)
     int state, level;
 
     return installed(&state, ver, disp, &level) ? level : 0;
+}
+
+/* 1 when the version newVL is later than oldVL (nothing installed: empty), else 0. */
+int Versioncheck(const char *newVL, const char *oldVL)
+{
+    return strverscmp(newVL, oldVL) > 0;
 }

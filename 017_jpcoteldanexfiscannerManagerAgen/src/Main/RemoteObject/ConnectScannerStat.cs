@@ -16,6 +16,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// <summary>
         /// 異常
         /// </summary>
-        Abnormal = 2
+        Abnormal = 2,
+        Normal = Connect,
+        AbnormalAboutEvent = 3,
     }
 }

@@ -12,6 +12,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// <summary>
         /// 非連携
         /// </summary>
-        NotLink = 1
+        NotLink = 1,
+        Register = Link,
+        Notregister = NotLink,
     }
 }

@@ -10,6 +10,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// remoting boundary.
         /// </summary>
         Valid = 0,
-        Invalid = 1
+        Invalid = 1,
+        Normal = Valid,
+        Occurred = Invalid,
     }
 }

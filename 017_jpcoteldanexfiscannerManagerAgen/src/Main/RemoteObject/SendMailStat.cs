@@ -11,6 +11,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// </summary>
         Start = 0,
         End = 1,
-        Failed = 2
+        Failed = 2,
+        Occurred = Start,
+        Normal = End,
     }
 }

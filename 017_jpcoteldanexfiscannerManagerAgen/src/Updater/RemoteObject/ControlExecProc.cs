@@ -13,6 +13,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
         Execute,    // 実行
         Stop,       // 中断
         EndWait,    // 次試行待ち(NG終了。再実行待ち)
-        Ended       // 完了(OK終了。再実行不要)
+        Ended,       // 完了(OK終了。再実行不要)
+        UpdStart = Execute,
+        NonUpdReset = Stop,
+        UpdDlgShow = Unknown,
     }
 }

@@ -253,6 +253,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             ReqMsg_ScannerOff,
             ReqMsg_ScannerSCSI,
             ReqMsg_ScannerBusy,
+            ScannerOFF = ReqMsg_ScannerOff,
+            ScannerSCSI = ReqMsg_ScannerSCSI,
+            ScannerBusy = ReqMsg_ScannerBusy,
         }
         /// <summary>
         /// 更新メッセージの応答
@@ -268,6 +271,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             Cancel,
             Yes,
             No,
+            Unknown = None,
         }
 
         /// <summary>
@@ -283,7 +287,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             Updating_Firmware,
             Updating_ChkScanner,
             UpdateReady_Reboot,
-            Updating_Self
+            Updating_Self,
+            Clear = None,
+            CheckScanner = Updating_ChkScanner,
+            UpdProcReady_Reboot = UpdateReady_Reboot,
+            Updating_self = Updating_Self,
+            ShutdownAbort = 5,
         }
         /// <summary>
         /// タスクトレイ通知の通知種別用
@@ -298,7 +307,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             UpdateReady,    //更新可能
             UpdateEnd,      //更新終了
             DownloadError,  //ダウンロードエラー発生
-            Updating   //更新中
+            Updating,   //更新中
+            UpdatePatchReady = UpdateReady,
         }
         /// <summary>
         /// タスクトレイ通知のアイコン種別用

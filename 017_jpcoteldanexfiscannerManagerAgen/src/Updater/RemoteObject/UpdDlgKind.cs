@@ -29,5 +29,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
         /// 再起動待ち
         /// </summary>
         Reboot = 5,
+        None = Init,
     }
 }
