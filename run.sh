@@ -16,7 +16,7 @@ inst=$home/install/
 comapp=$home/comapp/
 key=$home/registry/LocalMachine/software/pelvitia/centraladminagent
 mkdir -p "$inst" "${comapp}logs" "$key" "$HOME/Desktop"
-cp -a "${BuildRoot:-$root/build/}bin/." "$root/data/install/." "$inst"
+cp -a --remove-destination "${BuildRoot:-$root/build/}bin/." "$root/data/install/." "$inst"   # a running program keeps its files
 cp -an "$root/data/comapp/." "$comapp"
 if [ ! -f "$key/values.xml" ] || ! grep -q "$inst" "$key/values.xml"; then
   cat > "$key/values.xml" <<XML
@@ -28,10 +28,14 @@ XML
 fi
 export MONO_REGISTRY_PATH=$home/registry MONO_IOMAP=all SystemDrive=/ windir=${inst}windows
 export PATH=$root/stubs/bin:$PATH
+# Windows programs run under a user culture; Mono reads it from LANG (C/POSIX: invariant culture).
+case ${LANG:-C} in C|C.*|POSIX) export LANG=en_US.UTF-8 ;; esac
 [ "$#" -gt 0 ] || { echo "usage: $0 [--service|--stop] Program.exe [arguments]" >&2; exit 2; }
 cd "$inst"
 case "$1" in
-  --service) shift; exec mono-service -l:"$home/$1.lock" -d:"$inst" -m:CentralAdminAgent "$inst$1" "${@:2}" ;;
-  --stop) shift; kill "$(cat "$home/$1.lock")" ;;
+  --service) shift; ln -sfn logs "${comapp}Logs"   # the service's tasks write to Logs\ (Windows ignores case)
+    exec mono-service -l:"$home/$1.lock" -d:"$inst" -m:CentralAdminAgent "$inst$1" "${@:2}" ;;
+  --stop) shift; pid=$(cat "$home/$1.lock"); kill "$pid"
+    while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done ;;   # OnStop runs, then the process ends
   *) prog=$1; shift; exec mono --debug "$inst$prog" "$@" ;;
 esac

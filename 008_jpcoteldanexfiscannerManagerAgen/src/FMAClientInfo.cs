@@ -42,7 +42,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// UNKNOWN is 99 rather than 2, leaving room for more vendor values below it.
         /// </summary>
         UNKNOWN = 99,
-        FM_VENDOR_FI = PELVITIA,
+        FM_VENDOR_FI = OTHER,
         FM_VENDOR_UNKNOWN = UNKNOWN,
     }
     /// <summary>

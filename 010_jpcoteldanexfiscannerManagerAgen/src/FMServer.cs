@@ -898,7 +898,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         trace.Error(funcName, string.Format("File not found. FilePath={0}", srvInfoSaveFilePath));
                         // サーバ情報記録ファイルが存在しない場合、エラーリスロー
-                        if (fe.Cause == FMAExceptionCause.SERVERERROR)
+                        // (再試行可能なサーバエラーもリトライオーバーとし、起動時の再試行対象にする)
+                        if (fe.Cause == FMAExceptionCause.SERVERERROR || fe.Cause == FMAExceptionCause.SERVERERROR_RETRY)
                         {
                             throw new FMAException(FMAExceptionType.SYSTEMERROR,
                                 FMAExceptionCause.SERVER_RETRY_OVER_ERROR, fe.Message);

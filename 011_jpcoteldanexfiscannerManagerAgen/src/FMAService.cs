@@ -15,6 +15,7 @@ using System.Collections;
 using System.Security.Principal;
 using System.Runtime.InteropServices;
 using System.Text;
+using jp.co.teldanex.fiscannerManager.Agent.Service.RemoteObject;
 
 namespace jp.co.teldanex.fiscannerManager.Agent
 {
@@ -212,6 +213,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                    new NetworkAvailabilityChangedEventHandler(NetworkChange_NetworkAvailabilityChanged);
 
                 RegisterIPCChannel();
+
+                RegisterServiceRemote(ipcId);
 
                 trace.Info(methodName, "End.");
             }
@@ -1111,6 +1114,33 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 trace.Exception(methodName, e);
                 throw;
+            }
+            trace.Info(methodName, "end.");
+        }
+
+        /// <summary>
+        /// サービス処理用リモートオブジェクト(FMAServiceRemote)を登録し、IPCチャネル(Service_{IpcID})で公開する
+        /// </summary>
+        private void RegisterServiceRemote(string ipcId)
+        {
+            string methodName = "FMAService.RegisterServiceRemote";
+            trace.Info(methodName, "start. ipcId=" + ipcId);
+
+            FMAServiceRemote.EventCall_execProg += FMAServiceProc.ExecProg_Handler;
+            FMAServiceRemote.EventCall_execProgAsUser += FMAServiceProc.ExecProgAsUser_Handler;
+            FMAServiceRemote.EventCall_execProgAsAllUsers += FMAServiceProc.ExecProgAsAllUsers_Handler;
+            try
+            {
+                IDictionary config = new Hashtable();
+                config["portName"] = "jp.co.teldanex.fiscannerManager.Agent.Service_" + ipcId;
+                ChannelServices.RegisterChannel(new IpcServerChannel(config, null), true);
+                RemotingConfiguration.RegisterWellKnownServiceType(
+                    typeof(FMAServiceRemote), "FMAServiceRemote", WellKnownObjectMode.SingleCall);
+            }
+            catch (System.Exception e)
+            {
+                // 公開できなくてもサービスの処理は続ける(プログラム起動要求を受けられないだけ)
+                trace.Exception(methodName, e);
             }
             trace.Info(methodName, "end.");
         }

@@ -317,6 +317,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                                 default:
                                     trace.Info(methodName, "Unknown function type. skip process");
+                                    // 処理しない要求は削除する(残すと毎回実行対象となり、待たずにループし続ける)
+                                    opreqfile.RemoveTask(reqTask.TaskID);
                                     break;
                             }
                         }
@@ -1634,8 +1636,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 trace.Exception(METHOD_NAME, e);
             }
 
-            // task delete
-            op.RemoveTask(reqTask.TaskID);
+            // task delete (予定時刻前のタスクは残す)
+            if (this.IsTimeToDo(reqTask.TaskTime, currTime))
+            {
+                op.RemoveTask(reqTask.TaskID);
+            }
             trace.Info(METHOD_NAME, "end.");
         }
 
@@ -1685,8 +1690,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 trace.Exception(METHOD_NAME, e);
             }
 
-            // task delete
-            op.RemoveTask(reqTask.TaskID);
+            // task delete (予定時刻前のタスクは残す)
+            if (this.IsTimeToDo(reqTask.TaskTime, currTime))
+            {
+                op.RemoveTask(reqTask.TaskID);
+            }
             trace.Info(METHOD_NAME, "end.");
         }
         #endregion

@@ -268,11 +268,19 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     result.ReleaseType = info.releaseType;
                     result.ReleaseID = info.releaseId;
                     result.Success = updUI.execStat != UpdExeStat.EndError;
+                    if (!result.Success)
+                    {
+                        result.EventID = (long)FMAUpdProcEventKind.SetupCmdFailed;
+                    }
                     result.Message = info.state.ToString();
                     new FMClientInfo(trace).GetNotifyResult(ref result);
                     server.NotifyResult(uniqueId, result.Export(), functionType);
-                    info.state = FMAUpdateState.UpdateNotifyFinished;
-                    stateXml.WriteUpdateProductInfo(updUI.prodId, info);
+                    // 適用に失敗したものは次回の更新で再試行する
+                    if (info.state != FMAUpdateState.UpdateExec_Failed)
+                    {
+                        info.state = FMAUpdateState.UpdateNotifyFinished;
+                        stateXml.WriteUpdateProductInfo(updUI.prodId, info);
+                    }
                 }
                 catch (Exception e)
                 {

@@ -238,6 +238,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             RegistryKey regkey = null;
 
+            // Mono's file registry loses values of a key that another thread closes meanwhile:
+            // the service's threads use it one at a time.
+            lock (typeof(Registry))
             try
             {
                 string rv = null;
@@ -277,6 +280,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Start");
             
             RegistryKey regkey = null;
+            lock (typeof(Registry))
             try
             {
                 // OpenSubKeyメソッドに渡すサブキー名(サブツリー)は、
@@ -328,6 +332,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Start");
 
             RegistryKey regkey = null;
+            lock (typeof(Registry))
             try
             {
                 // OpenSubKeyメソッドに渡すサブキー名(サブツリー)は、
@@ -383,6 +388,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             
             RegistryKey regkey = null;
 
+            lock (typeof(Registry))
             try
             {
                 // OpenSubKeyメソッドに渡すサブキー名(サブツリー)は、

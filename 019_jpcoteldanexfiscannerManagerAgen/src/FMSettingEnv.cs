@@ -705,7 +705,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // The install folder and the exe name are joined with no separator added, so the
             // folder text from the DLL must already end with one. The full path is quoted so that
             // spaces survive.
-            string scandAllExportCmd = string.Format("\"{0}{1}\"", sb.ToString(), EXEC_SAP_ENV_MODULE_NAME);
+            string scandAllExportCmd = string.Format("{0}{1}", sb.ToString(), EXEC_SAP_ENV_MODULE_NAME);
 
             String lcid;
             // The LCID of the parent culture is used, so a regional culture maps to its neutral

@@ -1,4 +1,4 @@
-/* Stand-in for the Windows DLLs (kernel32, user32, advapi32) whose functions the agent calls
+/* Stand-in for the Windows DLLs (kernel32, user32, advapi32, wtsapi32) whose functions the agent calls
  * through DllImport; Mono's dllmap (stubs/native/dllmap.config, copied beside each assembly as
  * <assembly>.config) points those DLL names at this library. Real work where POSIX does it
  * plainly: a process with a pipe on its standard output, INI files, dlopen, the host name; a fixed
@@ -309,6 +309,21 @@ EXPORT int GetExitCodeProcess(void *p, unsigned *code)
     if (!h) return 0;
     *code = reap(h, WNOHANG) ? h->code : 259; /* STILL_ACTIVE */
     return ok();
+}
+
+/* ---- sessions (wtsapi32): one user logged on at the console, session 1, whose token is a handle
+ * of no file; a process started as that user runs as this one ---- */
+EXPORT unsigned WTSGetActiveConsoleSessionId(void) { return 1; }
+EXPORT int WTSQueryUserToken(unsigned session, void **token)
+{
+    if (session != 1) return fail(1008); /* ERROR_NO_TOKEN */
+    *token = new_handle(H_FILE, -1);
+    return ok();
+}
+EXPORT int CreateProcessAsUserA(void *token, const char *app, const char *cmdline, void *pattr, void *tattr, int inherit,
+                                unsigned flags, void *env, const char *curdir, STARTUPINFOA *si, PROCESS_INFORMATION *pi)
+{
+    return get(token, H_FILE) ? CreateProcessA(app, cmdline, pattr, tattr, inherit, flags, env, curdir, si, pi) : 0;
 }
 
 /* ---- DLLs: the vendor DLLs are stand-ins built as ELF files under their Windows names ---- */
