@@ -66,7 +66,7 @@ namespace AgentTests
 
         private FMServer Server(ServerStandIn server)
         {
-            return new FMServer(FMAProtcolType.HTTP, "127.0.0.1", server.Port, null, agent.Trace);
+            return new FMServer(FMAProtcolType.http, "127.0.0.1", server.Port, null, agent.Trace);
         }
 
         private static FMAExceptionCause Cause(Action call)
@@ -182,7 +182,7 @@ namespace AgentTests
                 bool locked = false;
                 try
                 {
-                    new FMServer(FMAProtcolType.HTTP, "127.0.0.1", (int)arg[0], null, trace)
+                    new FMServer(FMAProtcolType.http, "127.0.0.1", (int)arg[0], null, trace)
                         .Download((string)arg[1], "02fc00000001", 19, (int)arg[2], (string)arg[3], WebServiceFunctionType.Normal, ref locked);
                     AppDomain.CurrentDomain.SetData("result", "ok");
                 }

@@ -1337,7 +1337,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // スキャナ交換されたので状態管理XMLのスキャナ状態をクリア
                 FMAUpdateStateXml fmaUpdStateXml = new FMAUpdateStateXml(trace);
-                fmaUpdStateXml.SetUpdateState(FMAUpdateProductId.SCANNER, FMAUpdateState.NONE);
+                fmaUpdStateXml.SetUpdateState(FMAUpdateProductId.FIRMWARE, FMAUpdateState.DownloadNothing);
             }
 
             // ErgModelName is recomputed only on a swap or on a change from UnKnown, NotSupport or

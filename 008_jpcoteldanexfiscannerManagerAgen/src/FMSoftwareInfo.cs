@@ -260,11 +260,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				{
 					// 更新情報情報を削除する
 					UpdateProductInfo dummyProductInfo = new UpdateProductInfo();
-					dummyProductInfo.state = FMAUpdateState.NONFM;
+					dummyProductInfo.state = FMAUpdateState.DownloadNothing;
 					// When SCANDALL reports no version, the update-state file is overwritten with
 					// a NONFM entry for SCAN_BASE_SOFTWARE, so nothing is stored for
 					// SDAPRO_SETTING in that case.
-					fmaUpdateStateXml.WriteUpdateProductInfo(FMAUpdateProductId.SCAN_BASE_SOFTWARE, dummyProductInfo);
+					fmaUpdateStateXml.WriteUpdateProductInfo(FMAUpdateProductId.SCANDALL_ENV, dummyProductInfo);
 
 					// 結果出力
 					trace.Info(funcName, "ScandAllPRO_Setting(from XML) is nothing.");

@@ -61,7 +61,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string funcName = "FMServer.InitProc";
             trace.Info(funcName, string.Format("Start. host={0}, port={1}, protocol={2}, seed={3}",
                 host, port, protocol, seed));
-            if (protocol == FMAProtcolType.HTTP)
+            if (protocol == FMAProtcolType.http)
             {
                 ServUrl = "http";
             }

@@ -11,7 +11,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 		/// 作業中状態を変更する
 		/// </summary>
 		internal static void chgUserSession(FMASessionChgKind chgKind, int sessionId) {
-			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Trace, "CallUpdaterExec.chgUserSession(S)");
+			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallUpdaterExec.chgUserSession(S)");
 			// Any remoting failure is logged and swallowed, so callers never see an exception if
 			// the updater process is not running.
 			try {
@@ -22,14 +22,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			catch (Exception e) {
 				FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterExec.chgUserSession() Exception: " + e.Message);
 			}
-			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Trace, "CallUpdaterExec.chgUserSession(E)");
+			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallUpdaterExec.chgUserSession(E)");
 		}
 
 		/// <summary>
 		/// Updaterの更新処理を停止する
 		/// </summary>
 		internal static void stopUpdProc() {
-			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Trace, "CallUpdaterExec.stopUpdProc(S)");
+			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallUpdaterExec.stopUpdProc(S)");
 			// Failures are only logged; the caller cannot tell whether the updater actually
 			// stopped.
 			try {
@@ -40,7 +40,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			catch (Exception e) {
 				FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterExec.stopUpdProc() Exception: " + e.Message);
 			}
-			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Trace, "CallUpdaterExec.stopUpdProc(E)");
+			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallUpdaterExec.stopUpdProc(E)");
 		}
 	}
 }

@@ -37,7 +37,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			// GetObject only builds a proxy; no connection is made here, so an unreachable updater
 			// surfaces on the first method call.
 			RemoteObj = (FMAUpdaterExecRemote)Activator.GetObject(typeof(FMAUpdaterExecRemote), remoteObjectUrl);
-			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Trace, "Remote-CL connected:" + remoteObjectUrl);
+			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Remote-CL connected:" + remoteObjectUrl);
 		}
 
 
@@ -54,7 +54,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				clChannel = null;
 			}
 
-			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Trace, "Remote-CL disconnected");
+			FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Remote-CL disconnected");
 		}
 	}
 }

@@ -58,7 +58,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
         internal static void MainUShowMessageBox(FMAException fex) {
             // Failures are logged and swallowed, so the caller never learns whether the message
             // box was shown.
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceAPI, "CallFMAMainURemote.MainUShowMessageBox(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.MainUShowMessageBox(S)");
             lock (ipcLock) {
                 RemoteCL cl = null;
                 try {
@@ -66,7 +66,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                     cl.RemoteObj.ShowMessageBox(fex);
                 }
                 catch (System.Exception ex) {
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceAPI, "CallFMAMainURemote.MainUShowMessageBox() Exception: " + ex.Message);
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.MainUShowMessageBox() Exception: " + ex.Message);
                 }
                 finally {
                     if (cl != null) {
@@ -74,7 +74,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                     }
                 }
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceNormal, "CallFMAMainURemote.MainUShowMessageBox(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallFMAMainURemote.MainUShowMessageBox(E)");
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
         /// </summary>
         /// <param name="status"></param>
         internal static void MainUSuspendMainUExit(bool status) {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceAPI, "CallFMAMainURemote.MainUSuspendMainUExit(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.MainUSuspendMainUExit(S)");
             lock (ipcLock) {
                 RemoteCL cl = null;
                 try {
@@ -92,7 +92,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                     cl.RemoteObj.SuspendMainUExit(status);
                 }
                 catch (System.Exception ex) {
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceAPI, "CallFMAMainURemote.MainUSuspendMainUExit() Exception: " + ex.Message);
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.MainUSuspendMainUExit() Exception: " + ex.Message);
                 }
                 finally {
                     if (cl != null) {
@@ -100,7 +100,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                     }
                 }
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceNormal, "CallFMAMainURemote.MainUSuspendMainUExit(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallFMAMainURemote.MainUSuspendMainUExit(E)");
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
         /// </summary>
         /// <param name="stat"></param>
         internal static void SetMainUI(MainUIStat stat) {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceAPI, "CallFMAMainURemote.SetMainUI(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.SetMainUI(S)");
             lock (ipcLock) {
                 RemoteCL cl = null;
                 try {
@@ -116,7 +116,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                     cl.RemoteObj.SetMainUI(stat);
                 }
                 catch (System.Exception ex) {
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceAPI, "CallFMAMainURemote.SetMainUI() Exception: " + ex.Message);
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.SetMainUI() Exception: " + ex.Message);
                 }
                 finally {
                     if (cl != null) {
@@ -124,7 +124,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                     }
                 }
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceNormal, "CallFMAMainURemote.SetMainUI(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallFMAMainURemote.SetMainUI(E)");
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
         /// <param name="Interval">リトライのインターバル(sec)</param>
         /// <returns>取得したステータス</returns>
         internal static FMAScanSnapModeResp SuspendScanSnapMode(FMAScanSnapMode toStat, int Retrycount, int Interval) {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceAPI, "CallFMAMainURemote.SuspendScanSnapMode(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.SuspendScanSnapMode(S)");
             // This value is returned if the remote call throws, so a caller cannot tell a failure
             // from a genuine NORMAL response.
             FMAScanSnapModeResp ret = FMAScanSnapModeResp.NORMAL;
@@ -149,14 +149,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                     ret = cl.RemoteObj.SuspendScanSnapMode(toStat, Retrycount, Interval);
                 }
                 catch (System.Exception ex) {
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceAPI, "CallFMAMainURemote.SuspendScanSnapMode() Exception: " + ex.Message);
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.SuspendScanSnapMode() Exception: " + ex.Message);
                 }
                 finally {
                     if (cl != null) {
                         cl.Dispose();
                     }
                 }
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.TraceNormal, "CallFMAMainURemote.SuspendScanSnapMode(E) Ret " + ret.ToString());
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallFMAMainURemote.SuspendScanSnapMode(E) Ret " + ret.ToString());
                 return ret;
             }
         }

@@ -1203,9 +1203,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             latestRelInfo[arrayIndex].md5 != md5[count] ||
                             (latestRelInfo[arrayIndex].releaseType == (int)ReleaseType.FirmUpdate ||
                             latestRelInfo[arrayIndex].releaseType == (int)ReleaseType.UpTool ||
-                            latestRelInfo[arrayIndex].releaseType == (int)ReleaseType.BootImage) && latestRelInfo[arrayIndex].state == FMAUpdateState.UNPROCESS)
+                            latestRelInfo[arrayIndex].releaseType == (int)ReleaseType.BootImage) && latestRelInfo[arrayIndex].state == FMAUpdateState.DownloadNothing)
                         {
-                            latestRelInfo[arrayIndex].state = FMAUpdateState.INSTALL_NEED_STATE;
+                            latestRelInfo[arrayIndex].state = FMAUpdateState.DownloadWaiting;
                             latestRelInfo[arrayIndex].releaseType = hasUpdate[count];
                             latestRelInfo[arrayIndex].releaseId = nextReleases[count];
                             latestRelInfo[arrayIndex].md5 = md5[count];
@@ -1274,10 +1274,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     // UNPROCESS. This covers a slot the server left out and every slot after a
                     // failed call, because hasLatestReleaseData starts all false. Clearing its
                     // network release status keeps the stored state in step.
-                    if (latestRelInfo[item].state != FMAUpdateState.UNPROCESS &&
+                    if (latestRelInfo[item].state != FMAUpdateState.DownloadNothing &&
                         hasLatestReleaseData[item] == false)
                     {
-                        latestRelInfo[item].state = FMAUpdateState.UNPROCESS;
+                        latestRelInfo[item].state = FMAUpdateState.DownloadNothing;
                         latestRelInfo[item].releaseId = 0;
                         latestRelInfo[item].md5 = "";
                         latestRelInfo[item].options = "";
@@ -1295,8 +1295,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 foreach (int item in Enum.GetValues(typeof(FMAUpdateProductId)))
                 {
                     trace.Detail(METHOD_NAME, string.Format("State={0}", latestRelInfo[item].state));
-                    if (latestRelInfo[item].state != FMAUpdateState.UNPROCESS && 
-                        latestRelInfo[item].state != FMAUpdateState.ERROR)
+                    if (latestRelInfo[item].state != FMAUpdateState.DownloadNothing && 
+                        latestRelInfo[item].state != FMAUpdateState.UpdateExec_Failed)
                     {
 
                         /////////////////////////////////////
@@ -1367,7 +1367,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             #endregion
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.DEBUG, ".....End.....");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, ".....End.....");
         }
         #endregion
 
@@ -1610,7 +1610,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         int convertedParentLCID = FMACommonLib.ConvertCultureID(
                                                     FMAConvCulMode.OSLangID,
                                                     userSetting.MailNotification_parentLCID);
-                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, string.Format("lcidForMail={0}", convertedParentLCID));
+                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, string.Format("lcidForMail={0}", convertedParentLCID));
                         // The mail is written in the culture set as the parent LCID, converted to
                         // an OS language id first.
                         sender.Culture = new CultureInfo(convertedParentLCID);

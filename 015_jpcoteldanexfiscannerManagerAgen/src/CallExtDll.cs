@@ -11,7 +11,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
     {
         public static int callVersioncheck(string dllPath, string newVL, string oldVL)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallExtDll.callVersioncheck(S): Dll=" + dllPath
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallExtDll.callVersioncheck(S): Dll=" + dllPath
                                                      + ",NewVL=" + newVL + ",OldVL=" + oldVL);
             int rtn;
             // The library is loaded and freed on every call, so each call starts from a freshly
@@ -23,7 +23,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // delegate points into unloaded code.
                 rtn = d(newVL, oldVL);
 
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallExtDll.callVersioncheck(E): rtn=" + rtn);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallExtDll.callVersioncheck(E): rtn=" + rtn);
             }
 
             return rtn;
@@ -37,7 +37,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
         public static int callVersioncheckSetting(string dllPath, string newVL, string oldVL, string envVL)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallExtDll.callVersioncheckSetting(S): Dll=" + dllPath
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallExtDll.callVersioncheckSetting(S): Dll=" + dllPath
                                                      + ",NewVL=" + newVL + ",OldVL=" + oldVL + ",EnvVL=" + envVL);
             int rtn;
             using (DynCallDll dynDll = new DynCallDll(dllPath))
@@ -45,7 +45,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 var d = dynDll.GetFuncDelegate<VersioncheckSettingDelegate>("Versioncheck_setting");
                 rtn = d(newVL, oldVL, envVL);
 
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallExtDll.callVersioncheckSetting(E): rtn=" + rtn);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallExtDll.callVersioncheckSetting(E): rtn=" + rtn);
             }
             return rtn;
         }
@@ -53,7 +53,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
         public static int callInstallcheck(string dllPath, string szInstallVL, string szInstallDir)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallExtDll.callInstallcheck(S): Dll=" + dllPath
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallExtDll.callInstallcheck(S): Dll=" + dllPath
                                                      + ",InstVL=" + szInstallVL + ",InstDir=" + szInstallDir);
             int rtn;
             using (DynCallDll dynDll = new DynCallDll(dllPath))
@@ -61,7 +61,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 var d = dynDll.GetFuncDelegate<InstallcheckDelegate>("Installcheck");
                 rtn = d(szInstallVL, szInstallDir);
 
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallExtDll.callInstallcheck(E): rtn=" + rtn);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallExtDll.callInstallcheck(E): rtn=" + rtn);
             }
             return rtn;
         }
@@ -74,7 +74,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         public static bool callMakeIssFile(string dllPath, string szInstallDir, string szlang, string szIssFile)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallExtDll.callMakeIssFile(S): Dll=" + dllPath
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallExtDll.callMakeIssFile(S): Dll=" + dllPath
                                                      + ",InstDir=" + szInstallDir + ",Lang=" + szlang+ ",IssFile=" + szIssFile);
             bool rtn;
             using (DynCallDll dynDll = new DynCallDll(dllPath))
@@ -82,7 +82,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 var d = dynDll.GetFuncDelegate<MakeIssFileDelegate>("MakeIssFile");
                 rtn = d(szInstallDir, szlang, szIssFile);
 
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallExtDll.callMakeIssFile(E): rtn=" + rtn);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallExtDll.callMakeIssFile(E): rtn=" + rtn);
             }
             return rtn;
         }

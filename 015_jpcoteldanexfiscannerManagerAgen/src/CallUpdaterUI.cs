@@ -31,7 +31,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
         private static ControlExecProc getControlExecProc()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.getControlExecProc(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.getControlExecProc(S)");
             ControlExecProc Result = 0;
             try
             {
@@ -43,15 +43,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.getControlExecProc() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.getControlExecProc() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.getControlExecProc(E) Ret " + Result );
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.getControlExecProc(E) Ret " + Result );
             return Result;
         }
 
         private static void setControlExecProc(ControlExecProc cntlExecProc)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.setControlExecProc(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.setControlExecProc(S)");
             try
             {
                 using (RemoteCLUpdaterUI remote = new RemoteCLUpdaterUI())
@@ -62,9 +62,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.setControlExecProc() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.setControlExecProc() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.setControlExecProc(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.setControlExecProc(E)");
         }
 
         internal static bool CheckExistUI()
@@ -83,7 +83,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // エラー発生 (Mutexが存在しない)
                 string str = e.Message;
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "Mutex.OpenExisting(MutexName_FMAUpdaterUI): " + str);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Mutex.OpenExisting(MutexName_FMAUpdaterUI): " + str);
             }
 
             return existFlag;
@@ -91,7 +91,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
         internal static void showFMAException(FMAException excpt)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.showFMAException(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.showFMAException(S)");
             try
             {
                 using (RemoteCLUpdaterUI remote = new RemoteCLUpdaterUI())
@@ -102,9 +102,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.showFMAException() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.showFMAException() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.showFMAException(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.showFMAException(E)");
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         internal static FMAUpdaterUIRemote.MsgBoxResult showMsgBox(FMAUpdaterUIRemote.MsgBoxKind msgKind, UpdateUI updUI, FMAUpdaterUIRemote.MsgBoxResult dfltResult)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.showMsgBox(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.showMsgBox(S)");
             try
             {
                 using (RemoteCLUpdaterUI remote = new RemoteCLUpdaterUI())
@@ -124,15 +124,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.showMsgBox() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.showMsgBox() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.showMsgBox(E) Ret " + dfltResult);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.showMsgBox(E) Ret " + dfltResult);
             return dfltResult;
         }
 
         internal static void endUpdDlg()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.endUpdDlg(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.endUpdDlg(S)");
             try
             {
                 using (RemoteCLUpdaterUI remote = new RemoteCLUpdaterUI())
@@ -143,14 +143,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.endUpdDlg() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.endUpdDlg() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.endUpdDlg(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.endUpdDlg(E)");
         }
 
         internal static void showUpdDlg(UpdDlgKind dlgKind, bool btnMask)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.showUpdDlg(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.showUpdDlg(S)");
             updUIControl.curDlgKind = dlgKind;
             // A masked button set also clears the abort-button mask before the state is sent.
             updUIControl.btnMask = btnMask;
@@ -169,9 +169,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.showUpdDlg() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.showUpdDlg() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.showUpdDlg(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.showUpdDlg(E)");
         }
 
         internal static void showUpdDlg(UpdDlgKind dlgKind)
@@ -181,7 +181,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
         internal static void chgIconOnUpdList()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.chgIconOnUpdList(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.chgIconOnUpdList(S)");
             try
             {
                 if (updUIControl.btnMask == true)
@@ -198,14 +198,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.chgIconOnUpdList() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.chgIconOnUpdList() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.chgIconOnUpdList(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.chgIconOnUpdList(E)");
         }
 
         internal static void chgNotifyMsg(FMAUpdaterUIRemote.NotifyMsg msgKind)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.chgNotifyMsg(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.chgNotifyMsg(S)");
             try
             {
                 using (RemoteCLUpdaterUI remote = new RemoteCLUpdaterUI())
@@ -216,14 +216,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.chgNotifyMsg() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.chgNotifyMsg() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.chgNotifyMsg(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.chgNotifyMsg(E)");
         }
 
         internal static void chgToolTipText(UpdDlgKind msgKind, string optStr)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.chgToolTipText(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.chgToolTipText(S)");
             // The option string is also kept locally in the control state sent with later
             // chgUpdUIInfo calls.
             updUIControl.toolTipMsgOpt = optStr;
@@ -237,14 +237,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.chgToolTipText() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.chgToolTipText() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.chgToolTipText(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.chgToolTipText(E)");
         }
 
         internal static void showBalloonTip( FMAUpdaterUIRemote.BalloonTipMsg msgKind, FMAUpdaterUIRemote.BalloonTipIcon iconKind)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.showBalloonTip(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.showBalloonTip(S)");
             try
             {
                 using (RemoteCLUpdaterUI remote = new RemoteCLUpdaterUI())
@@ -255,14 +255,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.showBalloonTip() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.showBalloonTip() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.showBalloonTip(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.showBalloonTip(E)");
         }
 
         internal static FMAScanSnapModeResp SuspendScanSnapMode(FMAScanSnapMode toStat, int Retrycount, int Interval)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.SuspendScanSnapMode(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.SuspendScanSnapMode(S)");
             // ERROR is returned when the UI cannot be reached or the remote call throws.
             FMAScanSnapModeResp Result = FMAScanSnapModeResp.ERROR;
             try
@@ -275,9 +275,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 // Remootingでエラー発生
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.ERROR, "CallUpdaterUI.SuspendScanSnapMode() Exception: " + e.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterUI.SuspendScanSnapMode() Exception: " + e.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "CallUpdaterUI.SuspendScanSnapMode(E) Ret " + Result);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.SuspendScanSnapMode(E) Ret " + Result);
             return Result;
         }
     }

@@ -22,7 +22,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         private string RemoteObjectUrl = string.Format("ipc://jp.co.teldanex.fiscannerManager.Agent.UpdaterUI_{0}/FMAUpdaterUIRemote", remoteId);
         internal RemoteCLUpdaterUI()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "Remote-CL Construct(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Remote-CL Construct(S)");
             // A new client channel is registered per instance and unregistered on Dispose, so
             // instances should be disposed promptly and not overlap.
             clChannel = new IpcClientChannel();
@@ -30,12 +30,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // GetObject only builds a proxy; no connection is made until the first remote call,
             // which is where failures surface.
             RemoteObj = (FMAUpdaterUIRemote)Activator.GetObject(typeof(FMAUpdaterUIRemote), RemoteObjectUrl);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "Remote-CL connected: RemoteObjectUrl=" + RemoteObjectUrl);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Remote-CL connected: RemoteObjectUrl=" + RemoteObjectUrl);
         }
 
         public void Dispose()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "Remote-CL Dispose(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Remote-CL Dispose(S)");
             RemoteObj = null;
             if (clChannel != null)
             {
@@ -43,7 +43,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 clChannel = null;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "Remote-CL disconnected");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Remote-CL disconnected");
         }
     }
 }

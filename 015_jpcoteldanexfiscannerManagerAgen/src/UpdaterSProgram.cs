@@ -112,7 +112,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMAUpdaterExecRemote.EventCall_stopUpdProc += delegate { stopReq = true; };
             FMAUpdaterExecRemote.EventCall_chgUserSession += delegate(FMASessionChgKind kind, int sessionId)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.INFO, "chgUserSession: " + kind + ", " + sessionId);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "chgUserSession: " + kind + ", " + sessionId);
             };
             RemotingConfiguration.RegisterWellKnownServiceType(typeof(FMAUpdaterExecRemote),
                 FMAUpdaterProc.RemoteUri_FMAUpdaterExec, WellKnownObjectMode.SingleCall);

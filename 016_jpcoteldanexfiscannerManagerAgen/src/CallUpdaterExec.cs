@@ -7,7 +7,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         //内容			: 初期化処理
         internal static void initializedUpdForm()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "CallUpdaterExec.initializedUpdForm(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterExec.initializedUpdForm(S)");
             try
             {
                 using (RemoteCLUpdaterExec remoteCLUpdaterExec = new RemoteCLUpdaterExec() )
@@ -19,14 +19,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterExec.initializedUpdForm() Exception: " + ex.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "CallUpdaterExec.initializedUpdForm(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterExec.initializedUpdForm(E)");
             return;
         }
 
         //内容			: 処理状態取得
         internal static void setControlExecProc(Updater.RemoteObject.ControlExecProc cntlExecProc)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "CallUpdaterExec.setControlExecProc(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterExec.setControlExecProc(S)");
             try
             {
                 using (RemoteCLUpdaterExec remoteCLUpdaterExec = new RemoteCLUpdaterExec())
@@ -38,14 +38,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterExec.setControlExecProc() Exception: " + ex.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "CallUpdaterExec.setControlExecProc(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterExec.setControlExecProc(E)");
             return;
         }
 
         //内容			: 停止要求
         internal static void stopUpdProc()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "CallUpdaterExec.stopUpdProc(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterExec.stopUpdProc(S)");
             try
             {
                 using (RemoteCLUpdaterExec remoteCLUpdaterExec = new RemoteCLUpdaterExec())
@@ -57,7 +57,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CallUpdaterExec.stopUpdProc() Exception: " + ex.Message);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "CallUpdaterExec.stopUpdProc(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterExec.stopUpdProc(E)");
             return;
         }
 

@@ -56,7 +56,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             //OS情報
             OperatingSystem osvi = Environment.OSVersion;
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "OS-Ver=" + osvi.Version.Major +
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "OS-Ver=" + osvi.Version.Major +
                                    "." + osvi.Version.Minor + "." + osvi.Version.Build);
 
             //TaskBar表示するかどうか。Vistaより後の場合はTaskBarに表示する。
@@ -67,7 +67,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // false, so a minimized or closed window is hidden rather than left on the
                 // taskbar.
                 showTaskBar = true;
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Show TaskBar");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Show TaskBar");
             }
 
             Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
@@ -100,7 +100,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // index, so both animate in step.
             notifyIconUpdater.Icon = taskTrayIcons16[0];
             notifyIconUpdater.Text = Resources.TipMsg_Cheking;
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "ToolTip-MSG=" + notifyIconUpdater.Text);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "ToolTip-MSG=" + notifyIconUpdater.Text);
 
             timerUpdater.Enabled = false;
             // The 500 ms tick drives both the icon animation and the notice blinking.
@@ -162,7 +162,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         internal void showFMAException_Handler(FMAException ex)
         {
             string causeMSG = ex.GetCauseString();
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Case=" + ex.Cause + ",Msg=" + causeMSG);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Case=" + ex.Cause + ",Msg=" + causeMSG);
             showMsgBox(causeMSG, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
@@ -480,7 +480,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void notifyIconUpdater_MouseClick(object sender, MouseEventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "notifyIconUpdater_MouseClick -> Clicked.");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "notifyIconUpdater_MouseClick -> Clicked.");
             openUpdDlg();
             return;
         }
@@ -491,7 +491,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void notifyIconUpdater_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "notifyIconUpdater_MouseDoubleClick -> Clicked.");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "notifyIconUpdater_MouseDoubleClick -> Clicked.");
             openUpdDlg();
             return;
         }
@@ -502,7 +502,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void notifyIconUpdater_BalloonTipClicked(object sender, EventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "notifyIconUpdater_BalloonTipClicked -> Clicked.");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "notifyIconUpdater_BalloonTipClicked -> Clicked.");
             openUpdDlg();
             return;
         }
@@ -514,11 +514,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         private void openUpdDlg()
         {
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "openUpdDlg(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "openUpdDlg(S)");
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "curDlgKind=" +
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "curDlgKind=" +
                                                                 updUICntl.curDlgKind);
 
             //初期状態,更新完了時以外は表示出来るようにする。
@@ -532,12 +532,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     WindowState = FormWindowState.Normal;
 
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "BalloonMsg-Timer OFF");
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "BalloonMsg-Timer OFF");
                     timerBalloonMsg.Enabled = false;
                 }
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "openUpdDlg(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "openUpdDlg(E)");
             return;
         }
 
@@ -547,14 +547,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void FormUpdMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "FormUpdMain_FormClosing(S): CloseReason=" +
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "FormUpdMain_FormClosing(S): CloseReason=" +
                                                                 e.CloseReason);
 
             // メインテナンス終了時はUIを閉じる動作を止める。
             if (e.CloseReason == CloseReason.ApplicationExitCall)
             {
                 // ApplicationExitCall is not cancelled, so Application.Exit can close the form.
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "FormUpdMain_FormClosing(E)");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "FormUpdMain_FormClosing(E)");
                 return;
             }
 
@@ -567,7 +567,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     // A Windows shutdown outside Updating is let through without telling the
                     // updater.
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Shutdown Close. Close End.");
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Shutdown Close. Close End.");
                     return;
                 }
 
@@ -591,18 +591,18 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (e.CloseReason != CloseReason.UserClosing &&
                 e.CloseReason != CloseReason.TaskManagerClosing )
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Close Reason is " + e.CloseReason);
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "FormUpdMain_FormClosing() Now Updating. Show Balloon Timer ON.");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Close Reason is " + e.CloseReason);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "FormUpdMain_FormClosing() Now Updating. Show Balloon Timer ON.");
                 timerShutdownMonitor.Enabled = true;
             }
 
             if (updUICntl.curDlgKind == UpdDlgKind.UpdateReady)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "BalloonMsg-Timer ON");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "BalloonMsg-Timer ON");
                 timerBalloonMsg.Enabled = true;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "FormUpdMain_FormClosing(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "FormUpdMain_FormClosing(E)");
             return;
         }
 
@@ -612,7 +612,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void SystemEvents_SessionEnding(object sender, SessionEndingEventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "SystemEvents_SessionEnding(S): Reason=" +
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "SystemEvents_SessionEnding(S): Reason=" +
                                                                                e.Reason);
             switch (e.Reason)
             {
@@ -621,7 +621,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                     if (updUICntl.curDlgKind == UpdDlgKind.Updating)
                     {
-                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Executing Updater");
+                        FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Executing Updater");
                         // Cancelling SessionEnding asks Windows to hold off logoff or shutdown
                         // while the update runs. In other states, and for other reasons, the
                         // session is left to end.
@@ -630,7 +630,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     break;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "SystemEvents_SessionEnding(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "SystemEvents_SessionEnding(E)");
             return;
         }
 
@@ -640,13 +640,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void buttonLeft_Click(object sender, EventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "buttonLeft_Click -> Clicked.");
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Button Name = " + buttonLeft.Text);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "buttonLeft_Click -> Clicked.");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Button Name = " + buttonLeft.Text);
 
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "UpdateDlgKind = " +
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "UpdateDlgKind = " +
                                                                 updUICntl.curDlgKind);
 
             lock (updProcLockObj)
@@ -677,11 +677,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void buttonRight_Click(object sender, EventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "buttonRight_Click -> Clicked.");
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Button Name = " + buttonRight.Text);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "buttonRight_Click -> Clicked.");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Button Name = " + buttonRight.Text);
 
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
             stopProc();
         }
@@ -698,12 +698,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void stopProc()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "stopProc(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "stopProc(S)");
 
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "curDlgKind=" +
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "curDlgKind=" +
                                                                 updUICntl.curDlgKind);
 
             switch (updUICntl.curDlgKind)
@@ -766,7 +766,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             buttonLeft.Enabled = false;
             buttonRight.Enabled = false;
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "stopProc(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "stopProc(E)");
             return;
         }
 
@@ -776,10 +776,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void waitRequestStop()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "waitRequestStop(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "waitRequestStop(S)");
 
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
             //ユーザ領域からでも停止依頼を受けられるようにする。
 
@@ -799,24 +799,24 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // The wait is one-shot. After the first signal stopProc runs once and the thread
                 // ends, so later signals are not seen.
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Wait Event to stop");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Wait Event to stop");
 
                 // 停止依頼のSignalを受けるまで待つ
                 waitStroneDialogEvent.WaitOne();
 
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Accept Event to stop");
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Accept Event to stop");
                 stopProc();
             }
             catch (ThreadAbortException tae)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Abort Thread wating Event to stop" + tae.Message);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Abort Thread wating Event to stop" + tae.Message);
             }
             catch (Exception e)
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "Error in Thread wating Event to stop" + e.Message);
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "waitRequestStop(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "waitRequestStop(E)");
             return;
         }
 
@@ -889,7 +889,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void timerBalloonMsg_Tick(object sender, EventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "timerBalloonMsg_Tick(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "timerBalloonMsg_Tick(S)");
 
             if (updUICntl.curDlgKind == UpdDlgKind.UpdateReady && WindowState == FormWindowState.Minimized)
             {
@@ -907,7 +907,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "timerBalloonMsg_Tick(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "timerBalloonMsg_Tick(E)");
             return;
         }
 
@@ -917,7 +917,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void timerShutdownMonitor_Tick(object sender, EventArgs e)
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "timerShutdownMonitor_Tick(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "timerShutdownMonitor_Tick(S)");
 
             if (updUICntl.curDlgKind != UpdDlgKind.Updated
                 && updUICntl.curDlgKind != UpdDlgKind.Reboot)
@@ -934,7 +934,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // The monitor is one-shot and turns itself off whatever the state.
             timerShutdownMonitor.Enabled = false;
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "timerShutdownMonitor_Tick(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "timerShutdownMonitor_Tick(E)");
             return;
         }
 
@@ -961,10 +961,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 Invoke(new endUpdDlgDelegate(this.endUpdDlg));
                 return;
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "endUpdDlg(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "endUpdDlg(S)");
 
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
             // The stop-wait thread is a foreground thread blocked on the global event. Left
             // running, it would keep the process alive after the form is gone and could later call
@@ -1009,7 +1009,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                                      , msgIcon });
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "showMsgBox-1()");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "showMsgBox-1()");
 
             DialogResult diaRet = AMUtil.ShowLocalizedMessageBox(this
                                             , msgText
@@ -1044,7 +1044,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                                      , dfltButton });
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "showMsgBox-2()");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "showMsgBox-2()");
 
             DialogResult diaRet = AMUtil.ShowLocalizedMessageBox(this
                                             , msgText
@@ -1077,10 +1077,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 return;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "showUpdDlg(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "showUpdDlg(S)");
 
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
             setUpdList(dlgKind);
 
@@ -1096,7 +1096,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             listViewItemIdx = null;
             labelNotifyMsg.Text = "";
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "dlgKind=" + dlgKind);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "dlgKind=" + dlgKind);
 
             // 更新状況によってフォームのTextとlabel変更
             switch (dlgKind)
@@ -1180,7 +1180,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 this.cntlExecProc = wkCntlExecProc;
                 CallUpdaterExec.setControlExecProc(this.cntlExecProc);
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "CallUpdaterExec.setControlExecProc() end");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallUpdaterExec.setControlExecProc() end");
 
 
             // The window stays in the background only when the run was not started as MtnFwUpd and
@@ -1191,13 +1191,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 && (dlgKind == UpdDlgKind.Downloading 
                     || (dlgKind == UpdDlgKind.UpdateReady && updUICntl.updReadyBalloonOnly && WindowState == FormWindowState.Minimized)))
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Show TaskBar: Visible=" + showTaskBar);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Show TaskBar: Visible=" + showTaskBar);
 
                 this.Visible = showTaskBar;
                 if (updUICntl.curDlgKind == UpdDlgKind.UpdateReady
                     && (this.Visible == false || WindowState == FormWindowState.Minimized))
                 {
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "BalloonMsg-Timer ON");
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "BalloonMsg-Timer ON");
                     // The balloon timer repeats the ready balloon every three minutes while the
                     // window stays minimized or hidden.
                     timerBalloonMsg.Enabled = true;
@@ -1205,7 +1205,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             else
             {
-               FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Show Dialog");
+               FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Show Dialog");
 
                 this.Visible = true;
                 if (WindowState == FormWindowState.Minimized)
@@ -1243,7 +1243,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     break;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "showUpdDlg(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "showUpdDlg(E)");
             return;
         }
 
@@ -1261,7 +1261,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 return;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Set ToolTip: Msg=" + msgText);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Set ToolTip: Msg=" + msgText);
             notifyIconUpdater.Text = msgText;
 
             return;
@@ -1281,7 +1281,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 return;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Show Balloon: Msg=" + msgText);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Show Balloon: Msg=" + msgText);
             try
             {
                 notifyIconUpdater.BalloonTipTitle = this.Text;
@@ -1313,10 +1313,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 return;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "setUpdList(S): dlgKind=" + dlgKind);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "setUpdList(S): dlgKind=" + dlgKind);
 
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
             // リストの更新
             listViewUpdate.Items.Clear();
@@ -1372,7 +1372,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 listViewUpdate.Columns[1].Width = -2;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "setUpdList(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "setUpdList(E)");
             return;
         }
 
@@ -1384,10 +1384,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private void chgIconOnUpdList()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "chgIconOnUpdList(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "chgIconOnUpdList(S)");
 
             StackFrame sf = new StackFrame(1);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Call From = " + sf.GetMethod().Name);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Call From = " + sf.GetMethod().Name);
 
             // The trace lines above run on the calling thread and again after Invoke, so each
             // off-thread call logs its start twice.
@@ -1424,7 +1424,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 if (updUICntl.abortbtnMask)
                 {
-                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "Disable Abort Button.");
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Disable Abort Button.");
                     buttonRight.Enabled = false;
                 }
                 else
@@ -1433,7 +1433,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Debug, "chgIconOnUpdList(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "chgIconOnUpdList(E)");
             return;
         }
 

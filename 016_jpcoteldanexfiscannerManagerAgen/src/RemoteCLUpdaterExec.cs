@@ -19,7 +19,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             clChannel = new IpcClientChannel();
             ChannelServices.RegisterChannel(clChannel, true);
             RemoteObj = (FMAUpdaterExecRemote)Activator.GetObject(typeof(FMAUpdaterExecRemote), remoteObjectUrl);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "Remote-CL connected:" + remoteObjectUrl);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Remote-CL connected:" + remoteObjectUrl);
         }
         public void Dispose()
         {
@@ -29,7 +29,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 ChannelServices.UnregisterChannel(clChannel);
                 clChannel = null;
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "Remote-CL disconnected");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Remote-CL disconnected");
             return;
         }
     }

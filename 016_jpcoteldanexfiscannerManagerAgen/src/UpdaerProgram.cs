@@ -26,18 +26,18 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         static void Main(string[] args)
         {
             FMATrace.TraceLogChage(FMATrace.TraceLogPrefix.Updater);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "Main(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Main(S)");
 
             //WinFormの国際化構造が理解できていないため、スレッドカルチャにより、UIカルチャを上書き
             System.Threading.Thread.CurrentThread.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             //リソースクラスのカルチャもスレッドカルチャに統一
             jp.co.teldanex.fiscannerManager.Agent.Properties.Resources.Culture = System.Threading.Thread.CurrentThread.CurrentCulture;
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "ArgNum=" + args.Length);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "ArgNum=" + args.Length);
             bool remoteIdFlg = false;
             foreach (string arg in args)
             {
-                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "Arg=" + arg);
+                FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Arg=" + arg);
                 if (remoteIdFlg) {
                     remoteIdStr = arg;
                     remoteIdFlg = false;
@@ -91,14 +91,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 svChannel = null;
             }
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "Main(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Main(E)");
             return;
         }
 
         //内容			: 2重起動チェック
         static bool ChkStart()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "ChkStart(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "ChkStart(S)");
             //多重起動チェック
             bool result;
             try {
@@ -111,14 +111,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "Already Exec");
                 return false;
             }
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "ChkStart(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "ChkStart(E)");
             return true;
         }
 
         //内容			: IPCサービスオブジェクトSV作成
         static void createRemoteObjSV()
         {
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "createRemoteObjSV(S)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "createRemoteObjSV(S)");
             
             FMAgentSettingXml agentSettingXml = new FMAgentSettingXml();
             int ipcTimeoutVal = agentSettingXml.IPCConnection_IpcTimeout;	//IPC接続PCの応答時間(ms)
@@ -133,11 +133,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             IDictionary properties = new Hashtable();
             //通信用名称の登録
             properties["portName"] = String.Format("jp.co.teldanex.fiscannerManager.Agent.UpdaterUI_{0}", remoteIdStr);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "SvChannel-portName=" + properties["portName"]);
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "SvChannel-portName=" + properties["portName"]);
 
             //ポートを２重起動させない：ダメならUPDでExit
             bool exclusiveAddressUse = FMACommonLib.SetExclusiveAddressUse(ref properties);
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, String.Format("exclusiveAddressUse={0}", exclusiveAddressUse));
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, String.Format("exclusiveAddressUse={0}", exclusiveAddressUse));
 
             // Everyone のセキュリティ識別子を用意
             SecurityIdentifier identifier = new SecurityIdentifier("S-1-1-0");
@@ -199,7 +199,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMAUpdaterUIRemote.EventCall_showBalloonTip += new FMAUpdaterUIRemote.CallHandler_showBalloonTip(showBalloonTip_Handler);
             FMAUpdaterUIRemote.EventCall_SuspendScanSnapMode += new FMAUpdaterUIRemote.CallHandler_SuspendScanSnapMode(SuspendScanSnapMode_Handler);
 
-            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Basic, "createRemoteObjSV(E)");
+            FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "createRemoteObjSV(E)");
             return;
         }
 

@@ -807,9 +807,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         MANUAL,
         USER,
         NW_TOOL,
-        UNKNOWN,
-        SCANNER = FIRMWARE,
-        SCAN_BASE_SOFTWARE = SCANDALL_ENV,
+        UNKNOWN
     }
 
     public enum FMAUpdateState
@@ -824,12 +822,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         UpdateExec_Success = 30,
         UpdateExec_Failed = 31,
         UpdateExec_CannotApply = 32,
-        UpdateNotifyFinished = 40,
-        NONE = DownloadNothing,
-        NONFM = DownloadNothing,
-        UNPROCESS = DownloadNothing,
-        INSTALL_NEED_STATE = DownloadWaiting,
-        ERROR = UpdateExec_Failed,
+        UpdateNotifyFinished = 40
     }
     /// <summary>
     /// タスクファイルに設定する送信メール区分（スキャナ情報時を通常送信する場合）
@@ -853,9 +846,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
     public enum FMAProtcolType
     { 
         http,       // HTTP
-        https,       // HTTPS
-        HTTP = http,
-        HTTPS = https,
+        https       // HTTPS
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         public enum TraceLogPrefix { Main = 0, MainS = 8, MainU = 9, STIInfo = 10, FMASTIModule = STIInfo, Scheduler = 1, Updtr = 2, UpdtrS = 6, UpdtrU = 7, SelfUpdtr = 3, Service = 4, Default = 5, Updater = UpdtrU }
 
         /// <summary>トレースログレベル。</summary>
-        public enum TraceLogType { Detail, Info, Warning, Error, INFO = Info, ERROR = Error, Debug = Detail, Basic = Info, DEBUG = Detail, Trace = Detail, TraceAPI = Detail, TraceNormal = Info }
+        public enum TraceLogType { Detail, Info, Warning, Error }
 
         /// <summary>処理開始・終了のトレース文字列。</summary>
         public const string TRACE_START = "Start";

@@ -213,7 +213,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
 			checkBoxServ.Checked = registered;
 
-            if (protocol == FMAProtcolType.HTTP)
+            if (protocol == FMAProtcolType.http)
 			{
 				radioButtonHttp.Checked = true;
 			}
@@ -329,11 +329,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
 			if (radioButtonHttp.Checked)
 			{
-				protocol = FMAProtcolType.HTTP;
+				protocol = FMAProtcolType.http;
 			}
 			else
 			{
-				protocol = FMAProtcolType.HTTPS;
+				protocol = FMAProtcolType.https;
 			}
 
 			string hostName = textBoxHost.Text;
