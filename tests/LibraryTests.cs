@@ -321,8 +321,8 @@ namespace AgentTests
             MailTemplate template = Template("{EventType} on {Model}\nPC: {ComputerName} ({IPAddress})\nSerial: {SerialNumber} at {DateTime}\nError: {Message}");
 
             Assert.Equal("Paper jam on PV-3100", template.GetSubject());
-            Assert.Equal(new[] { "PC: PC-01 (192.0.2.2)", "Serial: PV31A00123 at 2026/01/05 10:00", "Error: Paper jam", "       Open the cover" },
-                template.GetBody().Replace("\r", "").Split('\n'));
+            Assert.Equal("PC: PC-01 (192.0.2.2)\r\nSerial: PV31A00123 at 2026/01/05 10:00\r\nError: Paper jam\r\n       Open the cover",
+                template.GetBody());
         }
 
         [Fact]

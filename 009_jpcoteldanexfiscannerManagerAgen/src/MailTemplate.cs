@@ -189,7 +189,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
               }
               ind++;
             }
-            result = string.Join("\r\n", rlines);
+            // Each line split on '\n' still ends with its '\r', so joining with '\n' restores the CRLF.
+            result = string.Join("\n", rlines);
             
             return result;
         }
