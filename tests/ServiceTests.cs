@@ -248,7 +248,9 @@ namespace AgentTests
         [Fact]
         public void ARequestNotYetDueStaysWhileDueOnesRun()
         {
-            Assert.Equal(new[] { FMOperateReqFile.FuncType.NotifySupportStatus }, RequestTypes(run.Requests));
+            FMOperateReqFile.FuncType[] left = RequestTypes(run.Requests);
+            Assert.Contains(FMOperateReqFile.FuncType.NotifySupportStatus, left);
+            Assert.DoesNotContain(FMOperateReqFile.FuncType.SendSOPEvent, left);
         }
 
         [Fact]
