@@ -1,9 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Xml.Serialization;
@@ -23,8 +20,7 @@ namespace AgentTests
         public readonly AgentHome Agent = new AgentHome();
         public readonly ServerStandIn Server;
         public readonly string Mail, Traps, Requests;
-        private readonly Process smtp, trapd;
-        private readonly StringBuilder mail = new StringBuilder();
+        private readonly Receiver smtp, trapd;
         private readonly string trapLog;
 
         /// <param name="serverState">the stand-in's state at the start ("ok", "busy")</param>
@@ -38,13 +34,13 @@ namespace AgentTests
             {
                 Server = new ServerStandIn("state " + serverState + "\ninfo MajorVersion=4\ninfo MinorVersion=0\n"
                     + "info StatusMonitorUse=true\ninfo SendErrorStatusUse=true\ninfo OSLanguage=en\n");
-                int smtpPort = FreePort(), trapPort = FreePort();
-                smtp = Start("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:" + smtpPort, true);
+                smtp = Receiver.Smtp(out int smtpPort);
+                int trapPort = Receiver.FreePort();
                 trapLog = Path.Combine(Agent.Dir, "traps.log");
                 string trapConf = Path.Combine(Agent.Dir, "snmptrapd.conf");
                 Directory.CreateDirectory(Agent.Dir);
                 File.WriteAllText(trapConf, "disableAuthorization yes\n");
-                trapd = Start("/usr/sbin/snmptrapd", string.Format("-f -C -c \"{0}\" -Lf \"{1}\" -M /dev/null -m \"\" udp:127.0.0.1:{2}", trapConf, trapLog, trapPort), false);
+                trapd = new Receiver("/usr/sbin/snmptrapd", string.Format("-f -Lo -C -c \"{0}\" -Lf \"{1}\" -M /dev/null -m \"\" udp:127.0.0.1:{2}", trapConf, trapLog, trapPort), "NET-SNMP version");
 
                 // a PV-3100 whose pick roller is past its life (a consumable event), 48210 pages scanned
                 string scanner = Path.Combine(Agent.Dir, "scanner.txt");
@@ -85,7 +81,7 @@ namespace AgentTests
                     Agent.Run(out output, "--stop", "FMAService.exe");
                 }
                 Thread.Sleep(1000);
-                Mail = mail.ToString();
+                Mail = smtp.Output;
                 Traps = File.Exists(trapLog) ? File.ReadAllText(trapLog) : "";
                 Requests = Read(Agent.ComApp + "FMRequestTaskFile.xml.tmp");
             }
@@ -103,7 +99,7 @@ namespace AgentTests
         public string[] Received(string call) => Directory.Exists(Server.Received)
             ? Directory.GetFiles(Server.Received, "*-" + call + "*").OrderBy(f => f).Select(File.ReadAllText).ToArray() : new string[0];
 
-        public string MailSoFar { get { lock (mail) return mail.ToString(); } }
+        public string MailSoFar => smtp.Output;
         public string TrapsSoFar => Read(trapLog);
 
         private static string Read(string file)
@@ -113,31 +109,10 @@ namespace AgentTests
                 return new StreamReader(s).ReadToEnd();
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        private Process Start(string file, string args, bool keepOutput)
-        {
-            var psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            psi.EnvironmentVariables["PYTHONUNBUFFERED"] = "1";
-            var p = Process.Start(psi);
-            p.OutputDataReceived += (s, e) => { if (keepOutput && e.Data != null) lock (mail) mail.AppendLine(e.Data); };
-            p.ErrorDataReceived += (s, e) => { };
-            p.BeginOutputReadLine();
-            p.BeginErrorReadLine();
-            Thread.Sleep(500);
-            return p;
-        }
-
         public void Dispose()
         {
-            foreach (var p in new[] { smtp, trapd }) if (p != null) { p.Kill(); p.WaitForExit(); }
+            smtp?.Dispose();
+            trapd?.Dispose();
             Server?.Dispose();
             Agent.Dispose();
         }

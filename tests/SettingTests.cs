@@ -47,7 +47,7 @@ namespace AgentTests
             return Output;
         }
 
-        private string Output { get { lock (output) return output.ToString(); } }
+        public string Output { get { lock (output) return output.ToString(); } }
 
         public static int FreePort()
         {

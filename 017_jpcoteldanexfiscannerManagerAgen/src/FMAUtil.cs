@@ -11,6 +11,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
     /// </summary>
     internal class FMAUtil
     {
+        // Mono's file registry loses values of a key that another thread closes meanwhile:
+        // the service's threads use it one at a time.
+        private static readonly object registryLock = new object();
+
         // --- IP ADDRESS LIMIT RANGE ---
         private enum SetIpNumbers : long
         {
@@ -238,9 +242,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             RegistryKey regkey = null;
 
-            // Mono's file registry loses values of a key that another thread closes meanwhile:
-            // the service's threads use it one at a time.
-            lock (typeof(Registry))
+            lock (registryLock)
             try
             {
                 string rv = null;
@@ -280,7 +282,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Start");
             
             RegistryKey regkey = null;
-            lock (typeof(Registry))
+            lock (registryLock)
             try
             {
                 // OpenSubKeyメソッドに渡すサブキー名(サブツリー)は、
@@ -332,7 +334,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Start");
 
             RegistryKey regkey = null;
-            lock (typeof(Registry))
+            lock (registryLock)
             try
             {
                 // OpenSubKeyメソッドに渡すサブキー名(サブツリー)は、
@@ -388,7 +390,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             
             RegistryKey regkey = null;
 
-            lock (typeof(Registry))
+            lock (registryLock)
             try
             {
                 // OpenSubKeyメソッドに渡すサブキー名(サブツリー)は、
