@@ -265,6 +265,8 @@ namespace AgentTests
             Set(form, "checkBoxMail", true);
             Set(form, "textBoxSMTPHostName", "127.0.0.1");
             var list = (ListBox)Find(form, "listBoxToMailAddress");
+            // On screen, as the main window shows it: each recipient dialog must give the input back to it.
+            form.Show();
 
             Assert.Empty(Answering(() => Click(form, "buttonAddToMailAddress_Click"), dialog =>
             {
@@ -274,6 +276,7 @@ namespace AgentTests
                 Set(dialog, "radioButtonSendScanTrigger", true);
                 Click(dialog, "buttonOK_Click");
             }));
+            Assert.True(form.Enabled);
             list.SelectedIndex = 1;
             Assert.Equal(new[] { "The recipient settings have changed. Save the changes?" },
                 Answering(() => Click(form, "buttonEditToMailAddress_Click"), dialog =>
@@ -281,6 +284,7 @@ namespace AgentTests
                     Set(dialog, "radioButtonSendDateTrigger", true);
                     Click(dialog, "buttonOK_Click");
                 }));
+            Assert.True(form.Enabled);
             list.ClearSelected();
             list.SelectedIndex = 0;
             Assert.Equal(new[] { "Delete the selected mail addresses?" }, Answering(() => Click(form, "buttonDeleteToMailAddress_Click")));

@@ -333,7 +333,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			trace.Info(fn, "End.");
 
             // This closes the dialog. The caller reads ToMailSettings and IsSet afterwards.
-            this.Dispose();
+            this.Close();
         }
 
         /// <summary>
