@@ -52,19 +52,25 @@ namespace AgentTests
         }
 
         // Without a service manager (Mono) the service cannot be stopped before the import: the
-        // agent counts as busy (-1) and nothing is imported.
+        // agent counts as busy (-1), nothing is imported, and the backup an earlier import left in
+        // old_setting/ is not put back.
         [Fact]
         public void ImportOfACabStopsAtTheServiceStop()
         {
             using (var agent = new AgentHome())
             {
                 string src = SettingsFolder(agent), cab = Path.Combine(agent.Dir, "settings.cab");
+                Assert.Equal(0, agent.Run(out _, "InstUtil.exe", "-e", src, "-norestart", "-settingcopy", "-copytmp"));
+                Assert.Equal(0, agent.Run(out _, "InstUtil.exe", "-afterinstall"));
+                string live = File.ReadAllText(agent.ComApp + "FMAgent_Setting.xml");
+                Assert.Contains(">360<", live);
                 Directory.CreateDirectory(Path.Combine(agent.Dir, "pack", "Disc"));
                 Directory.Move(src, Path.Combine(agent.Dir, "pack", "Disc", "AgentSetting"));
                 Assert.Equal(0, agent.Run(out _, "AmOperateCab.exe", "/M", Path.Combine(agent.Dir, "pack"), cab));
                 Assert.Equal(255, agent.Run(out string output, "InstUtil.exe", "-e", cab));
                 Assert.Contains("is performing a process", output);
-                Assert.Contains(">720<", File.ReadAllText(agent.ComApp + "FMAgent_Setting.xml"));
+                Assert.Equal(live, File.ReadAllText(agent.ComApp + "FMAgent_Setting.xml"));
+                Assert.Equal("imported", File.ReadAllText(agent.ComApp + "template/Mail_Test.txt"));
                 Assert.False(Directory.Exists(agent.ComApp + "Disc"));
             }
         }

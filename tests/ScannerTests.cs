@@ -44,6 +44,20 @@ namespace AgentTests
         }
 
         [Fact]
+        public void FMASTIInfoCutsOnlyAListedSuffixOffAModelName()
+        {
+            using (var home = new AgentHome())
+            {
+                string description = Path.Combine(home.Dir, "scanner.txt");
+                home.Env["AGENT_SCANNER"] = description;
+                File.WriteAllText(description, "vendor=Pelvitia\nmodel=PV-3100X\n");
+                Assert.Equal(254, home.Run(out _, "FMASTIInfo.exe"));
+                File.WriteAllText(description, "vendor=Pelvitia\nmodel=PV-3100J\n");
+                Assert.Equal(0, home.Run(out _, "FMASTIInfo.exe"));
+            }
+        }
+
+        [Fact]
         public void FMASTIInfoTakesAnotherVendorsScannerOnlyWhenOtherVendorsAreSupported()
         {
             using (AgentHome home = Scanner("other.txt"))

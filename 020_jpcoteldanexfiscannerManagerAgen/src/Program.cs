@@ -228,6 +228,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             LinKServerInfo linkServerInfo;
             string convertFilePath;
             string importSettingDir;
+            bool backedUp = false;
             try
             {
                 // In Tmp_ copy mode the live files are not replaced, so the running service is
@@ -247,6 +248,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
 
                 BackUpSettings();
+                backedUp = true;
 
                 linkServerInfo = new LinKServerInfo();
                 // This must run before CopySettings, because the import overwrites
@@ -310,9 +312,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
 
                 string backupDir = Path.Combine(FMACommonLib.GetAgentCommonAppLocation(), backupDirName);
-                // The backup folder exists only if BackUpSettings got far enough to create it.
-                // Otherwise the live files stay as they are.
-                if (Directory.Exists(backupDir))
+                // Only the backup this run made is copied back. Before BackUpSettings has run,
+                // old_setting holds an earlier import's backup, and the live files stay as they are.
+                if (backedUp)
                 {
                     copySettingFiles(backupDir, FMACommonLib.GetAgentCommonAppLocation());
                 }
