@@ -177,6 +177,8 @@ namespace AgentTests
         {
             string inventory = run.Received("InformInventory").First();
             Assert.Contains("  type=PV-3100", inventory);
+            // ScandAll PRO's external information, from its version library (external.SCANDALL=).
+            Assert.Contains("  scandallproexternalinfo=OCR add-in 2.1\n", inventory);
             Assert.Contains("<ManagedStatus>1</ManagedStatus>", File.ReadAllText(run.Agent.ComApp + "FMManagedStatus.xml"));
         }
 

@@ -356,8 +356,9 @@ namespace AgentTests
         }
 
         /// <summary>
-        /// What the export dialog runs for ScandAll PRO and the operation panel (FMSettingEnv), in the install
-        /// folder's domain, where the version libraries of the scanner software are looked for.
+        /// What the export dialog runs for ScandAll PRO, the operation panel and the TWAIN settings (FMSettingEnv),
+        /// in the install folder's domain, where the version and settings libraries of the scanner software are
+        /// looked for.
         /// </summary>
         private static void ExportScannerSoftware()
         {
@@ -374,6 +375,8 @@ namespace AgentTests
                     env.CheckEnableSOPExport(ref sop);
                     var scanner = (FMClientInfo.FMScannerInfoForSOP)sop[0];
                     env.SaveEnv(FMSaveEnvKind.SOP, dir, "sop", new ArrayList { scanner.ScannerXmlName, scanner.ScannerTypeName, scanner.ScannerCommandName });
+                    // The dialog's list for this kind is null: CheckEnableExport fills none.
+                    env.SaveEnv(FMSaveEnvKind.PaperStreamIP_TWAIN, dir, "pst", null);
                 }
                 catch (Exception e)
                 {
@@ -401,6 +404,9 @@ namespace AgentTests
             // FjLaunch.exe's settings and settings password of the scanner.
             Assert.Matches(@"Disc/\S+\.sop\n", CabList("SOP_sop.cab"));
             Assert.Contains(".sop_password", CabList("SOP_sop.cab"));
+            // The settings library's own export (setting.PSTwainEnv.*=), and the library.
+            Assert.Contains("Disc/PSTwainEnv.txt", CabList("PaperStreamIP_TWAIN_pst.cab"));
+            Assert.Contains("Disc/FMACheckPSTwainEnv.dll", CabList("PaperStreamIP_TWAIN_pst.cab"));
         }
 
         [Fact]

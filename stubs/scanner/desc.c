@@ -26,6 +26,46 @@ char *desc_get(const char *key, char *buf, size_t n)
     return found;
 }
 
+void desc_each(const char *prefix, FILE *out)
+{
+    const char *path = getenv("AGENT_SCANNER");
+    FILE *f = path && *path ? fopen(path, "r") : NULL;
+    char line[1024];
+    size_t k = strlen(prefix);
+
+    while (f && fgets(line, sizeof line, f)) {
+        line[strcspn(line, "\r\n")] = 0;
+        if (strncmp(line, prefix, k) == 0 && strchr(line + k, '='))
+            fprintf(out, "%s\n", line + k);
+    }
+    if (f)
+        fclose(f);
+}
+
+void desc_utf16(uint16_t *w, const char *s, size_t n)
+{
+    const unsigned char *p = (const unsigned char *)s;
+    size_t i = 0;
+
+    while (*p && i + 1 < n) {
+        uint32_t c = *p++;
+        int more = c >= 0xf0 ? 3 : c >= 0xe0 ? 2 : c >= 0xc0 ? 1 : 0;
+
+        if (more)
+            c &= 0x3f >> more;
+        while (more-- && (*p & 0xc0) == 0x80)
+            c = c << 6 | (*p++ & 0x3f);
+        if (c >= 0x10000) {   /* a surrogate pair */
+            if (i + 2 >= n)
+                break;
+            w[i++] = (uint16_t)(0xd800 + ((c - 0x10000) >> 10));
+            c = 0xdc00 + ((c - 0x10000) & 0x3ff);
+        }
+        w[i++] = (uint16_t)c;
+    }
+    w[i] = 0;
+}
+
 void desc_self(void *addr, char *buf, size_t n)
 {
     Dl_info info;

@@ -2,24 +2,34 @@
    one copy of this library under each name the agent loads), called through CallExtVLDll:
    getInstallVersion(version, display version) returns the install state, GetSCASupportLevel()
    the support level, Versioncheck(new, old) whether a package's version is later than the installed
-   one (the updater, 015 CallExtDll). Each copy reports the line install.<NAME>= of the description file
+   one (the updater, 015 CallExtDll), getSoftwareExternalInfo(lcid, info) the software's external
+   information (008 FMSoftwareInfo). Each copy reports the line install.<NAME>= of the description file
    ($AGENT_SCANNER), else install.*=, as "<state> <version> <display version> <support level>";
-   with neither, the software is not installed (state 0, level 0). */
+   with neither, the software is not installed (state 0, level 0); its external information is the
+   line external.<NAME>=, none: empty. */
 #define _GNU_SOURCE
 #include <stdio.h>
 #include <string.h>
 #include "desc.h"
 
+/* The description key "<what>.<NAME>" of this copy (InstallVer_<NAME>.dll). */
+static void key_of(const char *what, char *key, size_t n)
+{
+    char self[4096];
+    char *name;
+
+    desc_self((void *)key_of, self, sizeof self);
+    name = strrchr(self, '/') ? strrchr(self, '/') + 1 : self;
+    name += strncmp(name, "InstallVer_", 11) == 0 ? 11 : 0;
+    snprintf(key, n, "%s.%.*s", what, (int)strcspn(name, "."), name);
+}
+
 /* Fills the four fields of this library's line; returns 0 if the software is not described. */
 static int installed(int *state, char *ver, char *disp, int *level)
 {
-    char self[4096], key[300], line[1024];
-    char *name;
+    char key[300], line[1024];
 
-    desc_self((void *)installed, self, sizeof self);
-    name = strrchr(self, '/') ? strrchr(self, '/') + 1 : self;
-    name += strncmp(name, "InstallVer_", 11) == 0 ? 11 : 0;
-    snprintf(key, sizeof key, "install.%.*s", (int)strcspn(name, "."), name);
+    key_of("install", key, sizeof key);
     if (!desc_get(key, line, sizeof line) && !desc_get("install.*", line, sizeof line))
         return 0;
     return sscanf(line, "%d %511s %511s %d", state, ver, disp, level) == 4;
@@ -49,4 +59,18 @@ int GetSCASupportLevel(void)
 int Versioncheck(const char *newVL, const char *oldVL)
 {
     return strverscmp(newVL, oldVL) > 0;
+}
+
+/* Writes external.<NAME>= into info, UTF-16 (LPWStr) of 1024 characters and the terminator, and
+   returns 1 (the caller, 008 FMSoftwareInfo, takes the text only then); none: empty and 0. */
+int getSoftwareExternalInfo(int lcid, uint16_t *info)
+{
+    char key[300], line[1024];
+    int found;
+
+    (void)lcid;
+    key_of("external", key, sizeof key);
+    found = desc_get(key, line, sizeof line) != NULL;
+    desc_utf16(info, found ? line : "", 1024 + 1);
+    return found;
 }
