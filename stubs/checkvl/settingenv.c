@@ -12,16 +12,10 @@
 #include <string.h>
 #include "desc.h"
 
-/* The description key "setting.<NAME>" of this copy. */
+/* The description key "setting.<NAME>" of this copy (a static function's address: this copy's own). */
 static void key_of(char *key, size_t n)
 {
-    char self[4096];
-    char *name;
-
-    desc_self((void *)key_of, self, sizeof self);
-    name = strrchr(self, '/') ? strrchr(self, '/') + 1 : self;
-    name += strncmp(name, "FMACheck", 8) == 0 ? 8 : 0;
-    snprintf(key, n, "setting.%.*s", (int)strcspn(name, "."), name);
+    desc_key((void *)key_of, "FMACheck", "setting", key, n);
 }
 
 /* 1 and the settings version into version (512 bytes), or 0 and empty: nothing to import into. */

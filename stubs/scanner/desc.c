@@ -76,3 +76,14 @@ void desc_self(void *addr, char *buf, size_t n)
     snprintf(buf, n, "%s", full ? full : info.dli_fname);
     free(full);
 }
+
+void desc_key(void *addr, const char *prefix, const char *what, char *key, size_t n)
+{
+    char self[4096];
+    char *name;
+
+    desc_self(addr, self, sizeof self);
+    name = strrchr(self, '/') ? strrchr(self, '/') + 1 : self;
+    name += strncmp(name, prefix, strlen(prefix)) == 0 ? strlen(prefix) : 0;
+    snprintf(key, n, "%s.%.*s", what, (int)strcspn(name, "."), name);
+}

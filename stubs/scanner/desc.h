@@ -18,3 +18,7 @@ void desc_utf16(uint16_t *w, const char *s, size_t n);
 
 /* Full path of the stand-in library that contains addr. */
 void desc_self(void *addr, char *buf, size_t n);
+
+/* The description key "<what>.<NAME>" of the stand-in library that contains addr, named
+   <prefix><NAME>.dll. */
+void desc_key(void *addr, const char *prefix, const char *what, char *key, size_t n);

@@ -12,24 +12,12 @@
 #include <string.h>
 #include "desc.h"
 
-/* The description key "<what>.<NAME>" of this copy (InstallVer_<NAME>.dll). */
-static void key_of(const char *what, char *key, size_t n)
-{
-    char self[4096];
-    char *name;
-
-    desc_self((void *)key_of, self, sizeof self);
-    name = strrchr(self, '/') ? strrchr(self, '/') + 1 : self;
-    name += strncmp(name, "InstallVer_", 11) == 0 ? 11 : 0;
-    snprintf(key, n, "%s.%.*s", what, (int)strcspn(name, "."), name);
-}
-
 /* Fills the four fields of this library's line; returns 0 if the software is not described. */
 static int installed(int *state, char *ver, char *disp, int *level)
 {
     char key[300], line[1024];
 
-    key_of("install", key, sizeof key);
+    desc_key((void *)installed, "InstallVer_", "install", key, sizeof key);
     if (!desc_get(key, line, sizeof line) && !desc_get("install.*", line, sizeof line))
         return 0;
     return sscanf(line, "%d %511s %511s %d", state, ver, disp, level) == 4;
@@ -69,7 +57,7 @@ int getSoftwareExternalInfo(int lcid, uint16_t *info)
     int found;
 
     (void)lcid;
-    key_of("external", key, sizeof key);
+    desc_key((void *)installed, "InstallVer_", "external", key, sizeof key);
     found = desc_get(key, line, sizeof line) != NULL;
     desc_utf16(info, found ? line : "", 1024 + 1);
     return found;
