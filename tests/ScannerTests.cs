@@ -138,6 +138,17 @@ namespace AgentTests
         }
 
         [Fact]
+        public void ADriverBelowTheSupportLevelItsCheckAsksForIsMarkedNotSupport()
+        {
+            // The ISIS driver's check asks for level 2 (FMInventoryFTSC's SCASUPPORT_CHECKLIST).
+            string description = Path.Combine(agent.Home.Dir, "isis-level1.txt");
+            File.WriteAllText(description, File.ReadAllText(Description("ours-sop.txt")) + "install.ISIS=2 3.1.0 3.1 1\n");
+            string[] lines = Inventory(description);
+            Assert.Contains("isisdriverdspvl=3.1  (NotSupport)", lines);
+            Assert.Contains("twaindriverdspvl=3.1", lines);
+        }
+
+        [Fact]
         public void StatusReportsPowerOffWhenNoScannerIsAttached()
         {
             string[] lines = Inventory("none.txt");

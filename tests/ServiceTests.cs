@@ -179,6 +179,8 @@ namespace AgentTests
             Assert.Contains("  type=PV-3100", inventory);
             // ScandAll PRO's external information, from its version library (external.SCANDALL=).
             Assert.Contains("  scandallproexternalinfo=OCR add-in 2.1\n", inventory);
+            // The TWAIN driver's version, under release type 9's key.
+            Assert.Contains("  currenttwaindriver=3.1.0\n", inventory);
             Assert.Contains("<ManagedStatus>1</ManagedStatus>", File.ReadAllText(run.Agent.ComApp + "FMManagedStatus.xml"));
         }
 
@@ -203,6 +205,13 @@ namespace AgentTests
         public void TheScannerInfoMailGoesWhenTheScanCountIsReached()
         {
             Assert.Contains("Pick roller (pages / limit) : 250000 / 200000", run.Mail);
+            // Each installed software's version once, the agent's among them.
+            foreach (string mail in run.Mail.Split(new[] { "END MESSAGE" }, StringSplitOptions.None).Where(m => m.Contains("Pick roller (pages / limit)")))
+            {
+                string[] software = mail.Split('\n').Where(l => l.Contains("  : ")).Select(l => l.Trim()).ToArray();
+                Assert.Contains("Scanner Central Admin Agent  : 3.1", software);
+                Assert.Equal(software.Distinct(), software);
+            }
         }
 
         [Fact]

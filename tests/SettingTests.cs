@@ -356,7 +356,7 @@ namespace AgentTests
         }
 
         /// <summary>
-        /// What the export dialog runs for ScandAll PRO, the operation panel and the TWAIN settings (FMSettingEnv),
+        /// The kinds the export dialog lists, and what it runs for ScandAll PRO, the operation panel and the TWAIN settings (FMSettingEnv),
         /// in the install folder's domain, where the version and settings libraries of the scanner software are
         /// looked for.
         /// </summary>
@@ -369,6 +369,9 @@ namespace AgentTests
                 try
                 {
                     var env = new FMSettingEnv(trace);
+                    // Export's list: what the dialog's Load adds (a form cannot be made in this domain under Mono).
+                    var offered = (Array)typeof(FMSettingEnv).GetMethod("GetSaveEnvSoftwareInfo", Private).Invoke(env, null);
+                    AppDomain.CurrentDomain.SetData("result", string.Join(",", offered.Cast<object>().Select(i => i.GetType().GetField("kind").GetValue(i))));
                     ArrayList scandAll = null, sop = null;
                     env.CheckEnableExport(FMSaveEnvKind.ScandAllPRO, ref scandAll);
                     env.SaveEnv(FMSaveEnvKind.ScandAllPRO, dir, "sap", scandAll);
@@ -392,7 +395,7 @@ namespace AgentTests
             Environment.SetEnvironmentVariable("AGENT_SCANNER", Path.Combine(AgentHome.Root, "stubs/scanner/ours-sop.txt"));
             try
             {
-                Assert.Null(agent.InInstall(ExportScannerSoftware, dir));
+                Assert.Equal("SOP,PaperStreamIP_TWAIN,PaperStreamIP_ISIS,PaperStreamCapture,ScandAllPRO,AGENT", (string)agent.InInstall(ExportScannerSoftware, dir));
             }
             finally
             {

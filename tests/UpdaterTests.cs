@@ -25,6 +25,12 @@ namespace AgentTests
 
         public UpdaterTests()
         {
+            // A PC without the manual: the start script lays out the build's output less its version library.
+            string bin = Path.Combine(agent.Dir, "build/bin");
+            Directory.CreateDirectory(Path.GetDirectoryName(bin));
+            AgentHome.Tool("cp", string.Format("-r \"{0}bin\" \"{1}\"", Environment.GetEnvironmentVariable("BuildRoot") ?? AgentHome.Root + "/build/", bin));
+            File.Delete(Path.Combine(bin, "ExtDll/InstallVer_MANUAL.dll"));
+            agent.Env["BuildRoot"] = Path.Combine(agent.Dir, "build/");
             agent.Run(out _);
             File.WriteAllText(agent.ComApp + "FMAUser_Setting.xml", "<FMAUser_Setting><XMLInfo><Version>100</Version></XMLInfo><Central>"
                 + "<Address>127.0.0.1</Address><PortNumber>" + server.Port + "</PortNumber><Protocol>0</Protocol></Central></FMAUser_Setting>");
@@ -59,6 +65,7 @@ namespace AgentTests
             psi.EnvironmentVariables["AGENT_HOME"] = agent.Dir;
             psi.EnvironmentVariables["HOME"] = agent.Home;
             psi.EnvironmentVariables["AGENT_SCANNER"] = scanner;
+            psi.EnvironmentVariables["BuildRoot"] = agent.Env["BuildRoot"];
             // No screen: the updater UI it starts ends at once (Mono gives the two processes no IPC anyway).
             psi.EnvironmentVariables.Remove("DISPLAY");
             using (var p = Process.Start(psi))

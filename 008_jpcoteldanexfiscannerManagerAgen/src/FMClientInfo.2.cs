@@ -35,39 +35,39 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private AMReleaseType[] RELEASE_TYPE_INDIS = 
         {
-            AMReleaseType.RTTYPE_CLEANTOOLAPP_DSP,
-            AMReleaseType.RTTYPE_APP_VER,
-            AMReleaseType.RTTYPE_SCANAPP,
-            AMReleaseType.RTTYPE_CTRL_VER,
-            AMReleaseType.RTTYPE_IMPACTJUDGEMENT,
-            AMReleaseType.RTTYPE_CALICHECKER,
-            AMReleaseType.RTTYPE_BARCODEAPP,
-            AMReleaseType.RTTYPE_MANAGERTOOLAPP,
-            AMReleaseType.RTTYPE_IMAGEOPERATION_DSP01,
-            AMReleaseType.RTTYPE_PSIP_PLUGIN_XSL_VER,
-            AMReleaseType.RTTYPE_DOCUMENTCORRECT_DSP,
-            AMReleaseType.RTTYPE_MANAGERTOOLAPP_DSP,
-            AMReleaseType.RTTYPE_UPGTOOLAPP
+            AMReleaseType.ScandAllPROLite,
+            AMReleaseType.AgentSetting,
+            AMReleaseType.ScandAllPRO,
+            AMReleaseType.ScandAllProSetting,
+            AMReleaseType.ScanToSPS,
+            AMReleaseType.ERG,
+            AMReleaseType.Barcode2DForPaperStream,
+            AMReleaseType.Agent,
+            AMReleaseType.Manual,
+            AMReleaseType.PaperStreamCapture_Setting,
+            AMReleaseType.PaperStreamCapture,
+            AMReleaseType.ScanSnapManagerForFiSeries,
+            AMReleaseType.FiApp
         };
         /// <summary>
         /// 識別用システム毎の更新対象ソフトリスト格納版
         /// </summary>
         private AMReleaseType[] RELEASE_TYPE_MACHINE = 
         {
-            AMReleaseType.RTTYPE_PSIP,
-            AMReleaseType.RTTYPE_PSIP_ONEVXD,
-            AMReleaseType.RTTYPE_PSIP_NET20_HST,
-            AMReleaseType.RTTYPE_SW_RW,
-            AMReleaseType.RTTYPE_SW_RO,
-            AMReleaseType.RTTYPE_SCANNER_FIRMWARE,
-            AMReleaseType.RTTYPE_IMPRIMMER_FIRMWARE,
-            AMReleaseType.RTTYPE_MODEL_FUNCTION_LICENCE,
-            AMReleaseType.RTTYPE_IMAGEOPERATION_DSP00,
-            AMReleaseType.RTTYPE_SCANNER_UTILITY,
-            AMReleaseType.RTTYPE_PSIP_NETAUTO,
-            AMReleaseType.RTTYPE_PSIP_PLUGIN_VER,
-            AMReleaseType.RTTYPE_PSIP_NET20,
-            AMReleaseType.RTTYPE_PSIP_PLUGIN_XML_VER
+            AMReleaseType.TwainDriver,
+            AMReleaseType.IsisDriver,
+            AMReleaseType.Svrs,
+            AMReleaseType.ScannerControlRuntime,
+            AMReleaseType.TwainDriverSetting,
+            AMReleaseType.Firm,
+            AMReleaseType.ImprinterFirm,
+            AMReleaseType.CGAFirm,
+            AMReleaseType.Hvrs,
+            AMReleaseType.SOPSetting,
+            AMReleaseType.PaperStreamIP_TWAIN,
+            AMReleaseType.PaperStreamIP_TWAIN_Setting,
+            AMReleaseType.PaperStreamIP_ISIS,
+            AMReleaseType.PaperStreamIP_ISIS_Setting
         };
 
         #endregion
@@ -713,7 +713,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                 CheckSOPVer(currentInventory.SOPVersion, fmadsXml.Support_Model_SOPSupportVer);
 
-                AMUpdateModuleInfo updateInfo = currentInventory.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_FIRMWARE);
+                AMUpdateModuleInfo updateInfo = currentInventory.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.Firm);
                 string imprinterVer = String.Empty;
                 if( updateInfo != null )
                 {
@@ -780,7 +780,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             CheckSOPVer(sopVersion, devXml.Support_Model_SOPSupportVer);
 
-            AMUpdateModuleInfo updateInfo = exScannerInfo.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_FIRMWARE);
+            AMUpdateModuleInfo updateInfo = exScannerInfo.GetUpdateModuleInfo((int)AMReleaseType.Firm);
             string imprinterVer = String.Empty;
             if (updateInfo != null)
             {
@@ -824,7 +824,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMInternalInventory currentInventory = GetInternalInventory(false);
             
             AMUpdateModuleInfo scandAllProInfo = 
-                currentInventory.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANAPP);
+                currentInventory.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.ScandAllPRO);
 
             if (scandAllProInfo == null || String.IsNullOrEmpty(scandAllProInfo.UpdateVL))
             {
@@ -834,7 +834,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
 
             AMUpdateModuleInfo scandAllProEnvInfo =
-                currentInventory.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_CTRL_VER);
+                currentInventory.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.ScandAllProSetting);
 
             if (scandAllProEnvInfo == null || String.IsNullOrEmpty(scandAllProEnvInfo.UpdateEnv))
             {
@@ -972,9 +972,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             switch (type)
             {
-                case (int)AMReleaseType.RTTYPE_SCANNER_FIRMWARE:
-                case (int)AMReleaseType.RTTYPE_IMPRIMMER_FIRMWARE:
-                case (int)AMReleaseType.RTTYPE_MODEL_FUNCTION_LICENCE:
+                case (int)AMReleaseType.Firm:
+                case (int)AMReleaseType.ImprinterFirm:
+                case (int)AMReleaseType.CGAFirm:
                     inventory = GetInternalInventory(false);
                     break;
                 default:
@@ -1009,14 +1009,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             switch (type)
             {
-                case (int)AMReleaseType.RTTYPE_SCANNER_UTILITY:
+                case (int)AMReleaseType.SOPSetting:
                     inventory = GetInternalInventory(false);
                     break;
-                case (int)AMReleaseType.RTTYPE_CTRL_VER:
-                case (int)AMReleaseType.RTTYPE_APP_VER:
-                case (int)AMReleaseType.RTTYPE_PSIP_PLUGIN_VER:
-                case (int)AMReleaseType.RTTYPE_PSIP_PLUGIN_XML_VER:
-                case (int)AMReleaseType.RTTYPE_PSIP_PLUGIN_XSL_VER:
+                case (int)AMReleaseType.ScandAllProSetting:
+                case (int)AMReleaseType.AgentSetting:
+                case (int)AMReleaseType.PaperStreamIP_TWAIN_Setting:
+                case (int)AMReleaseType.PaperStreamIP_ISIS_Setting:
+                case (int)AMReleaseType.PaperStreamCapture_Setting:
                     inventory = new FMInternalInventory();
                     LoadInventoryXML(ref inventory);
                     SetSoftwareInfo(ref inventory);
@@ -2270,13 +2270,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             // ファームウェア情報の取得処理
             dspVer = envVer = xmlRDI.XML_Read("firmware");
-            updateInfo = new AMUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_FIRMWARE, dspVer, envVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
+            updateInfo = new AMUpdateModuleInfo((int)AMReleaseType.Firm, dspVer, envVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
 
             inv.Inventory.invUpdate.SetUpdateModuleInfo(updateInfo);
 
             // プリンタファームウェア情報の取得処理
             dspVer = envVer = xmlRDI.XML_Read("imprinter");
-            updateInfo = new AMUpdateModuleInfo((int)AMReleaseType.RTTYPE_IMPRIMMER_FIRMWARE, dspVer, envVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
+            updateInfo = new AMUpdateModuleInfo((int)AMReleaseType.ImprinterFirm, dspVer, envVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
 
             inv.Inventory.invUpdate.SetUpdateModuleInfo(updateInfo);
 
@@ -2649,13 +2649,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                     // ファームウェア情報の取得処理
                     exDspVer = exEnvVer = xmlRDI.XML_Read( i, "firmware");
-                    exUpdateInfo = new AMUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_FIRMWARE, exDspVer, exEnvVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
+                    exUpdateInfo = new AMUpdateModuleInfo((int)AMReleaseType.Firm, exDspVer, exEnvVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
 
                     newScannerInfo.SetUpdateModuleInfo(exUpdateInfo);
 
                     // プリンタファームウェア情報の取得処理
                     exDspVer = exEnvVer = xmlRDI.XML_Read( i, "imprinter");
-                    exUpdateInfo = new AMUpdateModuleInfo((int)AMReleaseType.RTTYPE_IMPRIMMER_FIRMWARE, exDspVer, exEnvVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
+                    exUpdateInfo = new AMUpdateModuleInfo((int)AMReleaseType.ImprinterFirm, exDspVer, exEnvVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
 
                     newScannerInfo.SetUpdateModuleInfo(exUpdateInfo);
 
@@ -2671,7 +2671,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         ref exEnvVer);
                     if (isScannerTool)
                     {
-                        exUpdateInfo = new AMUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_UTILITY, exDspVer, exEnvVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
+                        exUpdateInfo = new AMUpdateModuleInfo((int)AMReleaseType.SOPSetting, exDspVer, exEnvVer, null, (int)AMScannerUpdateModuleError.AMAC_UPDATE_ENABLE, null);
                         
                         newScannerInfo.SetUpdateModuleInfo(exUpdateInfo);
                     }
@@ -3303,13 +3303,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             trace.Info(FUNC, "Start.");
             try
             {
-                AMUpdateModuleInfo envInfo = inv.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_UTILITY);
-                AMUpdateModuleInfo controlInfo = inv.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_FIRMWARE);
+                AMUpdateModuleInfo envInfo = inv.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.SOPSetting);
+                AMUpdateModuleInfo controlInfo = inv.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.Firm);
 
                 if (envInfo == null)
                 {
                     envInfo = new AMUpdateModuleInfo();
-                    envInfo.ReleaseType = (int)AMReleaseType.RTTYPE_SCANNER_UTILITY;
+                    envInfo.ReleaseType = (int)AMReleaseType.SOPSetting;
                 }
                 if (controlInfo == null)
                 {
@@ -3339,12 +3339,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 AMUpdateModuleInfo exScannerControlInfo;
                 foreach (AMExternalScannerInfo exScanner in inv.Inventory.invExternalScannerInfoList.ExternalScannerInfoList)
                 {
-                    exScannerEnvInfo = exScanner.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_UTILITY);
-                    exScannerControlInfo = exScanner.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_FIRMWARE);
+                    exScannerEnvInfo = exScanner.GetUpdateModuleInfo((int)AMReleaseType.SOPSetting);
+                    exScannerControlInfo = exScanner.GetUpdateModuleInfo((int)AMReleaseType.Firm);
                     if (exScannerEnvInfo == null)
                     {
                         exScannerEnvInfo = new AMUpdateModuleInfo();
-                        exScannerEnvInfo.ReleaseType = (int)AMReleaseType.RTTYPE_SCANNER_UTILITY;
+                        exScannerEnvInfo.ReleaseType = (int)AMReleaseType.SOPSetting;
                     }
                     if (exScannerControlInfo == null)
                     {
@@ -3482,22 +3482,22 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             switch (type)
             {
-                case AMReleaseType.RTTYPE_PSIP:
+                case AMReleaseType.TwainDriver:
                     checkFlag = 0x0002;
                     break;
-                case AMReleaseType.RTTYPE_PSIP_ONEVXD:
+                case AMReleaseType.IsisDriver:
                     checkFlag = 0x0004;
                     break;
-                case AMReleaseType.RTTYPE_IMAGEOPERATION_DSP00:
+                case AMReleaseType.Hvrs:
                     checkFlag = 0x0008;
                     break;
-                case AMReleaseType.RTTYPE_PSIP_NET20_HST:
+                case AMReleaseType.Svrs:
                     checkFlag = 0x0010;
                     break;
-                case AMReleaseType.RTTYPE_PSIP_NETAUTO:
+                case AMReleaseType.PaperStreamIP_TWAIN:
                     checkFlag = 0x0020;
                     break;
-                case AMReleaseType.RTTYPE_PSIP_NET20:
+                case AMReleaseType.PaperStreamIP_ISIS:
                     checkFlag = 0x0040;
                     break;
                 default:
@@ -4572,7 +4572,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             AMUpdateModuleInfo updateInfo = null;
             string softVersion = string.Empty;
 
-            updateInfo = inv.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.RTTYPE_SCANNER_FIRMWARE);
+            updateInfo = inv.Inventory.invUpdate.GetUpdateModuleInfo((int)AMReleaseType.Firm);
             if (updateInfo != null)
             {
                 softVersion = updateInfo.UpdateVL;

@@ -395,10 +395,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             Inventory.invBase.RtTotalThroughput = -1;
             // The numbers after each module are the release type values used as keys in the update
             // module list.
-            ClearUpdateModule(AMReleaseType.Top);          // マイコンFWアップデートモジュール  20
-            ClearUpdateModule(AMReleaseType.StartUp);      // スタートアップFWアップデートモジュール 21
-            ClearUpdateModule(AMReleaseType.Bootstrap);    // ブートストラップFWアップデートモジュール 22
-            ClearUpdateModule(AMReleaseType.Scanner);      // スキャナソフトアップデートモジュール 12
+            ClearUpdateModule(AMReleaseType.Firm);        // マイコンFWアップデートモジュール  20
+            ClearUpdateModule(AMReleaseType.ImprinterFirm); // スタートアップFWアップデートモジュール 21
+            ClearUpdateModule(AMReleaseType.CGAFirm);     // ブートストラップFWアップデートモジュール 22
+            ClearUpdateModule(AMReleaseType.Hvrs);        // スキャナソフトアップデートモジュール 12
 
             // 消耗品情報のクリア
             Inventory.invConsumable.PadAssembly = -1;

@@ -17,37 +17,37 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 		/// 各ソフトウェアのパスリスト
 		/// </summary>
 		private FMReleaseTypeDLL[] releaseTypeDlls = new FMReleaseTypeDLL[] {
-			new FMReleaseTypeDLL(AMReleaseType.AGENT, "InstallVer_AGENT.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.IMPRINTER, "InstallVer_IMPRINTER.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.FIRMWARE, "InstallVer_FIRMWARE.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.CGA, "InstallVer_CGA.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.TWAIN, "InstallVer_TWAIN.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.TWAIN_ENV, "InstallVer_TWAIN_ENV.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.ISIS, "InstallVer_ISIS.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.HVRS, "InstallVer_HVRS.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.SVRS, "InstallVer_SVRS.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.SDKRUNTIME, "InstallVer_SDKRUNTIME.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.SCANDALL, "InstallVer_SCANDALL.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.SCANDALL_LITE, "InstallVer_SCANDALLLITE.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.SCANTOSPS, "InstallVer_SCANTOSPS.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.Agent, "InstallVer_AGENT.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.ImprinterFirm, "InstallVer_IMPRINTER.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.Firm, "InstallVer_FIRMWARE.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.CGAFirm, "InstallVer_CGA.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.TwainDriver, "InstallVer_TWAIN.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.TwainDriverSetting, "InstallVer_TWAIN_ENV.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.IsisDriver, "InstallVer_ISIS.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.Hvrs, "InstallVer_HVRS.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.Svrs, "InstallVer_SVRS.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.ScannerControlRuntime, "InstallVer_SDKRUNTIME.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.ScandAllPRO, "InstallVer_SCANDALL.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.ScandAllPROLite, "InstallVer_SCANDALLLITE.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.ScanToSPS, "InstallVer_SCANTOSPS.dll"),
 			new FMReleaseTypeDLL(AMReleaseType.ERG, "InstallVer_ERG.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.MANUAL, "InstallVer_MANUAL.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.USERAPP, "InstallVer_USER.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.PAPER_STREAM_IP_TWAIN, "InstallVer_PAPER_STREAM_IP_TWAIN.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.PAPER_STREAM_IP_ISIS, "InstallVer_PAPER_STREAM_IP_ISIS.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.PAPER_STREAM_CAPTURE, "InstallVer_PAPER_STREAM_CAPTURE.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.SCAN_SNAP_MANAGER_FI, "InstallVer_SCAN_SNAP_MANAGER_FI.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.BARCODE_2D, "InstallVer_BARCODE_2D.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.NW_TOOL, "InstallVer_NW_TOOL.dll")
+			new FMReleaseTypeDLL(AMReleaseType.Manual, "InstallVer_MANUAL.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.FiApp, "InstallVer_USER.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.PaperStreamIP_TWAIN, "InstallVer_PAPER_STREAM_IP_TWAIN.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.PaperStreamIP_ISIS, "InstallVer_PAPER_STREAM_IP_ISIS.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.PaperStreamCapture, "InstallVer_PAPER_STREAM_CAPTURE.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.ScanSnapManagerForFiSeries, "InstallVer_SCAN_SNAP_MANAGER_FI.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.Barcode2DForPaperStream, "InstallVer_BARCODE_2D.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.NetworkSetupTool, "InstallVer_NW_TOOL.dll")
 		};
 
 		/// <summary>
 		/// 各設定ソフトウェアのパスリスト（DLLよりバージョン確認）
 		/// </summary>
 		private FMReleaseTypeDLL[] settingDlls = new FMReleaseTypeDLL[] {
-			new FMReleaseTypeDLL(AMReleaseType.PAPER_STREAM_IP_TWAIN_SETTING, "FMACheckPSTwainEnv.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.PAPER_STREAM_IP_ISIS_SETTING, "FMACheckPSIsisEnv.dll"),
-			new FMReleaseTypeDLL(AMReleaseType.PAPER_STREAM_CAPTURE_SETTING, "FMACheckPSCaptureEnv.dll")
+			new FMReleaseTypeDLL(AMReleaseType.PaperStreamIP_TWAIN_Setting, "FMACheckPSTwainEnv.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.PaperStreamIP_ISIS_Setting, "FMACheckPSIsisEnv.dll"),
+			new FMReleaseTypeDLL(AMReleaseType.PaperStreamCapture_Setting, "FMACheckPSCaptureEnv.dll")
 		};
 
 		/// <summary>
@@ -164,7 +164,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			// Agentバージョン情報をレジストリから取得
 			try{
 				// Agentソフトウェア情報取得
-				FMSoftwareVersionInfo agentInfo = GetVersionInfo(AMReleaseType.AGENT);
+				FMSoftwareVersionInfo agentInfo = GetVersionInfo(AMReleaseType.Agent);
 
 				// Agentソフトウェア情報に内容が無い場合
 				if (agentInfo!=null && agentInfo.version == FMSoftwareInfo.KEYWORD_NODLL)
@@ -174,7 +174,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 					agentInfo.dspVersion =  FMACommonLib.GetAgentInstallDspVer();
 
 					// Agent情報設定
-					SetVersionInfo(AMReleaseType.AGENT, agentInfo);
+					SetVersionInfo(AMReleaseType.Agent, agentInfo);
 					// 結果出力
 					trace.Info(funcName, string.Format("Agent(from registry) VL={0}, DispVL={1}", agentInfo.version,agentInfo.dspVersion));
 				}
@@ -198,7 +198,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				tmpSetting.dspVersion =  fmaUpdateStateXml.CentralAdminAgent_SettingDisplayVersion;
 
 				//オブジェクトを追加する
-				SetVersionInfo(AMReleaseType.AGENT_SETTING,tmpSetting);
+				SetVersionInfo(AMReleaseType.AgentSetting,tmpSetting);
 
 				// 結果出力
 				trace.Info(funcName, string.Format("Agent_Setting(from XML) VL={0}, DispVL={1}",tmpSetting.version, tmpSetting.dspVersion));
@@ -212,7 +212,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			// 業務アプリケーション情報を取得
 			try{
 				// 業務アプリケーション情報取得
-				FMSoftwareVersionInfo userInfo = GetVersionInfo(AMReleaseType.USERAPP);
+				FMSoftwareVersionInfo userInfo = GetVersionInfo(AMReleaseType.FiApp);
 				// 業務アプリケーション情報に内容が無い場合
 				if (userInfo!=null && userInfo.version == FMSoftwareInfo.KEYWORD_NODLL)
 				{
@@ -221,7 +221,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 					userInfo.dspVersion =  fmaUpdateStateXml.UserAppVersion;
 
 					// User情報設定
-					SetVersionInfo(AMReleaseType.USERAPP, userInfo);
+					SetVersionInfo(AMReleaseType.FiApp, userInfo);
 					// 結果出力
 					trace.Info(funcName, string.Format("UserApp(from XML) VL={0}, DispVL={1}", userInfo.version,userInfo.dspVersion));
 				}
@@ -233,7 +233,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			}
 
 			// ScandAllPro情報を格納する
-			FMSoftwareVersionInfo scandAllUpdateInfo =GetVersionInfo(AMReleaseType.SCANDALL);
+			FMSoftwareVersionInfo scandAllUpdateInfo =GetVersionInfo(AMReleaseType.ScandAllPRO);
 
 			// ScandAll設定バージョン情報を格納する
 			try{
@@ -251,7 +251,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 					pSdaPro.env = tmpSdb.version;
 				
 					//オブジェクトを追加する
-					SetVersionInfo(AMReleaseType.SDAPRO_SETTING, pSdaPro);
+					SetVersionInfo(AMReleaseType.ScandAllProSetting, pSdaPro);
 
 					// 結果出力
 					trace.Info(funcName, string.Format("ScandAllPRO_Setting(from XML) VL={0}, DispVL={1}",pSdaPro.version, pSdaPro.dspVersion));
@@ -282,7 +282,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				if (tmpSdb != null && tmpSdb.version == FMSoftwareInfo.KEYWORD_NODLL)
 				{
 					// ScandAllPRO情報を格納する
-					FMSoftwareVersionInfo scandAllInfo = GetVersionInfo(AMReleaseType.SDAPRO_SETTING);
+					FMSoftwareVersionInfo scandAllInfo = GetVersionInfo(AMReleaseType.ScandAllProSetting);
 					// ScandAll更新情報を作成
 					if (scandAllUpdateInfo != null && scandAllUpdateInfo.version.Length > 0)
 					{
@@ -300,7 +300,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 					}
 
 					// ScandAll情報設定
-					SetVersionInfo(AMReleaseType.SDAPRO_SETTING, scandAllInfo);
+					SetVersionInfo(AMReleaseType.ScandAllProSetting, scandAllInfo);
 
 					// 結果出力
 					trace.Info(funcName, string.Format("ScandAllPRO_Setting(from XML) Env VL={0}", scandAllInfo.env));
@@ -317,7 +317,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				// Any existing entry is reused, so its type, env and other fields stay as they
 				// are. Only version and display version are overwritten from the update-state
 				// file.
-				FMSoftwareVersionInfo sopSettingInfo = GetVersionInfo(AMReleaseType.SOP_SETTING);
+				FMSoftwareVersionInfo sopSettingInfo = GetVersionInfo(AMReleaseType.SOPSetting);
 				if (sopSettingInfo == null)
 				{
 					sopSettingInfo = new FMSoftwareVersionInfo();
@@ -328,7 +328,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				sopSettingInfo.dspVersion	=  fmaUpdateStateXml.SOP_SettingDisplayVersion;
 
 				//SOP情報に格納する
-				SetVersionInfo(AMReleaseType.SOP_SETTING, sopSettingInfo);
+				SetVersionInfo(AMReleaseType.SOPSetting, sopSettingInfo);
 
 				// 結果出力
 				trace.Info(funcName, string.Format("SOP_Setting(from XML) VL={0}, DispVL={1}", sopSettingInfo.version,sopSettingInfo.dspVersion));
@@ -370,15 +370,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
 			switch(settingDll.type) 
 			{
-				case AMReleaseType.PAPER_STREAM_IP_TWAIN_SETTING:
+				case AMReleaseType.PaperStreamIP_TWAIN_Setting:
 					fmSoftwareVersionInfo.version = fmaUpdateStateXml.PaperStreamIP_TWAIN_SettingVersion;
 					fmSoftwareVersionInfo.dspVersion = fmaUpdateStateXml.PaperStreamIP_TWAIN_SettingDisplayVersion;
 					break;
-				case AMReleaseType.PAPER_STREAM_IP_ISIS_SETTING:
+				case AMReleaseType.PaperStreamIP_ISIS_Setting:
 					fmSoftwareVersionInfo.version = fmaUpdateStateXml.PaperStreamIP_ISIS_SettingVersion;
 					fmSoftwareVersionInfo.dspVersion = fmaUpdateStateXml.PaperStreamIP_ISIS_SettingDisplayVersion;
 					break;
-				case AMReleaseType.PAPER_STREAM_CAPTURE_SETTING:
+				case AMReleaseType.PaperStreamCapture_Setting:
 					fmSoftwareVersionInfo.version = fmaUpdateStateXml.PaperStreamCapture_SettingVersion;
 					fmSoftwareVersionInfo.dspVersion = fmaUpdateStateXml.PaperStreamCapture_SettingDisplayVersion;
 					break;

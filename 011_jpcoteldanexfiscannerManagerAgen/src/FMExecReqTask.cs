@@ -3,7 +3,6 @@ using System.Threading;
 using System.Collections;
 using System.Globalization;
 using jp.co.teldanex.AriesManager.AriesUtil;
-using ReleaseType = jp.co.teldanex.AriesManager.AriesUtil.AMReleaseType;
 
 namespace jp.co.teldanex.fiscannerManager.Agent
 {
@@ -1201,9 +1200,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         // Itemステータスを初期値に戻した状態からUpdateする。
                         if (latestRelInfo[arrayIndex].releaseId != nextReleases[count] ||
                             latestRelInfo[arrayIndex].md5 != md5[count] ||
-                            (latestRelInfo[arrayIndex].releaseType == (int)ReleaseType.FirmUpdate ||
-                            latestRelInfo[arrayIndex].releaseType == (int)ReleaseType.UpTool ||
-                            latestRelInfo[arrayIndex].releaseType == (int)ReleaseType.BootImage) && latestRelInfo[arrayIndex].state == FMAUpdateState.DownloadNothing)
+                            (latestRelInfo[arrayIndex].releaseType == (int)AMReleaseType.Firm ||
+                            latestRelInfo[arrayIndex].releaseType == (int)AMReleaseType.ImprinterFirm ||
+                            latestRelInfo[arrayIndex].releaseType == (int)AMReleaseType.CGAFirm) && latestRelInfo[arrayIndex].state == FMAUpdateState.DownloadNothing)
                         {
                             latestRelInfo[arrayIndex].state = FMAUpdateState.DownloadWaiting;
                             latestRelInfo[arrayIndex].releaseType = hasUpdate[count];
