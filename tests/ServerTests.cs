@@ -107,7 +107,7 @@ namespace AgentTests
         {
             using (var server = new ServerStandIn("state maintenance\n"))
             {
-                Assert.Equal(FMAExceptionCause.SERVER_IN_MAINTENANCE,
+                Assert.Equal(FMAExceptionCause.Maintenance,
                     Cause(() => Server(server).InformInventory(new[] { "unique=02fc00000001" }, WebServiceFunctionType.Normal)));
             }
         }
@@ -127,7 +127,7 @@ namespace AgentTests
         {
             using (var server = new ServerStandIn())
             {
-                Assert.Equal(FMAExceptionCause.SERVERERROR_NO_RETRY,
+                Assert.Equal(FMAExceptionCause.ErrorInServer,
                     Cause(() => Server(server).NotifyScannerStatus(new[] { "scannerAction=5" }, WebServiceFunctionType.Normal)));
                 Assert.Single(Directory.GetFiles(server.Received));
             }
@@ -167,7 +167,7 @@ namespace AgentTests
             File.Delete(agent.Home.ComApp + "FMARegisted_ServerInfo.xml");
             using (var server = new ServerStandIn("info MajorVersion=3\ninfo MinorVersion=9\n"))
             {
-                Assert.Equal(FMAExceptionCause.VERSION_MISMATCH,
+                Assert.Equal(FMAExceptionCause.NotSupportedServerVL,
                     Cause(() => Server(server).CheckServerInfo(FMACheckServerInfoFlag.All, WebServiceFunctionType.Normal)));
                 Assert.False(File.Exists(agent.Home.ComApp + "FMARegisted_ServerInfo.xml"));
             }
@@ -228,7 +228,7 @@ namespace AgentTests
         {
             using (ServerStandIn server = ServerWithPackage())
             {
-                Assert.Equal(((int)FMAExceptionCause.SERVER_RETRY_OVER_ERROR).ToString(), Download(server, 2, "00000000000000000000000000000000"));
+                Assert.Equal(((int)FMAExceptionCause.RetryOver_NetworkError).ToString(), Download(server, 2, "00000000000000000000000000000000"));
             }
         }
 
@@ -237,7 +237,7 @@ namespace AgentTests
         {
             using (ServerStandIn server = ServerWithPackage())
             {
-                Assert.Equal(((int)FMAExceptionCause.SERVERERROR_NO_RETRY).ToString(), Download(server, 3, "00000000000000000000000000000000"));
+                Assert.Equal(((int)FMAExceptionCause.ErrorInServer).ToString(), Download(server, 3, "00000000000000000000000000000000"));
             }
         }
 

@@ -258,9 +258,9 @@ namespace AgentTests
         {
             string[] accepted = Dialog(UpdDlgKind.UpdateReady, UpdExeStat.ExecWaiting, "Left");
             Assert.Equal(new[] { "Updates ready", "Update now", "Later" }, accepted.Take(3));
-            Assert.Equal(Answer(ControlExecProc.UpdStart), accepted[6]);
+            Assert.Equal(Answer(ControlExecProc.Execute), accepted[6]);
 
-            Assert.Equal(Answer(ControlExecProc.NonUpdReset), Dialog(UpdDlgKind.UpdateReady, UpdExeStat.ExecWaiting, "Right")[6]);
+            Assert.Equal(Answer(ControlExecProc.Stop), Dialog(UpdDlgKind.UpdateReady, UpdExeStat.ExecWaiting, "Right")[6]);
         }
 
         [Fact]
@@ -268,7 +268,7 @@ namespace AgentTests
         {
             string[] stopped = Dialog(UpdDlgKind.Downloading, UpdExeStat.Downloading, "Right");
             Assert.Equal("0", stopped[5]);
-            Assert.Equal(Answer(ControlExecProc.NonUpdReset), stopped[6]);
+            Assert.Equal(Answer(ControlExecProc.Stop), stopped[6]);
         }
 
         [Fact]
@@ -277,7 +277,7 @@ namespace AgentTests
             string[] restart = Dialog(UpdDlgKind.Reboot, UpdExeStat.EndNormal, "Left");
             Assert.Equal(new[] { "Restart required", "Restart now", "Later" }, restart.Take(3));
             Assert.Equal("7", restart[4]);
-            Assert.Equal(Answer(ControlExecProc.UpdStart), restart[6]);
+            Assert.Equal(Answer(ControlExecProc.Execute), restart[6]);
         }
     }
 }

@@ -19,8 +19,5 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// 警告
 		/// </summary>
 		Warning = 2,
-		AMAC_CLEANING_NORMAL = Normal,
-		AMAC_CLEANING_COMMENDED = Warning,
-		AMAC_CLEANING_CRITICAL = Normal,
 	}
 }

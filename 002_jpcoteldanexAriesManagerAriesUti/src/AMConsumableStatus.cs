@@ -19,9 +19,5 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// 保守
 		/// </summary>
 		Danger = 2,
-		AMAC_NORMAL = Normal,
-		AMAC_IMPORTANT = Warning,
-		AMAC_CRITICAL = Danger,
-		Pre_warning = Warning,
 	}
 }

@@ -34,15 +34,5 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// プリントカートリッジ
 		/// </summary>
 		PrintCartridge = 5,
-		AMAC_TYPE_PAD = PadAssembly,
-		PAD = PadAssembly,
-		AMAC_TYPE_PICK = PickRoller,
-		PICK = PickRoller,
-		AMAC_TYPE_BREAK = BrakeRoller,
-		BREAKER = BrakeRoller,
-		AMAC_TYPE_SEPARATION = SeparatorRoller,
-		SEPARATOR = SeparatorRoller,
-		AMAC_TYPE_CARTERIDGE = PrintCartridge,
-		PRINT_CARTRIDGE = PrintCartridge,
 	}
 }

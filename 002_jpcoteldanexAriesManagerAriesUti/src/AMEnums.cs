@@ -22,24 +22,10 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         Resume = 4,
         Login = 5,
         Logout = 6,
-        DoJob = Login,
         ClearFatalError = 8,
         EventNotify = 9,
         SendMail = 10,
         ClearErrorLog = 11,
-        NON_CONNECTION = Unknown,
-        _AGENT_ACTION_NONE = Unknown,
-        SCAN_OFF = PowerOff,
-        Action_Power_Off = PowerOff,
-        LOGIN_ON = Login,
-        Action_Logon = Login,
-        POWER_OFF = PowerOff,
-        OFFLINE = PowerOff,
-        TurnedOff = PowerOff,
-        Exception = PowerOff,
-        ReadyEnable = PowerOn,
-        ForceOnline = Login,
-        LockUnknown = Logout,
     }
     public enum AMRemoteAction
     {
@@ -133,16 +119,12 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
     {
         Network = 0,
         Image = 1,
-        SCANNERTYPE_SCANNER = Image,
-        _IMAGE_SCANNER = Image,
-        MAIN = Image,
     }
     public enum AMScannerEventKind
     {
         Nothing = 0,
         PeparJam = 1,
         MultiFeed = 2,
-        None = Nothing,
     }
     public enum AMStatisticsType
     {

@@ -24,11 +24,5 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// イベント発生
 		/// </summary>
 		EventOccurred = 3,
-		ERR_NO = Normal,
-		ERR = ErrorOccurred,
-		_ERR = ErrorOccurred,
-		NORMAL = Normal,
-		FM_ERROR_EVENT = ErrorOccurred,
-		FM_ERROR_CLEAR = ReadEnd,
 	}
 }

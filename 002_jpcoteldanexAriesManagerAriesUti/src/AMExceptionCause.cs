@@ -88,10 +88,5 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// 内部エラー
 		/// </summary>
 		Internal = 19,
-		BR_ERR_NICERROR = Network,
-		DataImportFailed = InvalidData,
-		UNEXPECTED_FAILURE = Internal,
-		SystemError = Internal,
-		FAILED_CONVERT_SID = Environment,
 	}
 }

@@ -19,9 +19,5 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// 致命的エラー
 		/// </summary>
 		Critical,
-		AGENT = Error,
-		FAIL = Error,
-		NotApplied = Warning,
-		SYSTEM = Error,
 	}
 }

@@ -14,6 +14,5 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// ユーザログ
 		/// </summary>
 		UserLog,
-		_FMAMAIN_LOG_FILE = SystemLog,
 	}
 }

@@ -18,10 +18,6 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// <summary>
 		/// もどしローラ
 		/// </summary>
-		AssistRoller = 2,
-		FEED = FeedRoller,
-		AMAC_FEEDROLLER = FeedRoller,
-		ASSIST = AssistRoller,
-		AMAC_ASSISTROLLER = AssistRoller,
+		AssistRoller = 2
 	}
 }

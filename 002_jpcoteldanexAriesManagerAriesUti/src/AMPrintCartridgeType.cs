@@ -29,10 +29,5 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 		/// 裏印字あり
 		/// </summary>
 		Back = 4,
-		PRINTER_UNSUPPORTED = Nothing,
-		POST_CARTRIDGE = Post,
-		PRE_CARTRIDGE = Pre,
-		PRINTER_BLACK_CARTRIDGE = Front,
-		PRINTER_COLOR_CARTRIDGE = Back,
 	}
 }

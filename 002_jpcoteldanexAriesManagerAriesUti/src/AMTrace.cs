@@ -109,13 +109,6 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
             Warning = 2,    // Warning
             Error = 3,      // Error
             Unknown = 9,    // Unknown
-            DETAIL = Detail,
-            Flow = Detail,
-            Low = Detail,
-            INFO = Info,
-            WARNING = Warning,
-            WARN = Warning,
-            ERROR = Error,
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 throw new AMException(
                     AMExceptionType.Warning,
-                    AMExceptionCause.SystemError,
+                    AMExceptionCause.Internal,
                     "Failed to call the service remote method.",
                     ex);
             }
@@ -51,7 +51,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 throw new AMException(
                     AMExceptionType.Warning,
-                    AMExceptionCause.SystemError,
+                    AMExceptionCause.Internal,
                     string.Format("GetEventInfoList returned {0:d}.", ret));
             }
         }

@@ -157,7 +157,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // of a second update request being queued.
                 if (FMACommonLib.ExistUpdateProc() == true)
                 {
-                    FMAException tmpEx = new FMAException(FMAExceptionType.Error, FMAExceptionCause.OtherUpdate);
+                    FMAException tmpEx = new FMAException(FMAExceptionType.Error, FMAExceptionCause.Updater_AlreadyExec);
                     ShowMessageBox_Handler(tmpEx);
                 }
                 else
@@ -330,7 +330,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             threadTrace.Info(funcName, string.Format("Start. {0}", uiStat.ToString()));
 
             //--- MenuStrip Enable ---
-            if (uiStat.updateStat == UpdateStat.InProcess)
+            if (uiStat.updateStat == UpdateStat.Start)
             {
                 this.SetMenuEnabled(this.MenuStripItem_ShowSetting, false);
                 threadTrace.Detail(funcName, "MenuStripItem_ShowSetting.Enabled = false.");
@@ -354,11 +354,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             // Apply Update is enabled only when no mail, trap or server-connect event is pending,
             // no update is in progress, and the agent is registered with the server.
-            if (uiStat.sendMailStat != SendMailStat.Occurred
-                && uiStat.sendTrapStat != SendTrapStat.Occurred
-                && uiStat.connectSrvStat != ConnectServerStat.Occurred
-                && uiStat.updateStat != UpdateStat.InProcess
-                && uiStat.linkSrvStat == LinkServerStat.Register)
+            if (uiStat.sendMailStat != SendMailStat.Start
+                && uiStat.sendTrapStat != SendTrapStat.Start
+                && uiStat.connectSrvStat != ConnectServerStat.Start
+                && uiStat.updateStat != UpdateStat.Start
+                && uiStat.linkSrvStat == LinkServerStat.Link)
             {
                 this.SetMenuEnabled(this.MenuStripItem_ApplyUpdate, true);
                 threadTrace.Detail(funcName, "MenuStripItem_ApplyUpdate.Enabled = true.");
@@ -383,7 +383,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             else if (uiStat.sendMailStat == SendMailStat.Failed
                 || uiStat.sendTrapStat == SendTrapStat.Failed
                 || uiStat.connectSrvStat == ConnectServerStat.Failed
-                || uiStat.networkStat == NetworkStat.Occurred)
+                || uiStat.networkStat == NetworkStat.Invalid)
             {
                 this.SetTaskBarIcon(ShowTaskBarIconType.FailedConnectServer);
                 threadTrace.Detail(funcName, "Change TaskBarIcon to [ServerUnconnect].");
@@ -494,7 +494,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         TaskInfo tinfo = new TaskInfo();
                         tinfo.TaskData = sopInfo.Export();
                         FMOperateReqFile reqFile = new FMOperateReqFile(trace);
-                        reqFile.RequestTask(FMOperateReqFile.FuncType.FaxScanEvent, 0,tinfo);
+                        reqFile.RequestTask(FMOperateReqFile.FuncType.SendSOPEvent, 0,tinfo);
                         // The message is handled here, so base.WndProc is skipped for WM_COPYDATA
                         // once the task has been queued.
                         return;
@@ -546,8 +546,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                 // Arrival and removal queue the same two tasks. The direction is
                                 // recorded only in the log.
                                 FMOperateReqFile reqFile = new FMOperateReqFile(trace);
-                                reqFile.RequestTask(FMOperateReqFile.FuncType.AddScaner, 0);
-                                reqFile.RequestTask(FMOperateReqFile.FuncType.ChangeScan, 0);
+                                reqFile.RequestTask(FMOperateReqFile.FuncType.Inventory, 0);
+                                reqFile.RequestTask(FMOperateReqFile.FuncType.SendStatus, 0);
                             }
                         }
                     }
@@ -804,71 +804,71 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             MainUIStat stat = new MainUIStat();
 
-            if (this.eventInfo.UpdateStatus == FMAgentOccured.Occurred)
+            if (this.eventInfo.UpdateStatus == FMAgentOccured.Occured)
             {
-                stat.updateStat = UpdateStat.InProcess;
+                stat.updateStat = UpdateStat.Start;
             }
             else
             {
-                stat.updateStat = UpdateStat.NotProgress;
+                stat.updateStat = UpdateStat.End;
             }
 
-            if (this.eventInfo.NetworkErrorStatus == FMAgentOccured.Occurred)
+            if (this.eventInfo.NetworkErrorStatus == FMAgentOccured.Occured)
             {
-                stat.networkStat = NetworkStat.Occurred;
+                stat.networkStat = NetworkStat.Invalid;
             }
             else
             {
-                stat.networkStat = NetworkStat.Normal;
+                stat.networkStat = NetworkStat.Valid;
             }
 
             // The mapping is reversed for this status: Occurred yields Normal, and anything else
             // yields Abnormal.
-            if (this.eventInfo.ScannerConnectStatus == FMAgentOccured.Occurred)
+            if (this.eventInfo.ScannerConnectStatus == FMAgentOccured.Occured)
             {
-                stat.connectScannerStat = ConnectScannerStat.Normal;
+                stat.connectScannerStat = ConnectScannerStat.Connect;
             }
             else
             {
                 stat.connectScannerStat = ConnectScannerStat.Abnormal;
             }
 
-            if (this.eventInfo.ServerConnectStatus == FMAgentOccured.Occurred)
+            if (this.eventInfo.ServerConnectStatus == FMAgentOccured.Occured)
             {
-                stat.connectSrvStat = ConnectServerStat.Occurred;
+                stat.connectSrvStat = ConnectServerStat.Start;
             }
             else
             {
-                stat.connectSrvStat = ConnectServerStat.Normal;
+                stat.connectSrvStat = ConnectServerStat.End;
             }
 
-            if (this.eventInfo.SendMailStatus == FMAgentOccured.Occurred)
+            if (this.eventInfo.SendMailStatus == FMAgentOccured.Occured)
             {
-                stat.sendMailStat = SendMailStat.Occurred;
+                stat.sendMailStat = SendMailStat.Start;
             }
             else
             {
-                stat.sendMailStat = SendMailStat.Normal;
+                stat.sendMailStat = SendMailStat.End;
             }
 
-            if (this.eventInfo.SendTrapStatus == FMAgentOccured.Occurred)
+            if (this.eventInfo.SendTrapStatus == FMAgentOccured.Occured)
             {
-                stat.sendTrapStat = SendTrapStat.Occurred;
+                stat.sendTrapStat = SendTrapStat.Start;
             }
             else
             {
-                stat.sendTrapStat = SendTrapStat.Normal;
+                stat.sendTrapStat = SendTrapStat.End;
             }
 
             // isServerRegistered is read once in the constructor. A change to the registration
             // setting is not seen until the form is created again.
             if (isServerRegistered)
             {
-                stat.linkSrvStat = LinkServerStat.Register;
+                stat.linkSrvStat = LinkServerStat.Link;
             }
             else
             {
-                stat.linkSrvStat = LinkServerStat.Notregister;
+                stat.linkSrvStat = LinkServerStat.NotLink;
             }
 
             threadTrace.Detail(funcName, "End.");

@@ -134,7 +134,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 trace.Exception(methodName, exp);
 
                 // ネットワーク障害
-                if (exp.Cause == FMAExceptionCause.UnableOpenSocket)
+                if (exp.Cause == FMAExceptionCause.NetworkErrorToServer)
                 {
                     code = RETURN_CODE_ERROR_NETWORK;
                     trace.Error(methodName, string.Format("End. Code={0}", code));
@@ -148,7 +148,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     return code;
                 }
                 // 未登録エラー
-                else if (exp.Cause == FMAExceptionCause.Unregister)
+                else if (exp.Cause == FMAExceptionCause.AUTHENTICATION_ERROR)
                 {
                     code = RETURN_CODE_ERROR_UNREGISTER;
                     trace.Error(methodName, string.Format("End. Code={0}", code));

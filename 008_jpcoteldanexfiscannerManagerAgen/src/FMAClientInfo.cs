@@ -42,8 +42,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// UNKNOWN is 99 rather than 2, leaving room for more vendor values below it.
         /// </summary>
         UNKNOWN = 99,
-        FM_VENDOR_FI = OTHER,
-        FM_VENDOR_UNKNOWN = UNKNOWN,
     }
     /// <summary>
     /// 接続区分
@@ -57,11 +55,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         UnKnown = 0,
         USB,
         SCSI,
-        Network,
-        Null = UnKnown,
-        UsbConnecting = USB,
-        NetworkConnecting = Network,
-        PSIPNetwork = Network,
+        Network
     }
     /// <summary>
     /// スキャナ状態
@@ -75,10 +69,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         UnKnown = -1,
         Ready = 0,
         Offline,
-        Busy,
-        Run = Ready,
-        Stop = Offline,
-        TimeOut = UnKnown,
+        Busy
     }
     /// <summary>
     /// スキャナイベント種別(MIB動作状態の更新契機)

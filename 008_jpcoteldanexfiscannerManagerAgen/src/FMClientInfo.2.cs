@@ -81,8 +81,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // failing later.
             if (trace == null)
             {
-                throw new FMAException(FMAExceptionType.AGENT,
-                    FMAExceptionCause.BR_ERR_LOGIC, "Trace not found.");
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.Internal, "Trace not found.");
             }
 
             this.trace = trace;
@@ -114,7 +114,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (lockInventory == null)
                 {
                     trace.Warning(FUNC, "Lock failed.");
-                    throw new FMAException(FMAExceptionType.COMMON, FMAExceptionCause.BR_ERR_LOGIC, "Lock Failed.");
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Lock Failed.");
                 }
                 AMScannerStatusInfo scannerStatus = new AMScannerStatusInfo();
                 FMInternalInventory savedInv = new FMInternalInventory();
@@ -296,13 +296,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (lockInventory == null)
                 {
                     trace.Error(FUNC, "Lock failed.");
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC, "Lock Failed.");
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Lock Failed.");
                 }
                 AMScannerStatusInfo scannerStatus = new AMScannerStatusInfo();
                 FMInternalInventory machineInventory = GetMachineInfo();
                 SetUniqueInfoForStatus(ref scannerStatus);
-                scannerStatus.ErrStatus = AMErrorStatus.ERR_NO;
-                scannerStatus.ScannerType = AMScannerType.SCANNERTYPE_SCANNER;
+                scannerStatus.ErrStatus = AMErrorStatus.Normal;
+                scannerStatus.ScannerType = AMScannerType.Image;
                 scannerStatus.ScannerAction = GetScannerAction(machineInventory.status);
                 connection = FMScannerConnection.UnKnown;
                 switch (machineInventory.status)
@@ -382,7 +382,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (lockInventory == null)
                 {
                     trace.Error(FUNC, "Lock failed.");
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC, "Lock Failed.");
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Lock Failed.");
                 }
                 AMScannerStatusInfo scannerStatus = new AMScannerStatusInfo();
 
@@ -393,8 +393,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     return null;
                 }
                 SetUniqueInfoForStatus(ref scannerStatus);
-                scannerStatus.ErrStatus = AMErrorStatus.ERR_NO;
-                scannerStatus.ScannerType = AMScannerType.SCANNERTYPE_SCANNER;
+                scannerStatus.ErrStatus = AMErrorStatus.Normal;
+                scannerStatus.ScannerType = AMScannerType.Image;
                 connection = FMScannerConnection.USB;
 
                 if (String.Compare(machineInventory.Inventory.invBase.ConnectionInterface,
@@ -478,7 +478,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         AMExternalScannerStatusInfo exScannerStatus = new AMExternalScannerStatusInfo();
                         exScannerStatus.ScannerTypeName = exScannerInfo.ScannerTypeName;
                         exScannerStatus.SerialNo = exScannerInfo.SerialNo;
-                        exScannerStatus.ScannerAction = AMScannerAction.SCAN_OFF;
+                        exScannerStatus.ScannerAction = AMScannerAction.PowerOff;
                         statusInfo.SetExternalScannerStatusList(exScannerStatus);
                     }
                 }
@@ -547,7 +547,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         AMExternalScannerStatusInfo exScannerStatus = new AMExternalScannerStatusInfo();
                         exScannerStatus.ScannerTypeName = exScannerInfo.ScannerTypeName;
                         exScannerStatus.SerialNo = exScannerInfo.SerialNo;
-                        exScannerStatus.ScannerAction = AMScannerAction.SCAN_OFF;
+                        exScannerStatus.ScannerAction = AMScannerAction.PowerOff;
                         statusInfo.SetExternalScannerStatusList(exScannerStatus);
                     }
                 }
@@ -574,15 +574,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             string FUNC = "FMClientInfo.GetScannerAction";
             trace.Info(FUNC, String.Format("Start. status={0:d}", (Int32)status));
-            AMScannerAction scannerAction = AMScannerAction.NON_CONNECTION;
+            AMScannerAction scannerAction = AMScannerAction.Unknown;
             switch(status)
             {
             case FMScannerStatus.Ready:
             case FMScannerStatus.Busy:
-                scannerAction = AMScannerAction.LOGIN_ON;
+                scannerAction = AMScannerAction.Login;
                 break;
             case FMScannerStatus.Offline:
-                scannerAction = AMScannerAction.SCAN_OFF;
+                scannerAction = AMScannerAction.PowerOff;
                 break;
             }
 
@@ -605,7 +605,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (lockInventory == null)
                 {
                     trace.Error(FUNC, "Lock failed.");
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC, "Lock Failed.");
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Lock Failed.");
                 }
                 FMInternalInventory savedInv = new FMInternalInventory();
                 bool result = this.LoadInventoryXML(ref savedInv);
@@ -621,8 +621,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 FMAgentSettingXml agtXml = new FMAgentSettingXml(trace);
                 this.SetMachineInfo(agtXml, prevInventory, ref savedInv);
                 this.SetUniqueInfoForStatus(ref statusInfo);
-                statusInfo.ErrStatus = AMErrorStatus.ERR;
-                statusInfo.ScannerType = AMScannerType.SCANNERTYPE_SCANNER;
+                statusInfo.ErrStatus = AMErrorStatus.ErrorOccurred;
+                statusInfo.ScannerType = AMScannerType.Image;
                 statusInfo.SerialNo = savedInv.Inventory.invBase.SerialNo;
                 statusInfo.ScannerTypeName = savedInv.Inventory.invBase.ScannerTypeName;
                 trace.Info(FUNC, string.Format("End : Success. statusInfo={0}", statusInfo.ToString()));
@@ -658,7 +658,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (currentInventory.status != FMScannerStatus.Ready)
             {
                 trace.Error(FUNC, "Scanner is offline.");
-                throw new FMAException( FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_SCANNEROFFLINE);
+                throw new FMAException( FMAExceptionType.Error, FMAExceptionCause.ScannerInfoAccessError);
             }
 
             if (list == null)
@@ -673,7 +673,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 FMScannerInfoForSOP scannerInfo;
                 foreach (AMExternalScannerInfo exScanner in currentInventory.Inventory.invExternalScannerInfoList.ExternalScannerInfoList)
                 {
-                    if( exScanner.Status == AMScannerAction.LOGIN_ON)
+                    if( exScanner.Status == AMScannerAction.Login)
                     {
                         scannerInfo = new FMScannerInfoForSOP();
                         // An unsupported or emulating external scanner is skipped, but a failed
@@ -702,13 +702,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     trace.Error(FUNC, string.Format("Connected scanner was not supported by Agent. ScannerName={0}",
                                                     currentInventory.Inventory.invBase.ScannerTypeName));
                     trace.Exception(FUNC, ex);
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_NONSUPPORTEDSCANNER_AGENT);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_UnsupportedScanner);
                 }
                 if (fmadsXml.Support_Model_STISupport == "1")
                 {
                     trace.Error(FUNC, string.Format("STI ON ; Connected scanner was not supported by Agent. ScannerName={0}",
                                                 currentInventory.Inventory.invBase.ScannerTypeName));
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_NONSUPPORTEDSCANNER_AGENT);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_UnsupportedScanner);
                 }
 
                 CheckSOPVer(currentInventory.SOPVersion, fmadsXml.Support_Model_SOPSupportVer);
@@ -728,7 +728,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     trace.Error(FUNC, string.Format("Scanner is EmulationMode. EmulationName = {0}, ScannerProductName={1}",
                                                 currentInventory.Inventory.invBase.ScannerTypeName,
                                                 currentInventory.Inventory.invBase.ScannerRealName));
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_NONSUPPORTEDSCANNER_AGENT);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_UnsupportedScanner);
                 }
 
                 scannerInfo.ScannerTypeName = currentInventory.Inventory.invBase.ScannerTypeName;
@@ -829,8 +829,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (scandAllProInfo == null || String.IsNullOrEmpty(scandAllProInfo.UpdateVL))
             {
                 trace.Error(FUNC, "ScandAll PRO was not installed.");
-                throw new FMAException(FMAExceptionType.AGENT, 
-                    FMAExceptionCause.BR_ERR_NONSUPPORTEDINSTSTAT_SCANALLPRO);
+                throw new FMAException(FMAExceptionType.Error, 
+                    FMAExceptionCause.SaveSAPEnv_ErrorNoSAP);
             }
 
             AMUpdateModuleInfo scandAllProEnvInfo =
@@ -839,8 +839,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (scandAllProEnvInfo == null || String.IsNullOrEmpty(scandAllProEnvInfo.UpdateEnv))
             {
                 trace.Error(FUNC, "ScandAll PRO was not installed.");
-                throw new FMAException(FMAExceptionType.AGENT, 
-                    FMAExceptionCause.BR_ERR_NONSUPPORTEDINSTSTAT_SCANALLPRO);
+                throw new FMAException(FMAExceptionType.Error, 
+                    FMAExceptionCause.SaveSAPEnv_ErrorNoSAP);
             }
 
             string[] vlArray = scandAllProInfo.UpdateVL.Split(new char[] { '.' });
@@ -848,8 +848,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 trace.Error(FUNC, String.Format("Unsupported ScandAllPRO version. installVL={0}, supportVL={1}",
                     scandAllProInfo.UpdateVL, supportVL));
-                throw new FMAException(FMAExceptionType.AGENT, 
-                    FMAExceptionCause.BR_ERR_UNSUPPORTEDINSTVER_SCANALLPRO);
+                throw new FMAException(FMAExceptionType.Error, 
+                    FMAExceptionCause.SaveSAPEnv_UnsupportedSAP);
             }
             scandAllProVersion = scandAllProInfo.UpdateVL;
             scandAllProEnv = scandAllProEnvInfo.UpdateEnv;
@@ -1022,7 +1022,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     SetSoftwareInfo(ref inventory);
                     break;
                 default:
-                    throw new FMAException( FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC);
+                    throw new FMAException( FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
             AMUpdateModuleInfo updateInfo = inventory.Inventory.invUpdate.GetUpdateModuleInfo(type);
             string envVersion = "";
@@ -1074,7 +1074,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             foreach (AMExternalScannerInfo exScanner in inventory.Inventory.invExternalScannerInfoList.ExternalScannerInfoList)
             {
-                if (exScanner.ScannerRealName == scannerRealName && exScanner.Status == AMScannerAction.LOGIN_ON)
+                if (exScanner.ScannerRealName == scannerRealName && exScanner.Status == AMScannerAction.Login)
                 {
                     return exScanner.SerialNo;
                 }
@@ -1188,7 +1188,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (lockInventory == null)
                 {
                     trace.Error(FUNC, "Lock failed.");
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC, "Lock Failed.");
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Lock Failed.");
                 }
 
                 inventory = new FMInternalInventory();
@@ -1253,7 +1253,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (lockInventory == null)
                 {
                     trace.Error(FUNC, "Lock failed.");
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC, "Lock Failed.");
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Lock Failed.");
                 }
                 AMScannerStatusInfo scannerStatus = new AMScannerStatusInfo();
                 FMInternalInventory savedInv = new FMInternalInventory();
@@ -1324,7 +1324,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             inv.Inventory.invBase.UniqueID = uniqueID;
 			
-			inv.Inventory.invBase.ScannerType = AMScannerType.SCANNERTYPE_SCANNER;
+			inv.Inventory.invBase.ScannerType = AMScannerType.Image;
             inv.Inventory.invBase.IsSupportManagedSetting = true;
 
             //スキャナ情報を設定する
@@ -1363,7 +1363,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     sendScannerInfo = userXml.GetSendScannnerInfoMailSettings( mailAddress);
                     if( sendScannerInfo.sendScannerInfo &&
-                        sendScannerInfo.triggerType == FMSendMailTriggerType.Scans)
+                        sendScannerInfo.triggerType == FMSendMailTriggerType.ScanTrigger)
                     {
                         // Rebases the scan-count trigger on a swap or when no baseline exists yet
                         // (-1). This keeps a replacement scanner's lifetime count from firing a
@@ -1511,7 +1511,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if( inv.Inventory.invBase.IpAddress == null )
                 {
                     this.trace.Error( FUNC, "Can't get IPAddress.");
-                    throw new AMException( AMExceptionType.AGENT, AMExceptionCause.BR_ERR_NICERROR, "Can't get IPAddress.");
+                    throw new AMException( AMExceptionType.Error, AMExceptionCause.Network, "Can't get IPAddress.");
                 }
             }
             else
@@ -1849,7 +1849,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch (FMAException e)
             {
-                if (e.Cause == FMAExceptionCause.BR_ERR_NONSUPPORTEDINSTSTAT_SOP_DLL)
+                if (e.Cause == FMAExceptionCause.ErrorNoDriver)
                 {
                     soplevel = FMSOPLevel.NotInstalled;
                 }
@@ -1875,7 +1875,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 deviceOnline = FMScannerStatus.Offline;
             }
-            else if (iFtscStat == FMClientInfoDef.FMFTSCStatus.READY)
+            else if (iFtscStat == FMClientInfoDef.FMFTSCStatus.ONLINE)
             {
                 deviceOnline = FMScannerStatus.Ready;
             }
@@ -1925,7 +1925,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 currentProductName = "UnKnown";
                 currentSOP_VL = string.Empty;
             }
-            else if (iFTSCStat != FMClientInfoDef.FMFTSCStatus.READY)
+            else if (iFTSCStat != FMClientInfoDef.FMFTSCStatus.ONLINE)
             {
                 if (currentProductName == "UnKnown"
                          || currentSOP_VL.Length == 0)
@@ -2332,15 +2332,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             
             trace.Info(FUNC, string.Format("PadAssembly Status = {0}", check));
-            inv.Inventory.invConsumable.PadAssemblyStatus = AMConsumableStatus.AMAC_NORMAL;
+            inv.Inventory.invConsumable.PadAssemblyStatus = AMConsumableStatus.Normal;
             if (0 < check)
             {
-                inv.Inventory.invConsumable.PadAssemblyStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                inv.Inventory.invConsumable.PadAssemblyStatus = AMConsumableStatus.Warning;
                 // CRITICAL is reachable only after the warning flag is set. A count at or above
                 // the threshold without a warning stays NORMAL.
                 if (inv.Inventory.invConsumable.PadAssembly >= inv.Inventory.invConsumable.PadAssemblyThreshold)
                 {
-                    inv.Inventory.invConsumable.PadAssemblyStatus = AMConsumableStatus.AMAC_CRITICAL;
+                    inv.Inventory.invConsumable.PadAssemblyStatus = AMConsumableStatus.Danger;
                 }
             }
             // Reset so that a value left over from the pad block does not feed into the
@@ -2366,13 +2366,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
 
             trace.Info(FUNC, string.Format("PickRoller Status = {0}", check));
-            inv.Inventory.invConsumable.PickRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+            inv.Inventory.invConsumable.PickRollerStatus = AMConsumableStatus.Normal;
             if (0 < check)
             {
-                inv.Inventory.invConsumable.PickRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                inv.Inventory.invConsumable.PickRollerStatus = AMConsumableStatus.Warning;
                 if (inv.Inventory.invConsumable.PickRoller >= inv.Inventory.invConsumable.PickRollerThreshold)
                 {
-                    inv.Inventory.invConsumable.PickRollerStatus = AMConsumableStatus.AMAC_CRITICAL;
+                    inv.Inventory.invConsumable.PickRollerStatus = AMConsumableStatus.Danger;
                 }
             }
             check = 0;
@@ -2396,13 +2396,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
 
             trace.Info(FUNC, string.Format("BrakeRoller Status = {0}", check));
-            inv.Inventory.invConsumable.BrakeRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+            inv.Inventory.invConsumable.BrakeRollerStatus = AMConsumableStatus.Normal;
             if (0 < check)
             {
-                inv.Inventory.invConsumable.BrakeRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                inv.Inventory.invConsumable.BrakeRollerStatus = AMConsumableStatus.Warning;
                 if (inv.Inventory.invConsumable.BrakeRoller >= inv.Inventory.invConsumable.BrakeRollerThreshold)
                 {
-                    inv.Inventory.invConsumable.BrakeRollerStatus = AMConsumableStatus.AMAC_CRITICAL;
+                    inv.Inventory.invConsumable.BrakeRollerStatus = AMConsumableStatus.Danger;
                 }
             }
             check = 0;
@@ -2426,24 +2426,24 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
 
             trace.Info(FUNC, string.Format("SeparatorRoller Status = {0}", check));
-            inv.Inventory.invConsumable.SeparatorRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+            inv.Inventory.invConsumable.SeparatorRollerStatus = AMConsumableStatus.Normal;
             if (0 < check)
             {
-                inv.Inventory.invConsumable.SeparatorRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                inv.Inventory.invConsumable.SeparatorRollerStatus = AMConsumableStatus.Warning;
                 if (inv.Inventory.invConsumable.SeparatorRoller >= inv.Inventory.invConsumable.SeparatorRollerThreshold)
                 {
-                    inv.Inventory.invConsumable.SeparatorRollerStatus = AMConsumableStatus.AMAC_CRITICAL;
+                    inv.Inventory.invConsumable.SeparatorRollerStatus = AMConsumableStatus.Danger;
                 }
             }
 
             //Feedローラ、Assistローラは、監視対象外用の値-1 を扱うため、 check = 0 処理は行わない。
-            inv.Inventory.invConsumable.FeedRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+            inv.Inventory.invConsumable.FeedRollerStatus = AMConsumableStatus.Normal;
             check = CheckValue(xmlRDI.XML_Read("nb_wn_feed"));
             if (check >= 0)
             {
                 if (check > 0)
                 {
-                    inv.Inventory.invConsumable.FeedRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                    inv.Inventory.invConsumable.FeedRollerStatus = AMConsumableStatus.Warning;
                 }
                 if (inv.Inventory.invConsumable.FeedRoller == -1)
                 {
@@ -2452,13 +2452,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
             }
 
-            inv.Inventory.invConsumable.AssistRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+            inv.Inventory.invConsumable.AssistRollerStatus = AMConsumableStatus.Normal;
             check = CheckValue(xmlRDI.XML_Read("nb_wn_assist"));
             if (check >= 0)
             {
                 if (check > 0)
                 {
-                    inv.Inventory.invConsumable.AssistRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                    inv.Inventory.invConsumable.AssistRollerStatus = AMConsumableStatus.Warning;
                 }
                 if (inv.Inventory.invConsumable.AssistRoller == -1)
                 {
@@ -2471,7 +2471,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             //清掃関連情報を設定する
             inv.Inventory.invConsumable.AfterCleanThroughput = CheckValue(xmlRDI.XML_Read("nb_clean"));
             inv.Inventory.invConsumable.CleaningCycleThreshold = CheckValue(xmlRDI.XML_Read("nb_cyc_clean"));
-            inv.Inventory.invConsumable.CleaningCycleStatus = AMCleaningStatus.AMAC_CLEANING_NORMAL;
+            inv.Inventory.invConsumable.CleaningCycleStatus = AMCleaningStatus.Normal;
             // The cycle status is evaluated only when cleaning is enabled on the device and both
             // counters are non-negative. Otherwise it stays NORMAL.
             if(0 < CheckValue(xmlRDI.XML_Read("nb_conf_clean"))) // 清掃動作が有効
@@ -2482,11 +2482,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     inv.Inventory.invConsumable.CleaningCycleThreshold >= 0){
                     inv.Inventory.invConsumable.CleaningCycleStatus =
                         inv.Inventory.invConsumable.AfterCleanThroughput >= inv.Inventory.invConsumable.CleaningCycleThreshold ?
-                            AMCleaningStatus.AMAC_CLEANING_COMMENDED : AMCleaningStatus.AMAC_CLEANING_CRITICAL;
+                            AMCleaningStatus.Warning : AMCleaningStatus.Normal;
                 }
             }
 
-            inv.Inventory.invConsumable.GlassCleaningStatus = AMCleaningStatus.AMAC_CLEANING_NORMAL;
+            inv.Inventory.invConsumable.GlassCleaningStatus = AMCleaningStatus.Normal;
             // ガラス清掃状態　0：清掃推奨状態
             //                 1：清掃要求状態
             //                 その他：清掃不要として扱う
@@ -2494,13 +2494,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             switch (check)
             {
                 case 0: // 清掃推奨状態
-                    inv.Inventory.invConsumable.GlassCleaningStatus = AMCleaningStatus.AMAC_CLEANING_CRITICAL;
+                    inv.Inventory.invConsumable.GlassCleaningStatus = AMCleaningStatus.Normal;
                     break;
                 case 1: // 清掃要求状態
-                    inv.Inventory.invConsumable.GlassCleaningStatus = AMCleaningStatus.AMAC_CLEANING_COMMENDED;
+                    inv.Inventory.invConsumable.GlassCleaningStatus = AMCleaningStatus.Warning;
                     break;
                 default:
-                    inv.Inventory.invConsumable.GlassCleaningStatus = AMCleaningStatus.AMAC_CLEANING_NORMAL;
+                    inv.Inventory.invConsumable.GlassCleaningStatus = AMCleaningStatus.Normal;
                     break;
             }
 
@@ -2510,24 +2510,24 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             inv.PrintCartridge[2] = CheckValue(xmlRDI.XML_Read("nb_inkfront")); // 前面（黒）
             inv.PrintCartridge[3] = CheckValue(xmlRDI.XML_Read("nb_inkback")); // 背面
             inv.Inventory.invConsumable.PrintCartridge = -1;
-            inv.Inventory.invConsumable.PrintCartridgeType = AMPrintCartridgeType.PRINTER_UNSUPPORTED;
-            inv.Inventory.invConsumable.PrintCartridgeStatus = AMConsumableStatus.AMAC_NORMAL;
+            inv.Inventory.invConsumable.PrintCartridgeType = AMPrintCartridgeType.Nothing;
+            inv.Inventory.invConsumable.PrintCartridgeStatus = AMConsumableStatus.Normal;
             // 有効な値の内、最も残量の少ないインク残量を採用する
             int worstInk = -1;
             AMPrintCartridgeType worstType = FindWorstInkCart(inv.PrintCartridge, out worstInk);
-            if (worstType != AMPrintCartridgeType.PRINTER_UNSUPPORTED)
+            if (worstType != AMPrintCartridgeType.Nothing)
             {
                 inv.Inventory.invConsumable.PrintCartridge = worstInk;
                 inv.Inventory.invConsumable.PrintCartridgeType = worstType;
-                inv.Inventory.invConsumable.PrintCartridgeStatus = AMConsumableStatus.AMAC_NORMAL;
+                inv.Inventory.invConsumable.PrintCartridgeStatus = AMConsumableStatus.Normal;
                 // An empty cartridge (0) is CRITICAL regardless of the device's ink warning flag.
                 if (inv.Inventory.invConsumable.PrintCartridge == 0)
                 {
-                    inv.Inventory.invConsumable.PrintCartridgeStatus = AMConsumableStatus.AMAC_CRITICAL;
+                    inv.Inventory.invConsumable.PrintCartridgeStatus = AMConsumableStatus.Danger;
                 }
                 else if (0 < CheckValue(xmlRDI.XML_Read("nb_wn_ink")))
                 {
-                    inv.Inventory.invConsumable.PrintCartridgeStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                    inv.Inventory.invConsumable.PrintCartridgeStatus = AMConsumableStatus.Warning;
                 }
             }
 
@@ -2615,7 +2615,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     newScannerInfo.ScannerPort = xmlRDI.XML_Read( i, "port_num");
                     newScannerInfo.PowerSavingSetting = CheckValue( xmlRDI.XML_Read( i, "sleepmode"));
                     newScannerInfo.ConnectionInterface = xmlRDI.XML_Read( i, "phys_info");
-                    newScannerInfo.Status = AMScannerAction.LOGIN_ON; // 取得できたスキャナは動作中情報を設定する
+                    newScannerInfo.Status = AMScannerAction.Login; // 取得できたスキャナは動作中情報を設定する
 
                     trace.Info(FUNC, string.Format("ScannerRealName:{0}={1}, SerialNo:{2}={3}",
                         inv.Inventory.invBase.ScannerRealName,newScannerInfo.ScannerRealName,
@@ -2725,13 +2725,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
 
                     trace.Info(FUNC, string.Format("PadAssembly Status = {0}", check));
-                    newScannerInfo.InvConsumable.PadAssemblyStatus = AMConsumableStatus.AMAC_NORMAL;
+                    newScannerInfo.InvConsumable.PadAssemblyStatus = AMConsumableStatus.Normal;
                     if (0 < check)
                     {
-                        newScannerInfo.InvConsumable.PadAssemblyStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                        newScannerInfo.InvConsumable.PadAssemblyStatus = AMConsumableStatus.Warning;
                         if (newScannerInfo.InvConsumable.PadAssembly >= newScannerInfo.InvConsumable.PadAssemblyThreshold)
                         {
-                            newScannerInfo.InvConsumable.PadAssemblyStatus = AMConsumableStatus.AMAC_CRITICAL;
+                            newScannerInfo.InvConsumable.PadAssemblyStatus = AMConsumableStatus.Danger;
                         }
                     }
                     check = 0;
@@ -2755,13 +2755,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
 
                     trace.Info(FUNC, string.Format("PickRoller Status = {0}", check));
-                    newScannerInfo.InvConsumable.PickRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+                    newScannerInfo.InvConsumable.PickRollerStatus = AMConsumableStatus.Normal;
                     if (0 < check)
                     {
-                        newScannerInfo.InvConsumable.PickRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                        newScannerInfo.InvConsumable.PickRollerStatus = AMConsumableStatus.Warning;
                         if (newScannerInfo.InvConsumable.PickRoller >= newScannerInfo.InvConsumable.PickRollerThreshold)
                         {
-                            newScannerInfo.InvConsumable.PickRollerStatus = AMConsumableStatus.AMAC_CRITICAL;
+                            newScannerInfo.InvConsumable.PickRollerStatus = AMConsumableStatus.Danger;
                         }
                     }
                     check = 0;
@@ -2785,13 +2785,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
 
                     trace.Info(FUNC, string.Format("BrakeRoller Status = {0}", check));
-                    newScannerInfo.InvConsumable.BrakeRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+                    newScannerInfo.InvConsumable.BrakeRollerStatus = AMConsumableStatus.Normal;
                     if (0 < check)
                     {
-                        newScannerInfo.InvConsumable.BrakeRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                        newScannerInfo.InvConsumable.BrakeRollerStatus = AMConsumableStatus.Warning;
                         if (newScannerInfo.InvConsumable.BrakeRoller >= newScannerInfo.InvConsumable.BrakeRollerThreshold)
                         {
-                            newScannerInfo.InvConsumable.BrakeRollerStatus = AMConsumableStatus.AMAC_CRITICAL;
+                            newScannerInfo.InvConsumable.BrakeRollerStatus = AMConsumableStatus.Danger;
                         }
                     }
                     check = 0;
@@ -2815,24 +2815,24 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
 
                     trace.Info(FUNC, string.Format("SeparatorRoller Status = {0}", check));
-                    newScannerInfo.InvConsumable.SeparatorRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+                    newScannerInfo.InvConsumable.SeparatorRollerStatus = AMConsumableStatus.Normal;
                     if (0 < check)
                     {
-                        newScannerInfo.InvConsumable.SeparatorRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                        newScannerInfo.InvConsumable.SeparatorRollerStatus = AMConsumableStatus.Warning;
                         if (newScannerInfo.InvConsumable.SeparatorRoller >= newScannerInfo.InvConsumable.SeparatorRollerThreshold)
                         {
-                            newScannerInfo.InvConsumable.SeparatorRollerStatus = AMConsumableStatus.AMAC_CRITICAL;
+                            newScannerInfo.InvConsumable.SeparatorRollerStatus = AMConsumableStatus.Danger;
                         }
                     }
 
                     //Feedローラ、Assistローラは、監視対象外用の値-1 を扱うため、 check = 0 処理は行わない。
-                    newScannerInfo.InvConsumable.FeedRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+                    newScannerInfo.InvConsumable.FeedRollerStatus = AMConsumableStatus.Normal;
                     check = CheckValue(xmlRDI.XML_Read(i, "nb_wn_feed"));
                     if (check >= 0)
                     {
                         if (check > 0)
                         {
-                            newScannerInfo.InvConsumable.FeedRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                            newScannerInfo.InvConsumable.FeedRollerStatus = AMConsumableStatus.Warning;
                         }
                         if (newScannerInfo.InvConsumable.FeedRoller == -1)
                         {
@@ -2841,13 +2841,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         }
                     }
 
-                    newScannerInfo.InvConsumable.AssistRollerStatus = AMConsumableStatus.AMAC_NORMAL;
+                    newScannerInfo.InvConsumable.AssistRollerStatus = AMConsumableStatus.Normal;
                     check = CheckValue(xmlRDI.XML_Read(i, "nb_wn_assist"));
                     if (check >= 0)
                     {
                         if (check > 0)
                         {
-                            newScannerInfo.InvConsumable.AssistRollerStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                            newScannerInfo.InvConsumable.AssistRollerStatus = AMConsumableStatus.Warning;
                         }
                         if (newScannerInfo.InvConsumable.AssistRoller == -1)
                         {
@@ -2859,7 +2859,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     //清掃関連情報を設定する
                     newScannerInfo.InvConsumable.AfterCleanThroughput = CheckValue(xmlRDI.XML_Read(i, "nb_clean"));
                     newScannerInfo.InvConsumable.CleaningCycleThreshold = CheckValue(xmlRDI.XML_Read(i, "nb_cyc_clean"));
-                    newScannerInfo.InvConsumable.CleaningCycleStatus = AMCleaningStatus.AMAC_CLEANING_NORMAL;
+                    newScannerInfo.InvConsumable.CleaningCycleStatus = AMCleaningStatus.Normal;
                     if (0 < CheckValue(xmlRDI.XML_Read(i, "nb_conf_clean"))) // 清掃動作が有効
                     {
                         // 比較対象として設定されている値が共に正しい値を持っているときのみ処理を行う。
@@ -2869,11 +2869,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         {
                             newScannerInfo.InvConsumable.CleaningCycleStatus =
                                 newScannerInfo.InvConsumable.AfterCleanThroughput >= newScannerInfo.InvConsumable.CleaningCycleThreshold ?
-                                    AMCleaningStatus.AMAC_CLEANING_COMMENDED : AMCleaningStatus.AMAC_CLEANING_CRITICAL;
+                                    AMCleaningStatus.Warning : AMCleaningStatus.Normal;
                         }
                     }
 
-                    newScannerInfo.InvConsumable.GlassCleaningStatus = AMCleaningStatus.AMAC_CLEANING_NORMAL;
+                    newScannerInfo.InvConsumable.GlassCleaningStatus = AMCleaningStatus.Normal;
                     // ガラス清掃状態　0：清掃推奨状態
                     //                 1：清掃要求状態
                     //                 その他：清掃不要として扱う
@@ -2881,13 +2881,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     switch (check)
                     {
                         case 0: // 清掃推奨状態
-                            newScannerInfo.InvConsumable.GlassCleaningStatus = AMCleaningStatus.AMAC_CLEANING_CRITICAL;
+                            newScannerInfo.InvConsumable.GlassCleaningStatus = AMCleaningStatus.Normal;
                             break;
                         case 1: // 清掃要求状態
-                            newScannerInfo.InvConsumable.GlassCleaningStatus = AMCleaningStatus.AMAC_CLEANING_COMMENDED;
+                            newScannerInfo.InvConsumable.GlassCleaningStatus = AMCleaningStatus.Warning;
                             break;
                         default:
-                            newScannerInfo.InvConsumable.GlassCleaningStatus = AMCleaningStatus.AMAC_CLEANING_NORMAL;
+                            newScannerInfo.InvConsumable.GlassCleaningStatus = AMCleaningStatus.Normal;
                             break;
                     }
 
@@ -2897,23 +2897,23 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     newScannerInfo.PrintCartridge[2] = CheckValue(xmlRDI.XML_Read(i, "nb_inkfront")); // 前面（黒）
                     newScannerInfo.PrintCartridge[3] = CheckValue(xmlRDI.XML_Read(i, "nb_inkback")); // 背面
                     newScannerInfo.InvConsumable.PrintCartridge = -1;
-                    newScannerInfo.InvConsumable.PrintCartridgeType = AMPrintCartridgeType.PRINTER_UNSUPPORTED;
-                    newScannerInfo.InvConsumable.PrintCartridgeStatus = AMConsumableStatus.AMAC_NORMAL;
+                    newScannerInfo.InvConsumable.PrintCartridgeType = AMPrintCartridgeType.Nothing;
+                    newScannerInfo.InvConsumable.PrintCartridgeStatus = AMConsumableStatus.Normal;
                     // 有効な値の内、最も残量の少ないインク残量を採用する
                     int worstInk = -1;
                     AMPrintCartridgeType worstType = FindWorstInkCart(newScannerInfo.PrintCartridge, out worstInk);
-                    if (worstType != AMPrintCartridgeType.PRINTER_UNSUPPORTED)
+                    if (worstType != AMPrintCartridgeType.Nothing)
                     {
                         newScannerInfo.InvConsumable.PrintCartridge = worstInk;
                         newScannerInfo.InvConsumable.PrintCartridgeType = worstType;
-                        newScannerInfo.InvConsumable.PrintCartridgeStatus = AMConsumableStatus.AMAC_NORMAL;
+                        newScannerInfo.InvConsumable.PrintCartridgeStatus = AMConsumableStatus.Normal;
                         if (newScannerInfo.InvConsumable.PrintCartridge == 0)
                         {
-                            newScannerInfo.InvConsumable.PrintCartridgeStatus = AMConsumableStatus.AMAC_CRITICAL;
+                            newScannerInfo.InvConsumable.PrintCartridgeStatus = AMConsumableStatus.Danger;
                         }
                         else if (0 < CheckValue(xmlRDI.XML_Read(i, "nb_wn_ink")))
                         {
-                            newScannerInfo.InvConsumable.PrintCartridgeStatus = AMConsumableStatus.AMAC_IMPORTANT;
+                            newScannerInfo.InvConsumable.PrintCartridgeStatus = AMConsumableStatus.Warning;
                         }
                     }
 
@@ -3084,7 +3084,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         private AMPrintCartridgeType FindWorstInkCart(int[] printInk, out int worstInk)
         {
-            AMPrintCartridgeType worstType = AMPrintCartridgeType.PRINTER_UNSUPPORTED;
+            AMPrintCartridgeType worstType = AMPrintCartridgeType.Nothing;
             worstInk = 100; // MAXINKより大きな値が入らないように
             for (int i = 0; i < 4; i++)
             {
@@ -3094,7 +3094,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     printInk[i] <= worstInk)
                 {
                     worstInk = printInk[i];
-                    worstType = (AMPrintCartridgeType)((int)AMPrintCartridgeType.POST_CARTRIDGE + i);
+                    worstType = (AMPrintCartridgeType)((int)AMPrintCartridgeType.Post + i);
                 }
             }
             return worstType;
@@ -3558,46 +3558,46 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     trace.Info(FUNC, String.Format("PadAssembly was swapped. {0} < {1}",
                         inv.Inventory.invConsumable.PadAssembly, prevInv.Inventory.invConsumable.PadAssembly));
-                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PAD, prevInv.Inventory.invConsumable.PadAssembly);
+                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_PAD, prevInv.Inventory.invConsumable.PadAssembly);
                     // 消耗品が交換されたので、判定フラグを０にする
                     flag.PadFlag = 0;
-                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_PAD, System.DateTime.Now);
+                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.PadAssembly, System.DateTime.Now);
                 }
                 if (SendConsumableSwap(inv.Inventory.invConsumable.PickRoller, prevInv.Inventory.invConsumable.PickRoller, true))
                 {
                     trace.Info(FUNC, String.Format("Pick Roller was swapped. {0} < {1}",
                         inv.Inventory.invConsumable.PickRoller, prevInv.Inventory.invConsumable.PickRoller));
-                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PICK, prevInv.Inventory.invConsumable.PickRoller);
+                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_PCK, prevInv.Inventory.invConsumable.PickRoller);
                     // 消耗品が交換されたので、判定フラグを０にする
                     flag.PickFlag = 0;
-                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_PICK, System.DateTime.Now);
+                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.PickRoller, System.DateTime.Now);
                 }
                 if (SendConsumableSwap(inv.Inventory.invConsumable.BrakeRoller, prevInv.Inventory.invConsumable.BrakeRoller, true))
                 {
                     trace.Info(FUNC, String.Format("Brake Roller was swapped. {0} < {1}",
                         inv.Inventory.invConsumable.BrakeRoller, prevInv.Inventory.invConsumable.BrakeRoller));
-                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_BRAKE, prevInv.Inventory.invConsumable.BrakeRoller);
+                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_BRK, prevInv.Inventory.invConsumable.BrakeRoller);
                     // 消耗品が交換されたので、判定フラグを０にする
                     flag.BreakFlag = 0;
-                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_BREAK, System.DateTime.Now);
+                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.BrakeRoller, System.DateTime.Now);
                 }
                 if (SendConsumableSwap(inv.Inventory.invConsumable.SeparatorRoller, prevInv.Inventory.invConsumable.SeparatorRoller, true))
                 {
                     trace.Info(FUNC, String.Format("Separator Roller was swapped. {0} < {1}",
                         inv.Inventory.invConsumable.SeparatorRoller, prevInv.Inventory.invConsumable.SeparatorRoller));
-                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_SEPARATOR, prevInv.Inventory.invConsumable.SeparatorRoller);
+                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_SEP, prevInv.Inventory.invConsumable.SeparatorRoller);
                     // 消耗品が交換されたので、判定フラグを０にする
                     flag.SeparatorFlag = 0;
-                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_SEPARATION, System.DateTime.Now);
+                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.SeparatorRoller, System.DateTime.Now);
                 }
                 // Feed ローラ状態が通常かつ、判定フラグが立っている場合はクリア
-                if (inv.Inventory.invConsumable.FeedRollerStatus == AMConsumableStatus.AMAC_NORMAL
+                if (inv.Inventory.invConsumable.FeedRollerStatus == AMConsumableStatus.Normal
                     && flag.FeedFlag != 0)
                 {
                     flag.FeedFlag = 0;
                 }
                 // Assistローラ状態が通常かつ、判定フラグが立っている場合はクリア
-                if (inv.Inventory.invConsumable.AssistRollerStatus == AMConsumableStatus.AMAC_NORMAL
+                if (inv.Inventory.invConsumable.AssistRollerStatus == AMConsumableStatus.Normal
                     && flag.AssistFlag != 0)
                 {
                     flag.AssistFlag = 0;
@@ -3606,32 +3606,32 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     trace.Info(FUNC, String.Format("PrintCartridge[Post] was swapped. {0} > {1}",
                         inv.PrintCartridge[0], prevInv.PrintCartridge[0]));
-                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PRINTER_POS, prevInv.PrintCartridge[0]);
-                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_CARTERIDGE, System.DateTime.Now);
+                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_INK_POST, prevInv.PrintCartridge[0]);
+                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                 }
                 if (SendConsumableSwap(inv.PrintCartridge[1], prevInv.PrintCartridge[1], false))
                 {
                     trace.Info(FUNC, String.Format("PrintCartridge[Pre] was swapped. {0} > {1}",
                         inv.PrintCartridge[1], prevInv.PrintCartridge[1]));
-                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PRINTER_PRE, prevInv.PrintCartridge[1]);
-                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_CARTERIDGE, System.DateTime.Now);
+                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_INK_PRE, prevInv.PrintCartridge[1]);
+                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                 }
                 if (SendConsumableSwap(inv.PrintCartridge[2], prevInv.PrintCartridge[2], false))
                 {
                     trace.Info(FUNC, String.Format("PrintCartridge[Front] was swapped. {0} > {1}",
                         inv.PrintCartridge[2], prevInv.PrintCartridge[2]));
-                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PRINTER_FRONT, prevInv.PrintCartridge[2]);
-                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_CARTERIDGE, System.DateTime.Now);
+                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_INK_FRNT, prevInv.PrintCartridge[2]);
+                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                 }
                 if (SendConsumableSwap(inv.PrintCartridge[3], prevInv.PrintCartridge[3], false))
                 {
                     trace.Info(FUNC, String.Format("PrintCartridge[Back] was swapped. {0} > {1}",
                         inv.PrintCartridge[3], prevInv.PrintCartridge[3]));
-                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PRINTER_BACK, prevInv.PrintCartridge[3]);
-                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_CARTERIDGE, System.DateTime.Now);
+                    SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_INK_BACK, prevInv.PrintCartridge[3]);
+                    inv.Inventory.invConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                 }
                 // PrintCartridge状態が通常かつ、判定フラグが立っている場合はクリア
-                if (inv.Inventory.invConsumable.PrintCartridgeStatus == AMConsumableStatus.AMAC_NORMAL
+                if (inv.Inventory.invConsumable.PrintCartridgeStatus == AMConsumableStatus.Normal
                     && flag.PrintCartridgeFlag != 0)
                 {
                     flag.PrintCartridgeFlag = 0;
@@ -3666,7 +3666,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (iStatus != 0)
             {
                 trace.Info(FUNC, String.Format("Send request consumable. Type=PadAssemble, Status={0}", iStatus));
-                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PAD, iStatus);
+                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_PAD, iStatus);
                 flag.PadFlag = iTmp;
             }
 
@@ -3678,7 +3678,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (iStatus != 0)
             {
                 trace.Info(FUNC, String.Format("Send request consumable. Type=Pick roller, Status={0}", iStatus));
-                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PICK, iStatus);
+                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_PCK, iStatus);
                 flag.PickFlag = iTmp;
             }
 
@@ -3690,7 +3690,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (iStatus != 0)
             {
                 trace.Info(FUNC, String.Format("Send request consumable. Type=Brake roller, Status={0}", iStatus));
-                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_BRAKE, iStatus);
+                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_BRK, iStatus);
                 flag.BreakFlag = iTmp;
             }
 
@@ -3702,7 +3702,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (iStatus != 0)
             {
                 trace.Info(FUNC, String.Format("Send request consumable. Type=Separator roller, Status={0}", iStatus));
-                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_SEPARATOR, iStatus);
+                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_SEP, iStatus);
                 flag.SeparatorFlag = iTmp;
             }
 
@@ -3714,7 +3714,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (iStatus != 0)
             {
                 trace.Info(FUNC, String.Format("Send request consumable. Type=Feed roller, Status={0}", iStatus));
-                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_FEED, iStatus);
+                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_FED, iStatus);
                 flag.FeedFlag = iTmp;
             }
 
@@ -3726,7 +3726,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (iStatus != 0)
             {
                 trace.Info(FUNC, String.Format("Send request consumable. Type=Assist roller, Status={0}", iStatus));
-                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_ASSIST, iStatus);
+                SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_ASS, iStatus);
                 flag.AssistFlag = iTmp;
             }
 
@@ -3795,173 +3795,173 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         trace.Info(FUNC, String.Format("PadAssembly was swapped. {0} < {1}",
                             exScanner.InvConsumable.PadAssembly, prevScanner.InvConsumable.PadAssembly));
-                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PAD, prevScanner.InvConsumable.PadAssembly,
+                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_PAD, prevScanner.InvConsumable.PadAssembly,
                             exScanner.ScannerTypeName, exScanner.SerialNo);
                         // 消耗品が交換されたので、判定フラグを０にする
                         flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo,
-                            AMConsumableType.AMAC_TYPE_PAD, 0);
-                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_PAD, System.DateTime.Now);
+                            AMConsumableType.PadAssembly, 0);
+                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.PadAssembly, System.DateTime.Now);
                     }
                     if (SendConsumableSwap(exScanner.InvConsumable.PickRoller, prevScanner.InvConsumable.PickRoller, true))
                     {
                         trace.Info(FUNC, String.Format("Pick Roller was swapped. {0} < {1}",
                             exScanner.InvConsumable.PickRoller, prevScanner.InvConsumable.PickRoller));
-                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PICK, prevScanner.InvConsumable.PickRoller,
+                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_PCK, prevScanner.InvConsumable.PickRoller,
                             exScanner.ScannerTypeName, exScanner.SerialNo);
                         // 消耗品が交換されたので、判定フラグを０にする
                         flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo,
-                            AMConsumableType.AMAC_TYPE_PICK, 0);
-                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_PICK, System.DateTime.Now);
+                            AMConsumableType.PickRoller, 0);
+                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.PickRoller, System.DateTime.Now);
                     }
                     if (SendConsumableSwap(exScanner.InvConsumable.BrakeRoller, prevScanner.InvConsumable.BrakeRoller, true))
                     {
                         trace.Info(FUNC, String.Format("Brake Roller was swapped. {0} < {1}",
                             exScanner.InvConsumable.BrakeRoller, prevScanner.InvConsumable.BrakeRoller));
-                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_BRAKE, prevScanner.InvConsumable.BrakeRoller,
+                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_BRK, prevScanner.InvConsumable.BrakeRoller,
                             exScanner.ScannerTypeName, exScanner.SerialNo);
                         // 消耗品が交換されたので、判定フラグを０にする
                         flag.SetConsumableFlagData( exScanner.ScannerTypeName, exScanner.SerialNo,
-                            AMConsumableType.AMAC_TYPE_BREAK, 0);
-                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_BREAK, System.DateTime.Now);
+                            AMConsumableType.BrakeRoller, 0);
+                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.BrakeRoller, System.DateTime.Now);
                     }
                     if (SendConsumableSwap(exScanner.InvConsumable.SeparatorRoller, prevScanner.InvConsumable.SeparatorRoller, true))
                     {
                         trace.Info(FUNC, String.Format("Separator Roller was swapped. {0} < {1}",
                             exScanner.InvConsumable.SeparatorRoller, prevScanner.InvConsumable.SeparatorRoller));
-                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_SEPARATOR, prevScanner.InvConsumable.SeparatorRoller,
+                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_SEP, prevScanner.InvConsumable.SeparatorRoller,
                             exScanner.ScannerTypeName, exScanner.SerialNo);
                         // 消耗品が交換されたので、判定フラグを０にする
                         flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo,
-                            AMConsumableType.AMAC_TYPE_SEPARATION, 0);
-                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_SEPARATION, System.DateTime.Now);
+                            AMConsumableType.SeparatorRoller, 0);
+                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.SeparatorRoller, System.DateTime.Now);
                     }
                     // Feed ローラ状態が通常かつ、判定フラグが立っている場合はクリア
-                    if (exScanner.InvConsumable.FeedRollerStatus == AMConsumableStatus.AMAC_NORMAL
-                        && flag.GetMaintananceFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AMAC_FEEDROLLER) != 0)
+                    if (exScanner.InvConsumable.FeedRollerStatus == AMConsumableStatus.Normal
+                        && flag.GetMaintananceFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.FeedRoller) != 0)
                     {
-                        flag.SetMaintenaceFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AMAC_FEEDROLLER, 0);
+                        flag.SetMaintenaceFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.FeedRoller, 0);
                     }
                     // Assistローラ状態が通常かつ、判定フラグが立っている場合はクリア
-                    if (exScanner.InvConsumable.AssistRollerStatus == AMConsumableStatus.AMAC_NORMAL
-                        && flag.GetMaintananceFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AMAC_ASSISTROLLER) != 0)
+                    if (exScanner.InvConsumable.AssistRollerStatus == AMConsumableStatus.Normal
+                        && flag.GetMaintananceFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AssistRoller) != 0)
                     {
-                        flag.SetMaintenaceFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AMAC_ASSISTROLLER, 0);
+                        flag.SetMaintenaceFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AssistRoller, 0);
                     }
                     if (SendConsumableSwap(exScanner.PrintCartridge[0], prevScanner.PrintCartridge[0], false))
                     {
                         trace.Info(FUNC, String.Format("PrintCartridge[Post] was swapped. {0} > {1}",
                             exScanner.PrintCartridge[0], prevScanner.PrintCartridge[0]));
-                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PRINTER_POS, prevScanner.PrintCartridge[0],
+                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_INK_POST, prevScanner.PrintCartridge[0],
                             exScanner.ScannerTypeName, exScanner.SerialNo);
-                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_CARTERIDGE, System.DateTime.Now);
+                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                     }
                     if (SendConsumableSwap(exScanner.PrintCartridge[1], prevScanner.PrintCartridge[1], false))
                     {
                         trace.Info(FUNC, String.Format("PrintCartridge[Pre] was swapped. {0} > {1}",
                             exScanner.PrintCartridge[1], prevScanner.PrintCartridge[1]));
-                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PRINTER_PRE, prevScanner.PrintCartridge[1],
+                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_INK_PRE, prevScanner.PrintCartridge[1],
                             exScanner.ScannerTypeName, exScanner.SerialNo);
-                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_CARTERIDGE, System.DateTime.Now);
+                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                     }
                     if (SendConsumableSwap(exScanner.PrintCartridge[2], prevScanner.PrintCartridge[2], false))
                     {
                         trace.Info(FUNC, String.Format("PrintCartridge[Front] was swapped. {0} > {1}",
                             exScanner.PrintCartridge[2], prevScanner.PrintCartridge[2]));
-                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PRINTER_FRONT, prevScanner.PrintCartridge[2],
+                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_INK_FRNT, prevScanner.PrintCartridge[2],
                             exScanner.ScannerTypeName, exScanner.SerialNo);
-                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_CARTERIDGE, System.DateTime.Now);
+                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                     }
                     if (SendConsumableSwap(exScanner.PrintCartridge[3], prevScanner.PrintCartridge[3], false))
                     {
                         trace.Info(FUNC, String.Format("PrintCartridge[Back] was swapped. {0} > {1}",
                             exScanner.PrintCartridge[3], prevScanner.PrintCartridge[3]));
-                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PRINTER_BACK, prevScanner.PrintCartridge[3],
+                        SendRequestConsumableSwap(inv.Inventory, CONSUM_KIND.CONSM_INK_BACK, prevScanner.PrintCartridge[3],
                             exScanner.ScannerTypeName, exScanner.SerialNo);
-                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.AMAC_TYPE_CARTERIDGE, System.DateTime.Now);
+                        exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                     }
                     // PrintCartridge状態が通常かつ、判定フラグが立っている場合はクリア
-                    if (inv.Inventory.invConsumable.PrintCartridgeStatus == AMConsumableStatus.AMAC_NORMAL
-                        && flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_CARTERIDGE) != 0)
+                    if (inv.Inventory.invConsumable.PrintCartridgeStatus == AMConsumableStatus.Normal
+                        && flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PrintCartridge) != 0)
                     {
-                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_CARTERIDGE, 0);
+                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PrintCartridge, 0);
                     }
 
                     // パッド
                     int iStatus = 0;
                     int iTmp = 0;
-                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_PAD);
+                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PadAssembly);
                     iStatus = IsSendConsumable(exScanner.InvConsumable.PadAssemblyStatus,
                                                 exScanner.InvConsumable.PadAssemblyThreshold,
                                                 ref iTmp);
                     if (iStatus != 0)
                     {
                         trace.Info(FUNC, String.Format("Send request consumable. Type=PadAssemble, Status={0}", iStatus));
-                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PAD, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
-                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_PAD, iTmp);
+                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_PAD, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
+                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PadAssembly, iTmp);
                     }
 
                     // ピックローラ
-                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_PICK);
+                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PickRoller);
                     iStatus = IsSendConsumable( exScanner.InvConsumable.PickRollerStatus,
                                                 exScanner.InvConsumable.PickRollerThreshold,
                                                 ref iTmp);
                     if (iStatus != 0)
                     {
                         trace.Info(FUNC, String.Format("Send request consumable. Type=Pick roller, Status={0}", iStatus));
-                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_PICK, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
-                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_PICK, iTmp);
+                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_PCK, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
+                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PickRoller, iTmp);
                     }
 
                     // ブレーキローラ
-                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_BREAK);
+                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.BrakeRoller);
                     iStatus = IsSendConsumable( exScanner.InvConsumable.BrakeRollerStatus,
                                                 exScanner.InvConsumable.BrakeRollerThreshold,
                                                 ref iTmp);
                     if (iStatus != 0)
                     {
                         trace.Info(FUNC, String.Format("Send request consumable. Type=Brake roller, Status={0}", iStatus));
-                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_BRAKE, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
-                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_BREAK, iTmp);
+                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_BRK, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
+                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.BrakeRoller, iTmp);
                     }
 
                     // セパレータローラ
-                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_SEPARATION);
+                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.SeparatorRoller);
                     iStatus = IsSendConsumable(exScanner.InvConsumable.SeparatorRollerStatus,
                                                 exScanner.InvConsumable.SeparatorRollerThreshold,
                                                 ref iTmp);
                     if (iStatus != 0)
                     {
                         trace.Info(FUNC, String.Format("Send request consumable. Type=Separator roller, Status={0}", iStatus));
-                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_SEPARATOR, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
-                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_SEPARATION, iTmp);
+                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_SEP, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
+                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.SeparatorRoller, iTmp);
                     }
 
                     // 給紙ローラ
-                    iTmp = flag.GetMaintananceFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AMAC_FEEDROLLER);
+                    iTmp = flag.GetMaintananceFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.FeedRoller);
                     iStatus = IsSendConsumable( exScanner.InvConsumable.FeedRollerStatus,
                                                 exScanner.InvConsumable.FeedRollerThreshold,
                                                 ref iTmp);
                     if (iStatus != 0)
                     {
                         trace.Info(FUNC, String.Format("Send request consumable. Type=Feed roller, Status={0}", iStatus));
-                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_FEED, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
-                        flag.SetMaintenaceFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AMAC_FEEDROLLER, iTmp);
+                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_FED, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
+                        flag.SetMaintenaceFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.FeedRoller, iTmp);
                     }
 
                     // 搬送ローラ
-                    iTmp = flag.GetMaintananceFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AMAC_ASSISTROLLER);
+                    iTmp = flag.GetMaintananceFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AssistRoller);
                     iStatus = IsSendConsumable( exScanner.InvConsumable.AssistRollerStatus,
                                                 exScanner.InvConsumable.AssistRollerThreshold,
                                                 ref iTmp);
                     if (iStatus != 0)
                     {
                         trace.Info(FUNC, String.Format("Send request consumable. Type=Assist roller, Status={0}", iStatus));
-                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSUM_KIND_C_ASSIST, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
-                        flag.SetMaintenaceFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AMAC_ASSISTROLLER, iTmp);
+                        SendRequestConsumable(inv.Inventory, CONSUM_KIND.CONSM_ROLLER_ASS, iStatus, exScanner.ScannerTypeName, exScanner.SerialNo);
+                        flag.SetMaintenaceFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMMaintanancePartType.AssistRoller, iTmp);
                     }
 
                     // インクカートリッジ
-                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_CARTERIDGE);
+                    iTmp = flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PrintCartridge);
                     iStatus = IsSendConsumable( exScanner.InvConsumable.PrintCartridgeStatus,
                                                 -1,
                                                 ref iTmp);
@@ -3970,7 +3970,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         trace.Info(FUNC, String.Format("Send request consumable. Type=PrintCartridge roller, Status={0}", iStatus));
                         SendRequestConsumable(inv.Inventory, ConvertPrintCartridgeType(exScanner.InvConsumable.PrintCartridgeType), iStatus,
                             exScanner.ScannerTypeName, exScanner.SerialNo);
-                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.AMAC_TYPE_CARTERIDGE, iTmp);
+                        flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PrintCartridge, iTmp);
                     }
                 }
             }
@@ -3986,7 +3986,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // 0x01は使用比率での送信を示す
             // 0x10は最大推奨枚数での送信を示す
 
-            if (status == AMConsumableStatus.AMAC_IMPORTANT &&
+            if (status == AMConsumableStatus.Warning &&
                 ((flag & (int)fmConsumableNotify.AMAC_CONSUMABLE_RECOMMEND_RATIO) != (int)fmConsumableNotify.AMAC_CONSUMABLE_RECOMMEND_RATIO))
             {
                 if (threshold == -1)
@@ -3997,7 +3997,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 flag = flag | (int)fmConsumableNotify.AMAC_CONSUMABLE_RECOMMEND_RATIO;
                 return (int)AMScannerEventStatus.AMAC_EVENTSTATUS_WARNING;
             }
-            else if (status == AMConsumableStatus.AMAC_CRITICAL &&
+            else if (status == AMConsumableStatus.Danger &&
                 ((flag & (int)fmConsumableNotify.AMAC_CONSUMABLE_RECOMMEND_COUNT) != (int)fmConsumableNotify.AMAC_CONSUMABLE_RECOMMEND_COUNT))
             {
                 if (threshold == -1)
@@ -4028,7 +4028,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string FUNC = "FMClientInfo.SendRequestConsumable";
             trace.Info(FUNC, String.Format("Start. Parts partsKind={0}, Level={1}", kind, level));
             ScannerEventLogInfo data = new ScannerEventLogInfo();
-            data.EventType = EVENT_TYPE.EventEngineSystemMessageUid;
+            data.EventType = EVENT_TYPE.EVENT_CONSMINFO;
             data.PartsKind = kind;
             data.Level = level;
             data.ScannerTypeName = scannerTypeName;
@@ -4038,7 +4038,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             TaskInfo task = new TaskInfo();
             task.TaskData = data.Export();
             FMOperateReqFile fmorf = new FMOperateReqFile(trace);
-            fmorf.RequestTask(FMOperateReqFile.FuncType.ScannerStatus, 0, task);
+            fmorf.RequestTask(FMOperateReqFile.FuncType.SendConsumablesAndReplacingInfo, 0, task);
             trace.Info(FUNC, "end");
         }
 
@@ -4058,7 +4058,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string FUNC = "FMClientInfo.SendRequestConsumableSwap";
             trace.Info(FUNC, String.Format("Start. Parts partsKind={0}, count={1}", kind, count));
             ScannerEventLogInfo data = new ScannerEventLogInfo();
-            data.EventType = EVENT_TYPE.EventEngineReplaceMessageUid;
+            data.EventType = EVENT_TYPE.EVENT_CONSMSWAP;
             data.ScannerTypeName = scannerTypeName;
             data.SerialNo = serialNo;
             data.PartsKind = kind;
@@ -4067,7 +4067,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             TaskInfo task = new TaskInfo();
             task.TaskData = data.Export();
             FMOperateReqFile fmorf = new FMOperateReqFile(trace);
-            fmorf.RequestTask(FMOperateReqFile.FuncType.ScannerStatus, 0, task);
+            fmorf.RequestTask(FMOperateReqFile.FuncType.SendConsumablesAndReplacingInfo, 0, task);
             trace.Info(FUNC, "end");
         }
 
@@ -4082,14 +4082,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             trace.Info(FUNC, String.Format("Start. old={0},{1},{2} new={3},{4},{5}",
                 prevTypeName,prevSerialNo,prevDestCode,newTypeName,newSerialNo,newDestCode));
             ScannerEventLogInfo data = new ScannerEventLogInfo();
-            data.EventType = EVENT_TYPE.EventEngineRemovedUid;
+            data.EventType = EVENT_TYPE.EVENT_SCNSWAP;
             data.OldScannerInfo = String.Format("{0},{1},{2}", prevTypeName, prevSerialNo, prevDestCode);
             data.NewScannerInfo = String.Format("{0},{1},{2}", newTypeName, newSerialNo, newDestCode);
             data.Inventory = inv;
             TaskInfo task = new TaskInfo();
             task.TaskData = data.Export();
             FMOperateReqFile fmorf = new FMOperateReqFile(trace);
-            fmorf.RequestTask(FMOperateReqFile.FuncType.ScannerStatus, 0, task);
+            fmorf.RequestTask(FMOperateReqFile.FuncType.SendConsumablesAndReplacingInfo, 0, task);
             trace.Info(FUNC, "end");
         }
 
@@ -4101,14 +4101,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string FUNC = "FMClientInfo.SendManagedNewScanner";
             trace.Info(FUNC, String.Format("Start. scannerTypeName={0}, SerialNo={1}", scannerTypeName, serialNo));
             ScannerEventLogInfo data = new ScannerEventLogInfo();
-            data.EventType = EVENT_TYPE.EventEngineNewMngMfpInfoUid;
+            data.EventType = EVENT_TYPE.EVENT_NEW_SCANNER;
             data.ScannerTypeName = scannerTypeName;
             data.SerialNo = serialNo;
             data.Inventory = inv;
             TaskInfo task = new TaskInfo();
             task.TaskData = data.Export();
             FMOperateReqFile fmorf = new FMOperateReqFile(trace);
-            fmorf.RequestTask(FMOperateReqFile.FuncType.ScannerStatus, 0, task);
+            fmorf.RequestTask(FMOperateReqFile.FuncType.SendConsumablesAndReplacingInfo, 0, task);
             trace.Info(FUNC, "end");
         }
 
@@ -4119,20 +4119,20 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <returns>送信内容の値</returns>
         private CONSUM_KIND ConvertPrintCartridgeType(AMPrintCartridgeType newType)
         {
-            CONSUM_KIND kind = CONSUM_KIND.CONSUM_KIND_C_NONE;
+            CONSUM_KIND kind = CONSUM_KIND.CONSM_UNKNOWN;
             switch (newType)
             {
-            case AMPrintCartridgeType.PRINTER_BLACK_CARTRIDGE:
-                kind = CONSUM_KIND.CONSUM_KIND_C_PRINTER_FRONT;
+            case AMPrintCartridgeType.Front:
+                kind = CONSUM_KIND.CONSM_INK_FRNT;
                 break;
-            case AMPrintCartridgeType.PRINTER_COLOR_CARTRIDGE:
-                kind = CONSUM_KIND.CONSUM_KIND_C_PRINTER_BACK;
+            case AMPrintCartridgeType.Back:
+                kind = CONSUM_KIND.CONSM_INK_BACK;
                 break;
-            case AMPrintCartridgeType.POST_CARTRIDGE:
-                kind = CONSUM_KIND.CONSUM_KIND_C_PRINTER_POS;
+            case AMPrintCartridgeType.Post:
+                kind = CONSUM_KIND.CONSM_INK_POST;
                 break;
-            case AMPrintCartridgeType.PRE_CARTRIDGE:
-                kind = CONSUM_KIND.CONSUM_KIND_C_PRINTER_PRE;
+            case AMPrintCartridgeType.Pre:
+                kind = CONSUM_KIND.CONSM_INK_PRE;
                 break;
             }
             return kind;
@@ -4220,7 +4220,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     if (result == -1)
                     {
                         trace.Error(FUNC, String.Format("End : Error. Result={0}", result));
-                        throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC,
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal,
                             String.Format("Statistics Write Failed. Result = {0}", result));
                     }
 
@@ -4250,7 +4250,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (result == -1)
                 {
                     trace.Error(FUNC, String.Format("End : Error. Result={0}", result));
-                    throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal,
                         String.Format("Statistics Write Failed. Result = {0}", result));
                 }
             }
@@ -4273,7 +4273,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (result == -1)
             {
                 trace.Error(FUNC, String.Format("End : Failed. result={0}", result));
-                throw new FMAException(FMAExceptionType.AGENT, FMAExceptionCause.BR_ERR_LOGIC,
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal,
                     String.Format("Statistics Load Failed. Result = {0}",result));
             }
 
@@ -4310,23 +4310,23 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (string.IsNullOrEmpty(installSOPVer))
             {
                 trace.Error(FUNC, "End : SOP was not installed.");
-                throw new FMAException(FMAExceptionType.AGENT,
-                    FMAExceptionCause.BR_ERR_NONSUPPORTEDINSTSTAT_SOP);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.SaveSOP_ErrorNoDriver);
             }
 
             if (string.IsNullOrEmpty(supportSOPVer))
             {
                 trace.Error(FUNC, "End : Connected scanner was not supported by SOP.");
-                throw new FMAException(FMAExceptionType.AGENT,
-                    FMAExceptionCause.BR_ERR_NONSUPPORTEDSCANNER_AGENT);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.SaveSOP_UnsupportedScanner);
             }
 
             // サポートバージョンのチェック
             if (!IsSupportVersion(installSOPVer, supportSOPVer))
             {
                 trace.Error(FUNC, "End : Not support SOP version.");
-                throw new FMAException(FMAExceptionType.AGENT,
-                    FMAExceptionCause.BR_ERR_UNSUPPORTEDINSTVER_SOP);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.SaveSOP_UnsupportedSOP);
             }
 
             trace.Error(FUNC, "End : Support SOP version");
@@ -4347,22 +4347,22 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // Firm情報が取れない
                 trace.Error(FUNC, "End : Connected scanner's firmware was not supported by SOP.");
-                throw new FMAException(FMAExceptionType.AGENT,
-                    FMAExceptionCause.BR_ERR_UNSUPPORTEDFIRMVER);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.SaveSOP_UnsupportedFirmVL);
             }
 
             if (string.IsNullOrEmpty(supportFirmVer))
             {
                 trace.Error(FUNC, "End : Firmware that connected scanner was not supported by SOP.");
-                throw new FMAException(FMAExceptionType.AGENT,
-                    FMAExceptionCause.BR_ERR_LOGIC);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.Internal);
             }
 
             if (supportFirmVer.CompareTo(installFirmVer) > 0)
             {
                 trace.Error(FUNC, "End : Not supported Firm Version.");
-                throw new FMAException(FMAExceptionType.AGENT,
-                    FMAExceptionCause.BR_ERR_UNSUPPORTEDFIRMVER);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.SaveSOP_UnsupportedFirmVL);
             }
 
             trace.Error(FUNC, "End : Support Firm version");
@@ -4462,7 +4462,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 Win32.WritePrivateProfileString("PadAssembly", "Status",
                     ((int)consumableStatus).ToString(), path);
                 Win32.WritePrivateProfileString("PadAssembly", "Descr",
-                    GetMibInfoConsumableDescr(AMConsumableType.AMAC_TYPE_PAD,
+                    GetMibInfoConsumableDescr(AMConsumableType.PadAssembly,
                     consumableStatus), path);
             }
             else // 前回情報を消す
@@ -4477,7 +4477,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 Win32.WritePrivateProfileString("PickRoller", "Status",
                     ((int)consumableStatus).ToString(), path);
-                Win32.WritePrivateProfileString("PickRoller", "Descr", GetMibInfoConsumableDescr(AMConsumableType.AMAC_TYPE_PICK,
+                Win32.WritePrivateProfileString("PickRoller", "Descr", GetMibInfoConsumableDescr(AMConsumableType.PickRoller,
                     consumableStatus), path);
             }
             else
@@ -4492,7 +4492,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 Win32.WritePrivateProfileString("BrakeRoller", "Status",
                     ((int)consumableStatus).ToString(), path);
-                Win32.WritePrivateProfileString("BrakeRoller", "Descr", GetMibInfoConsumableDescr(AMConsumableType.AMAC_TYPE_BREAK,
+                Win32.WritePrivateProfileString("BrakeRoller", "Descr", GetMibInfoConsumableDescr(AMConsumableType.BrakeRoller,
                     consumableStatus), path);
             }
             else
@@ -4507,7 +4507,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 Win32.WritePrivateProfileString("SeparatorRoller", "Status",
                     ((int)consumableStatus).ToString(), path);
-                Win32.WritePrivateProfileString("SeparatorRoller", "Descr", GetMibInfoConsumableDescr(AMConsumableType.AMAC_TYPE_SEPARATION,
+                Win32.WritePrivateProfileString("SeparatorRoller", "Descr", GetMibInfoConsumableDescr(AMConsumableType.SeparatorRoller,
                     consumableStatus), path);
             }
             else
@@ -4517,22 +4517,22 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // The cartridge section is written from its status alone, since no counter is checked.
             // If the status matches none of the cases, consumableStatus keeps the value left by
             // the separator-roller block.
-            if (inv.Inventory.invConsumable.PrintCartridgeType != AMPrintCartridgeType.PRINTER_UNSUPPORTED)
+            if (inv.Inventory.invConsumable.PrintCartridgeType != AMPrintCartridgeType.Nothing)
             {
                 switch (inv.Inventory.invConsumable.PrintCartridgeStatus)
                 {
-                    case AMConsumableStatus.AMAC_NORMAL:
+                    case AMConsumableStatus.Normal:
                         consumableStatus = FMMibInfoDef.FMMibInfoConsumableStatus.Normal;
                         break;
-                    case AMConsumableStatus.AMAC_IMPORTANT:
+                    case AMConsumableStatus.Warning:
                         consumableStatus = FMMibInfoDef.FMMibInfoConsumableStatus.Warning;
                         break;
-                    case AMConsumableStatus.AMAC_CRITICAL:
+                    case AMConsumableStatus.Danger:
                         consumableStatus = FMMibInfoDef.FMMibInfoConsumableStatus.Danger;
                         break;
                 }
                 Win32.WritePrivateProfileString("PrintCartridge", "Status", ((int)consumableStatus).ToString(), path);
-                Win32.WritePrivateProfileString("PrintCartridge", "Descr", GetMibInfoConsumableDescr(AMConsumableType.AMAC_TYPE_CARTERIDGE,
+                Win32.WritePrivateProfileString("PrintCartridge", "Descr", GetMibInfoConsumableDescr(AMConsumableType.PrintCartridge,
                     consumableStatus), path);
             }
             else
@@ -4597,10 +4597,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMMibInfoDef.FMMibInfoOperatingStatus type;
             switch (scannerAction)
             {
-            case AMScannerAction.SCAN_OFF:
+            case AMScannerAction.PowerOff:
                 type = FMMibInfoDef.FMMibInfoOperatingStatus.PowerOff;
                 break;
-            case AMScannerAction.LOGIN_ON:
+            case AMScannerAction.Login:
                 type = FMMibInfoDef.FMMibInfoOperatingStatus.Login;
                 break;
             default:
@@ -4636,13 +4636,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 switch (status)
                 {
-                case AMConsumableStatus.AMAC_NORMAL:
+                case AMConsumableStatus.Normal:
                     consumableStatus = FMMibInfoDef.FMMibInfoConsumableStatus.Normal;
                     break;
-                case AMConsumableStatus.AMAC_IMPORTANT:
+                case AMConsumableStatus.Warning:
                     consumableStatus = FMMibInfoDef.FMMibInfoConsumableStatus.Warning;
                     break;
-                case AMConsumableStatus.AMAC_CRITICAL:
+                case AMConsumableStatus.Danger:
                     consumableStatus = FMMibInfoDef.FMMibInfoConsumableStatus.Danger;
                     break;
                 }
@@ -4663,19 +4663,19 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string descr = String.Empty;
             switch (type)
             {
-            case AMConsumableType.AMAC_TYPE_PAD:
+            case AMConsumableType.PadAssembly:
                 descr = "PAD ASSY";
                 break;
-            case AMConsumableType.AMAC_TYPE_PICK:
+            case AMConsumableType.PickRoller:
                 descr = "PICK ROLLER";
                 break;
-            case AMConsumableType.AMAC_TYPE_BREAK:
+            case AMConsumableType.BrakeRoller:
                 descr = "Brake Roller";
                 break;
-            case AMConsumableType.AMAC_TYPE_SEPARATION:
+            case AMConsumableType.SeparatorRoller:
                 descr = "Separator Roller";
                 break;
-            case AMConsumableType.AMAC_TYPE_CARTERIDGE:
+            case AMConsumableType.PrintCartridge:
                 descr = "Print Cartridge";
                 break;
             }
@@ -4871,7 +4871,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     continue;
                 }
 
-                if (sendScannerInfo.triggerType == FMSendMailTriggerType.Date)
+                if (sendScannerInfo.triggerType == FMSendMailTriggerType.DateTrigger)
                 {
                     // 日付トリガー
                     System.DateTime dateSendInventory = inventory.Inventory.invBase.SendInventoryDateTime;
@@ -4938,7 +4938,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 TaskInfo task = new TaskInfo();
                 task.TaskData = mailScannerInfo.Export();
                 FMOperateReqFile fmorf = new FMOperateReqFile( this.trace);
-                fmorf.RequestTask( FMOperateReqFile.FuncType.ScannerInfoMail, 0, task);
+                fmorf.RequestTask( FMOperateReqFile.FuncType.SendMailScannerInfo, 0, task);
             }
             trace.Info(FUNC, "End : Success.");
         }
@@ -4985,12 +4985,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 trace.Detail(FUNC,"Not Support Exists.");
 
                 ScannerEventLogInfo data = new ScannerEventLogInfo();
-                data.EventType = EVENT_TYPE.EventEngineDeviceDriverVerMismatchUid;
+                data.EventType = EVENT_TYPE.EVENT_NOTSUPPORT;
                 data.Inventory = inv.Inventory;
                 TaskInfo task = new TaskInfo();
                 task.TaskData = data.Export();
                 FMOperateReqFile fmorf = new FMOperateReqFile(trace);
-                fmorf.RequestTask(FMOperateReqFile.FuncType.DriverVerMismatch, 0, task);
+                fmorf.RequestTask(FMOperateReqFile.FuncType.NotifySupportStatus, 0, task);
             }
 
             trace.Info(FUNC, "End.");

@@ -166,8 +166,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             REQUEST = -2,
             ERROR = -1,
             ONLINE = 0,
-            OFForBUSY = 1,
-            READY = ONLINE,
+            OFForBUSY = 1
         }
 
         /// <summary>

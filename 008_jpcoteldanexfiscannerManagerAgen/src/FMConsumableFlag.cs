@@ -42,58 +42,58 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
             // number are both the empty string. Setting one creates that entry if it is absent.
             // Getting one returns 0 when it is absent.
             get {
-                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.PAD);
+                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.PadAssembly);
             }
             set {
-                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.PAD, value);
+                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.PadAssembly, value);
             }
         }
         public int PickFlag {
             get {
-                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.PICK);
+                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.PickRoller);
             }
             set {
-                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.PICK, value);
+                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.PickRoller, value);
             }
         }
         public int BreakFlag {
             get {
-                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.BREAKER);
+                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.BrakeRoller);
             }
             set {
-                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.BREAKER, value);
+                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.BrakeRoller, value);
             }
         }
         public int SeparatorFlag {
             get {
-                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.SEPARATOR);
+                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.SeparatorRoller);
             }
             set {
-                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.SEPARATOR, value);
+                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.SeparatorRoller, value);
             }
         }
         public int FeedFlag {
             get {
-                return GetMaintananceFlag(string.Empty, string.Empty, AMMaintanancePartType.FEED);
+                return GetMaintananceFlag(string.Empty, string.Empty, AMMaintanancePartType.FeedRoller);
             }
             set {
-                SetMaintenaceFlagData(string.Empty, string.Empty, AMMaintanancePartType.FEED, value);
+                SetMaintenaceFlagData(string.Empty, string.Empty, AMMaintanancePartType.FeedRoller, value);
             }
         }
         public int AssistFlag {
             get {
-                return GetMaintananceFlag(string.Empty, string.Empty, AMMaintanancePartType.ASSIST);
+                return GetMaintananceFlag(string.Empty, string.Empty, AMMaintanancePartType.AssistRoller);
             }
             set {
-                SetMaintenaceFlagData(string.Empty, string.Empty, AMMaintanancePartType.ASSIST, value);
+                SetMaintenaceFlagData(string.Empty, string.Empty, AMMaintanancePartType.AssistRoller, value);
             }
         }
         public int PrintCartridgeFlag {
             get {
-                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.PRINT_CARTRIDGE);
+                return GetConsumableFlag(string.Empty, string.Empty, AMConsumableType.PrintCartridge);
             }
             set {
-                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.PRINT_CARTRIDGE, value);
+                SetConsumableFlagData(string.Empty, string.Empty, AMConsumableType.PrintCartridge, value);
             }
         }
 
@@ -314,27 +314,27 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                 if (scannerTypeName == current.scannerTypeName && serialNo == current.serialNo) {
 
                     switch(type) {
-                        case AMConsumableType.PAD :
+                        case AMConsumableType.PadAssembly :
                             result = current.pad;
                             break;
-                        case AMConsumableType.PICK :
+                        case AMConsumableType.PickRoller :
                             result = current.pick;
                             break;
-                        case AMConsumableType.BREAKER :
+                        case AMConsumableType.BrakeRoller :
                             result = current.brake;
                             break;
-                        case AMConsumableType.SEPARATOR :
+                        case AMConsumableType.SeparatorRoller :
                             result = current.separator;
                             break;
-                        case AMConsumableType.PRINT_CARTRIDGE :
+                        case AMConsumableType.PrintCartridge :
                             result = current.printCartridge;
                             break;
                         // FEED and ASSIST are stored under GetMaintananceFlag. An unknown scanner
                         // returns 0 without ever reaching this switch, so a wrong type throws only
                         // when the scanner exists.
                         default :
-                            throw new AMException(AMExceptionType.FAIL,
-                                AMExceptionCause.UNEXPECTED_FAILURE,
+                            throw new AMException(AMExceptionType.Error,
+                                AMExceptionCause.Internal,
                                 string.Format("Type not found. type={0}", type));
                     }
                     break;
@@ -364,17 +364,17 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                 if (scannerTypeName == current.scannerTypeName && serialNo == current.serialNo) {
 
                     switch(type) {
-                        case AMMaintanancePartType.FEED :
+                        case AMMaintanancePartType.FeedRoller :
                             result = current.feed;
                             break;
-                        case AMMaintanancePartType.ASSIST :
+                        case AMMaintanancePartType.AssistRoller :
                             result = current.assist;
                             break;
                         // Only FEED and ASSIST are accepted here. Consumable types belong to
                         // GetConsumableFlag.
                         default :
-                            throw new AMException(AMExceptionType.FAIL,
-                                AMExceptionCause.UNEXPECTED_FAILURE,
+                            throw new AMException(AMExceptionType.Error,
+                                AMExceptionCause.Internal,
                                 string.Format("Type not found. type={0}", type));
                      }
                     break;
@@ -447,24 +447,24 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
             // A type outside the listed cases throws after a new entry has already been added.
             // That empty entry stays in the list.
             switch (type) {
-                case AMConsumableType.PAD :
+                case AMConsumableType.PadAssembly :
                     data.pad = flag;
                     break;
-                case AMConsumableType.PICK :
+                case AMConsumableType.PickRoller :
                     data.pick = flag;
                     break;
-                case AMConsumableType.BREAKER :
+                case AMConsumableType.BrakeRoller :
                     data.brake = flag;
                     break;
-                case AMConsumableType.SEPARATOR :
+                case AMConsumableType.SeparatorRoller :
                     data.separator = flag;
                     break;
-                case AMConsumableType.PRINT_CARTRIDGE :
+                case AMConsumableType.PrintCartridge :
                     data.printCartridge = flag;
                     break;
                 default :
-                    throw new AMException(AMExceptionType.FAIL,
-                        AMExceptionCause.UNEXPECTED_FAILURE,
+                    throw new AMException(AMExceptionType.Error,
+                        AMExceptionCause.Internal,
                         string.Format("Type not found. type={0}", type));
             }
         }
@@ -502,15 +502,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
             // Only ASSIST and FEED are valid here. Any other type throws after a missing entry has
             // already been added.
             switch (type) {
-                case AMMaintanancePartType.ASSIST :
+                case AMMaintanancePartType.AssistRoller :
                     data.assist = flag;
                     break;
-                case AMMaintanancePartType.FEED :
+                case AMMaintanancePartType.FeedRoller :
                     data.feed = flag;
                     break;
                 default :
-                    throw new AMException(AMExceptionType.FAIL,
-                        AMExceptionCause.UNEXPECTED_FAILURE,
+                    throw new AMException(AMExceptionType.Error,
+                        AMExceptionCause.Internal,
                         string.Format("Type not found. type={0}", type));
             }
         }

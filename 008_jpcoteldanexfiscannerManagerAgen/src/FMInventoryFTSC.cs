@@ -55,8 +55,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (trace == null)
             {
                 throw new FMAException
-                    (FMAExceptionType.TypeAgentException,
-                    FMAExceptionCause.Error_Exception,
+                    (FMAExceptionType.Error,
+                    FMAExceptionCause.Internal,
                     "Trace not found."
                     );
             }
@@ -228,14 +228,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (e.NativeErrorCode == 2)
                 {
                     throw new FMAException(
-                        FMAExceptionType.TypeAgentException,
-                        FMAExceptionCause.FTSC_NOT_AVAILABLE);
+                        FMAExceptionType.Error,
+                        FMAExceptionCause.ErrorNoDriver);
                 }
                 else if (e.NativeErrorCode == 5)
                 {
                     throw new FMAException(
-                        FMAExceptionType.TypeAgentException,
-                        FMAExceptionCause.Error_Exception);
+                        FMAExceptionType.Error,
+                        FMAExceptionCause.Internal);
                 }
                 else
                 {

@@ -93,7 +93,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // construction.
             if (trace == null)
             {
-                throw new FMAException(FMAExceptionType.SYSTEMERROR, FMAExceptionCause.UNKNOWN_FAILED_ACCESS_MEMORY, "Trace not found.");
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Trace not found.");
             }
 
             this.trace = trace;
@@ -208,14 +208,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (we.NativeErrorCode == 2)
                 {//FMASTIInfoが見当たらない場合
                     throw new FMAException
-                                       (FMAExceptionType.SYSTEMERROR,
-                                        FMAExceptionCause.DEP_EXECUTE_FILE_NOT_FOUND);
+                                       (FMAExceptionType.Error,
+                                        FMAExceptionCause.ScannerInfoAccessError);
                 }
                 else if (we.NativeErrorCode == 5)
                 {//FMASTIInfo実行不能
                     throw new FMAException
-                                       (FMAExceptionType.SYSTEMERROR,
-                                        FMAExceptionCause.UNKNOWN_FAILED_ACCESS_MEMORY);
+                                       (FMAExceptionType.Error,
+                                        FMAExceptionCause.Internal);
                 }
                 throw;
             }
@@ -282,8 +282,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 trace.Error(methodName, "End : COMException");
                 trace.Exception(methodName, coe);
                 throw new FMAException
-                                    (FMAExceptionType.SYSTEMERROR,
-                                     FMAExceptionCause.DRIVER_FAILED_SEARCH_SCANNER);
+                                    (FMAExceptionType.Error,
+                                     FMAExceptionCause.ScannerInfoAccessError);
             }
 
             try
@@ -403,8 +403,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     trace.Error(methodName, "End : COMException");
                     throw new FMAException
-                                        (FMAExceptionType.SYSTEMERROR,
-                                         FMAExceptionCause.DRIVER_FAILED_SEARCH_SCANNER);
+                                        (FMAExceptionType.Error,
+                                         FMAExceptionCause.ScannerInfoAccessError);
                 }
             }
             catch (System.Exception ae)
@@ -412,8 +412,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 trace.Error(methodName, "End : Exception");
                 trace.Exception(methodName, ae);
                 throw new FMAException
-                                    (FMAExceptionType.SYSTEMERROR,
-                                     FMAExceptionCause.DRIVER_FAILED_SEARCH_SCANNER);
+                                    (FMAExceptionType.Error,
+                                     FMAExceptionCause.ScannerInfoAccessError);
             }
             finally
             {

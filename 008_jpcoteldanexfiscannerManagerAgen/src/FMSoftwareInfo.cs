@@ -108,8 +108,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			// オブジェクト作成チェック
 			if (trace == null)
 			{
-				throw new FMAException(FMAExceptionType.ILLEGALBFUNCCALL,
-					FMAExceptionCause.SYSTEMERROR_RESOURCE_NOT_FOUND,
+				throw new FMAException(FMAExceptionType.Error,
+					FMAExceptionCause.Internal,
 					"Trace not found.");
 			}
 
@@ -386,7 +386,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 					// Only the three setting types listed in settingDlls are handled. Adding a
 					// type there without a case here makes GetSoftInfo throw out of its settings
 					// loop.
-					throw new FMAException(FMAExceptionType.ILLEGALBFUNCCALL, FMAExceptionCause.SYSTEMERROR_RESOURCE_NOT_FOUND);
+					throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
 			}
 
 			// 参照するDLLファイルのフルパスを作る

@@ -111,13 +111,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // リトライ可復帰不可
             if(AMUtil.IsServiveRetryable(servRC))
             {
-                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                    FMAExceptionCause.SERVERERROR_RETRY, message);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.RetryableErrorInServer, message);
             }
             else
             {
-                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                    FMAExceptionCause.SERVERERROR_NO_RETRY, message);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.ErrorInServer, message);
             }
         }
 
@@ -129,8 +129,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string funcName = "FMServer.ServRetryOverError";
             string message = "RC=" + AMUtil.ServiceCode(servRC).ToString();
             trace.Error(funcName, string.Format("message={0}, server message={1}", message, servMsg));
-            throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                FMAExceptionCause.SERVER_RETRY_OVER_ERROR, message);
+            throw new FMAException(FMAExceptionType.Error,
+                FMAExceptionCause.RetryOver_NetworkError, message);
         }
 
         // 強制終了
@@ -139,8 +139,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string funcName = "FMServer.ExitBySignal";
 
             trace.Info(funcName, "End signal");
-            throw new FMAInterruptedException(FMAExceptionType.OTHER,
-                FMAExceptionCause.SIGNALINTERRUPT, "catch signal");
+            throw new FMAInterruptedException(FMAExceptionType.Error,
+                FMAExceptionCause.ExitBySignal, "catch signal");
         }
 
 
@@ -153,7 +153,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             trace.Info(funcName, string.Format("Start. type={0}", functionType));
             
-            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.INVENTORY, functionType);
+            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.Inventory, functionType);
 
             // タイムアウト
             if (webParam.timeout >= 0) service.Timeout = webParam.timeout;
@@ -201,7 +201,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         trace.Info(funcName,
                             string.Format("End : LimitOver. result=0x{0}, ServiceCode={1}"
                                             , servRC.ToString("X"), servCode));
-                        throw new FMAException(FMAExceptionType.OTHER, FMAExceptionCause.SERVER_LIMIT_OVER);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.OverRegisteredLimit);
                     }
                     else if (servCode == -10)
                     {
@@ -209,7 +209,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             string.Format("End : Maintenance. result=0x{0}, ServiceCode={1}"
                                             , servRC.ToString("X"), servCode));
                         // サーバメンテナンス
-                        throw new FMAException(FMAExceptionType.OTHER, FMAExceptionCause.SERVER_IN_MAINTENANCE);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Maintenance);
                     }
 
                     trace.Error(funcName, string.Format("Error. result=0x{0}", servRC.ToString("X")));
@@ -227,7 +227,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     // A WebException with retries left falls through to the sleep and the next
                     // attempt. Any other exception, or one on the last attempt, is wrapped as
-                    // SERVERERROR.
+                    // NetworkErrorToServer.
                     if ((e is WebException) && (retryCount > 0))
                     {
 
@@ -236,8 +236,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         trace.Error(funcName, "End : Internal Exception");
                         trace.Exception(funcName, e);
-                        throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                            FMAExceptionCause.SERVERERROR, e.Message, e);
+                        throw new FMAException(FMAExceptionType.Error,
+                            FMAExceptionCause.NetworkErrorToServer, e.Message, e);
                     }
                 }
 
@@ -322,7 +322,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string funcName = "FMServer.NotifyScannerStatus";
             trace.Info(funcName, string.Format("Start. type={0}", functionType));
 
-            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.SCANNERSTATUS, functionType);
+            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.NotifyScannerStatus, functionType);
             
             // タイムアウト
             if (webParam.timeout >= 0) service.Timeout = webParam.timeout;
@@ -365,7 +365,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         trace.Info(funcName,
                             string.Format("End : LimitOver. result=0x{0}, ServiceCode={1}"
                                             , servRC.ToString("X"), servCode));
-                        throw new FMAException(FMAExceptionType.OTHER, FMAExceptionCause.SERVER_STATUS_LIMIT_OVER);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.OverManagedLimit);
                     }
                     else if (servCode == -10)
                     {
@@ -373,7 +373,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             string.Format("End : Maintenance. result=0x{0}, ServiceCode={1}"
                                             , servRC.ToString("X"), servCode));
                         // サーバメンテナンス
-                        throw new FMAException(FMAExceptionType.OTHER, FMAExceptionCause.SERVER_IN_MAINTENANCE);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Maintenance);
                     }
 
                     trace.Error(funcName, string.Format("Error. result=0x{0}, ServiceCode={1}", servRC.ToString("X"), servCode));
@@ -404,8 +404,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         trace.Error(funcName, "End : Internal Exception");
                         trace.Exception(funcName, e);
-                        throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                            FMAExceptionCause.SERVERERROR, e.Message, e);
+                        throw new FMAException(FMAExceptionType.Error,
+                            FMAExceptionCause.NetworkErrorToServer, e.Message, e);
                     }
                 }
 
@@ -430,7 +430,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string funcName = "FMServer.FindAllTask";
             trace.Info(funcName, string.Format("Start. type={0}", functionType));
 
-            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.TASK, functionType);
+            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.FindAllTask, functionType);
             
             // タイムアウト
             if (webParam.timeout >= 0) service.Timeout = webParam.timeout;
@@ -503,7 +503,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             string.Format("End : Maintenance. result=0x{0}, ServiceCode={1}"
                                             , servRC.ToString("X"), servCode));
                         // サーバメンテナンス
-                        throw new FMAException(FMAExceptionType.OTHER, FMAExceptionCause.SERVER_IN_MAINTENANCE);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Maintenance);
                     }
 
                     trace.Error(funcName, string.Format("Error. result=0x{0}, ServiceCode={1}", servRC.ToString("X"), servCode));
@@ -535,16 +535,16 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         if (retryCount <= 0)
                         {
                             trace.Error(funcName, "End : Retry Over.");
-                            throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                FMAExceptionCause.SERVER_RETRY_OVER_ERROR, e.Message, e);
+                            throw new FMAException(FMAExceptionType.Error,
+                                FMAExceptionCause.RetryOver_NetworkError, e.Message, e);
                         }
                     }
                     else
                     {
                         trace.Error(funcName, "End : Internal Exception");
                         trace.Exception(funcName, e);
-                        throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                            FMAExceptionCause.SERVERERROR, e.Message, e);
+                        throw new FMAException(FMAExceptionType.Error,
+                            FMAExceptionCause.NetworkErrorToServer, e.Message, e);
                     }
                 }
 
@@ -567,7 +567,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string funcName = "FMServer.GetServerInfo";
             trace.Info(funcName, string.Format("Start. type={0}", functionType));
 
-            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.COMMON, functionType);
+            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.GetServerInfo, functionType);
             
             // タイムアウト
             if (webParam.timeout >= 0) service.Timeout = webParam.timeout;
@@ -615,13 +615,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         if (e is System.Web.Services.Protocols.SoapException)
                         {
                             // バージョン非対応
-                            throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                FMAExceptionCause.VERSION_MISMATCH, e.Message, e);
+                            throw new FMAException(FMAExceptionType.Error,
+                                FMAExceptionCause.NotSupportedServerVL, e.Message, e);
                         }
                         else
                         {
-                            throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                FMAExceptionCause.SERVERERROR, e.Message, e);
+                            throw new FMAException(FMAExceptionType.Error,
+                                FMAExceptionCause.NetworkErrorToServer, e.Message, e);
                         }
                     }
                 }
@@ -645,7 +645,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string funcName = "FMServer.NotifyResult";
             trace.Info(funcName, string.Format("Start. uniqueID={0}, type={1}", uniqueID, functionType));
 
-            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.RESULT, functionType);
+            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.NotifyResult, functionType);
             
             // タイムアウト
             if (webParam.timeout >= 0) service.Timeout = webParam.timeout;
@@ -686,8 +686,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         trace.Error(funcName, "End : Internal Exception");
                         trace.Exception(funcName, e);
-                        throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                            FMAExceptionCause.SERVERERROR, e.Message, e);
+                        throw new FMAException(FMAExceptionType.Error,
+                            FMAExceptionCause.NetworkErrorToServer, e.Message, e);
                     }
                 }
                 // リトライインターバル
@@ -713,7 +713,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 "Start. uniqueID={0}, FilePath={1}, ReleaseType={2}, ID={3}, md5={4}, Locked={5} type={6}",
                 uniqueID, filePath, releaseType, releaseId, md5, isStandbyLocked, functionType));
             
-            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.DOWNLOAD, functionType);
+            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.Download, functionType);
 
             int retryCount = webParam.retryParameter.count;
             string Url = "";
@@ -748,8 +748,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             if (!File.Exists(filePath))
                             {
                                 trace.Error(funcName, string.Format("Download file not found. FilePath={0}", filePath));
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                        FMAExceptionCause.FILE_NOTFOUND);
+                                throw new FMAException(FMAExceptionType.Error,
+                                        FMAExceptionCause.DownloadUpdateError);
                             }
 
                             string md5Str = "";
@@ -759,8 +759,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             catch(AMException ae) {
                                 trace.Error(funcName, string.Format("Failed to create hash. FilePath={0}", filePath));
                                 trace.Exception(funcName, ae);
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                        FMAExceptionCause.OTHER_EXCEPTION,
+                                throw new FMAException(FMAExceptionType.Error,
+                                        FMAExceptionCause.Internal,
                                             string.Format("{0}AMUtil.HashByMD5() Error.\n{1}", GetStakFrameInfo(), ae.Message));
                             }
 
@@ -777,8 +777,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                 {
                                     trace.Error(funcName, "Retry over.");
 
-                                    throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                        FMAExceptionCause.SERVER_RETRY_OVER_ERROR);
+                                    throw new FMAException(FMAExceptionType.Error,
+                                        FMAExceptionCause.RetryOver_NetworkError);
                                 }
                             }
                         }
@@ -842,8 +842,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         {
                                 trace.Error(funcName, "End : Internal Exception");
                                 trace.Exception(funcName, e);
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                    FMAExceptionCause.OTHER_EXCEPTION,
+                                throw new FMAException(FMAExceptionType.Error,
+                                    FMAExceptionCause.Internal,
                                         string.Format("{0}UnKnown Error.\n{1}",GetStakFrameInfo(), e.ToString()));
                         }
 
@@ -899,10 +899,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         trace.Error(funcName, string.Format("File not found. FilePath={0}", srvInfoSaveFilePath));
                         // サーバ情報記録ファイルが存在しない場合、エラーリスロー
                         // (再試行可能なサーバエラーもリトライオーバーとし、起動時の再試行対象にする)
-                        if (fe.Cause == FMAExceptionCause.SERVERERROR || fe.Cause == FMAExceptionCause.SERVERERROR_RETRY)
+                        if (fe.Cause == FMAExceptionCause.NetworkErrorToServer || fe.Cause == FMAExceptionCause.RetryableErrorInServer)
                         {
-                            throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                FMAExceptionCause.SERVER_RETRY_OVER_ERROR, fe.Message);
+                            throw new FMAException(FMAExceptionType.Error,
+                                FMAExceptionCause.RetryOver_NetworkError, fe.Message);
                         }
                         throw;
                     }
@@ -911,10 +911,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
 
                 trace.Info(funcName, "End : Error.");
-                if (fe.Cause == FMAExceptionCause.SERVERERROR)
+                if (fe.Cause == FMAExceptionCause.NetworkErrorToServer)
                 {
-                    throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                        FMAExceptionCause.SERVER_RETRY_OVER_ERROR, fe.Message);
+                    throw new FMAException(FMAExceptionType.Error,
+                        FMAExceptionCause.RetryOver_NetworkError, fe.Message);
                 }
                 throw; 
             }
@@ -932,7 +932,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (FMACommonLib.CompareVerString(supportVersion, serverVersion) < 0)
             {
                 trace.Info(funcName, "End : Not support.");
-                throw new FMAException(FMAExceptionType.SYSTEMERROR, FMAExceptionCause.VERSION_MISMATCH);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.NotSupportedServerVL);
             }
 
             //サーバ情報XMLファイルへ書き込みを行わないフラグの判定
@@ -990,7 +990,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     trace.Error(funcName, string.Format("End : There wasn't enough disk size. size={0}", info.TotalFreeSpace));
                     // 空き容量不足
-                    throw new FMAException(FMAExceptionType.SYSTEMERROR, FMAExceptionCause.LACK_OF_DISK_SPACE);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.LackOfDiskSpace);
                 }
             }
             catch (Exception e)
@@ -1001,8 +1001,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                 trace.Error(funcName, "End : Internal Error.");
                 trace.Exception(funcName, e);
-                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                    FMAExceptionCause.OTHER_EXCEPTION,
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.Internal,
                     e.Message, e);
             }
             trace.Info(funcName, "End : There is enough disk size.");
@@ -1088,7 +1088,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             int retryCount = 0;
             trace.Info(funcName, "Start.");
 
-            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.UPLOAD, WebServiceFunctionType.NONE);
+            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.CollectInfo, WebServiceFunctionType.Normal);
             int maxRetry = webParam.retryParameter.count;
 
             while (true)
@@ -1129,19 +1129,19 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             if (servCode == -3)
                             {
                                 // 多重アップロード
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
+                                throw new FMAException(FMAExceptionType.Error,
                                     FMAExceptionCause.MULTIPLE_UPLOAD_SERVER, wex.Message, wex);
                             }
                             else if (servCode == -1)
                             {
                                 // 認証エラー
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
+                                throw new FMAException(FMAExceptionType.Error,
                                     FMAExceptionCause.AUTHENTICATION_ERROR, wex.Message, wex);
                             }
                             else
                             {
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                    FMAExceptionCause.SERVERERROR, wex.Message, wex);
+                                throw new FMAException(FMAExceptionType.Error,
+                                    FMAExceptionCause.NetworkErrorToServer, wex.Message, wex);
                             }
                         }
                     }
@@ -1162,8 +1162,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     if (retryCount > maxRetry)
                     {
                         trace.Error(funcName, "Retry over");
-                        throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                            FMAExceptionCause.SERVERERROR, wex.Message, wex);
+                        throw new FMAException(FMAExceptionType.Error,
+                            FMAExceptionCause.NetworkErrorToServer, wex.Message, wex);
                     }
 
                     // リトライインターバル
@@ -1193,7 +1193,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             trace.Detail(funcName, "start.");
 
-            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.UPLOAD, WebServiceFunctionType.NONE);
+            WebServiceParameter webParam = fmAgentSettingXml.GetWebServiceParameter(WebServiceType.CollectInfo, WebServiceFunctionType.Normal);
 
             int retryCount = 0;
             int maxRetry = webParam.retryParameter.count;
@@ -1246,20 +1246,20 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             {
                                 // 多重アップロード
                                 trace.Error(funcName, "Multiple Run.");
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
+                                throw new FMAException(FMAExceptionType.Error,
                                     FMAExceptionCause.MULTIPLE_UPLOAD_SERVER, wex.Message, wex);
                             }
                             else if (servCode == -1)
                             {
                                 // 認証エラー
                                 trace.Error(funcName, "Authentication error.");
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
+                                throw new FMAException(FMAExceptionType.Error,
                                     FMAExceptionCause.AUTHENTICATION_ERROR, wex.Message, wex);
                             }
                             else
                             {
-                                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                                    FMAExceptionCause.SERVERERROR, wex.Message, wex);
+                                throw new FMAException(FMAExceptionType.Error,
+                                    FMAExceptionCause.NetworkErrorToServer, wex.Message, wex);
                             }
                         }
                     }
@@ -1282,8 +1282,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     if (retryCount > maxRetry)
                     {
                         trace.Error(funcName, "Retry over");
-                        throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                            FMAExceptionCause.SERVERERROR, wex.Message, wex);
+                        throw new FMAException(FMAExceptionType.Error,
+                            FMAExceptionCause.NetworkErrorToServer, wex.Message, wex);
                     }
 
                     // リトライインターバル
@@ -1333,8 +1333,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // method has thrown.
                 connectInfo.autoReset.WaitOne(5000, false);
 
-                throw new FMAException(FMAExceptionType.SYSTEMERROR,
-                    FMAExceptionCause.SERVERERROR, "Timeout error.");
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.NetworkErrorToServer, "Timeout error.");
 
             }
             else if (connectInfo.status == UploadStatus.Error && connectInfo.connectException != null)
@@ -1345,7 +1345,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 throw connectInfo.connectException;
             }
             trace.Error(funcName, "Upload Failed");
-            throw new FMAException(FMAExceptionType.SYSTEMERROR, FMAExceptionCause.OTHER_EXCEPTION, "Internal Error.");
+            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Internal Error.");
         }
 
         //アップロード完了
@@ -1375,8 +1375,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 else if (e.Cancelled)
                 {
                     connectInfo.trace.Error(funcName, "Connect Canceled");
-                    connectInfo.connectException = new FMAException(FMAExceptionType.SYSTEMERROR,
-                        FMAExceptionCause.SERVERERROR, "Upload failed.");
+                    connectInfo.connectException = new FMAException(FMAExceptionType.Error,
+                        FMAExceptionCause.NetworkErrorToServer, "Upload failed.");
                     connectInfo.status = UploadStatus.Error;
                 }
                 else {

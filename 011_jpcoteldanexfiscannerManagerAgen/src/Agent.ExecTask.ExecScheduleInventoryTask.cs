@@ -255,13 +255,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
 
 				FMOperateReqFile fmop = new FMOperateReqFile(trace);
-				fmop.RequestTask(FMOperateReqFile.FuncType.InformInventory, retryInterval, taskInfo);
+				fmop.RequestTask(FMOperateReqFile.FuncType.Inventory, retryInterval, taskInfo);
 
 				//統計情報ファイル削除
 				clientInfo.DeleteStatistics();
 
 				//棚卸しチェックタスク書き込以下
-				fmop.RequestTask(FMOperateReqFile.FuncType.CheckInventory,retryInterval);
+				fmop.RequestTask(FMOperateReqFile.FuncType.CheckServerInfo,retryInterval);
 
 				//次回の棚卸送信時間を決める
 				GetNextInventorySendTime(regularTime,nowTime,ref sendTime);

@@ -216,7 +216,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             case OperateTaskFile.SendMethod.CheckServerInfo:
                                 DoCheckServerInfo(fmaServer);
                                 break;
-                            case OperateTaskFile.SendMethod.None:
+                            case OperateTaskFile.SendMethod.Unknown:
                             default:
                                 break;
                         }
@@ -234,17 +234,17 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     catch (FMAException ex) {
                         // Unretryable and limit-over errors drop the task; without deletion the
                         // same task would fail forever.
-                        if (ex.Cause == FMAExceptionCause.UNRETRYABLE_SERVER_ERROR) {
+                        if (ex.Cause == FMAExceptionCause.ErrorInServer) {
                             //再送不可エラー(サーバ異常エラー)
                             trace.Error(METHOD_NAME, "catch Unretryable Server Error, Delete task.");
                             operateTask.DeleteCurrentTask();
                         }
-                        else if (ex.Cause == FMAExceptionCause.WebService_SecurityFunction_Limit ||
-                            ex.Cause == FMAExceptionCause.SecurityInfo_Buffer_Full) {
+                        else if (ex.Cause == FMAExceptionCause.OverRegisteredLimit ||
+                            ex.Cause == FMAExceptionCause.OverManagedLimit) {
                             trace.Warning(METHOD_NAME, "catch limit over, Delete task.");
                             operateTask.DeleteCurrentTask();
                         }
-                        else if (ex.Cause == FMAExceptionCause.CHECK_SERVER_INFORM_ERROR) {
+                        else if (ex.Cause == FMAExceptionCause.Maintenance) {
                             // 情報通知取得異常
                             Random rhd = new Random();
                             FMAgentSettingXml agentSettingXml1 = new FMAgentSettingXml(trace);
@@ -286,32 +286,32 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 try {
                     // ServerConnectStatus is raised for the whole call and cleared in finally, so
                     // SetAgentStatus waits while a send is under way.
-                    NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.OCCURED);
-                    fmaServer.NotifyScannerStatus(taskInfo.TaskData, WebServiceFunctionType.TASK);
+                    NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.Occured);
+                    fmaServer.NotifyScannerStatus(taskInfo.TaskData, WebServiceFunctionType.Queue);
                 }
                 catch (FMAException e) {
                     // Only the buffer-full cause shows a balloon; the maintenance cause clears the
                     // network error flag, every other cause sets it.
-                    if (e.Cause == FMAExceptionCause.SecurityInfo_Buffer_Full) {
+                    if (e.Cause == FMAExceptionCause.OverManagedLimit) {
                         //上限超過エラー
                         NotifyUIBalloonMessage(1, e.GetCauseString());
                     }
-                    else if (e.Cause == FMAExceptionCause.CHECK_SERVER_INFORM_ERROR) {
-                        NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.NOTOCCURED);
+                    else if (e.Cause == FMAExceptionCause.Maintenance) {
+                        NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.None);
                     }
                     else {
                         //なお、その他のエラーは、全て縮退運転に遷移する
-                        NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.OCCURED);
+                        NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.Occured);
                     }
                     // Rethrown so the worker loop decides whether the task is kept or deleted.
                     throw;
                 }
             } finally {
-                NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.NOTOCCURED);
+                NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.None);
             }
             
             // Reached only on success, which clears any earlier network error state.
-            NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.NOTOCCURED);
+            NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.None);
 
             trace.Info(METHOD_NAME, "end.");
         }
@@ -328,27 +328,27 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             try {
                 try {
-                    NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.OCCURED);
+                    NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.Occured);
 
                     fmaServer.InformInventory(
                                     taskInfo.TaskData
-                                    , WebServiceFunctionType.TASK
+                                    , WebServiceFunctionType.Queue
                     );
                 }
                 catch (FMAException e) {
-                    if (e.Cause == FMAExceptionCause.CHECK_SERVER_INFORM_ERROR) {
-                        NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.NOTOCCURED);
+                    if (e.Cause == FMAExceptionCause.Maintenance) {
+                        NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.None);
                     }
                     else {
-                        NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.OCCURED);
+                        NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.Occured);
                     }
                     throw;
                 }
             } finally {
-                NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.NOTOCCURED);
+                NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.None);
             }
             
-            NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.NOTOCCURED);
+            NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.None);
 
 
             trace.Info(METHOD_NAME, "end.");
@@ -367,20 +367,20 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             try {
                 try {
-                    NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.OCCURED);
-                    fmaServer.CheckServerInfo(FMACheckServerInfoFlag.BgServerInfoCheck, WebServiceFunctionType.TASK);
+                    NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.Occured);
+                    fmaServer.CheckServerInfo(FMACheckServerInfoFlag.BgServerInfoCheck, WebServiceFunctionType.Queue);
                 }
                 catch (FMAException) {
                     // Every failure here marks a network error, including the maintenance cause
                     // that the other senders treat differently.
-                    NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.OCCURED);
+                    NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.Occured);
                     throw;
                 }
             } finally {
-                NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.NOTOCCURED);
+                NotifyUIScannerStatus(SetNotifyUIMode.ServerConnectStatus, FMAgentOccured.None);
             }
             
-            NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.NOTOCCURED);
+            NotifyUIScannerStatus(SetNotifyUIMode.NetworkErrorStatus, FMAgentOccured.None);
 
             trace.Info(METHOD_NAME, "end.");
         }

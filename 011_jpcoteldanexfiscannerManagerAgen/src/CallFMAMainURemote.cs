@@ -138,7 +138,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "CallFMAMainURemote.SuspendScanSnapMode(S)");
             // This value is returned if the remote call throws, so a caller cannot tell a failure
             // from a genuine NORMAL response.
-            FMAScanSnapModeResp ret = FMAScanSnapModeResp.NORMAL;
+            FMAScanSnapModeResp ret = FMAScanSnapModeResp.NotActive;
             lock (ipcLock) {
                 RemoteCL cl = null;
                 try {

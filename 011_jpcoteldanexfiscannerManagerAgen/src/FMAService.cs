@@ -194,7 +194,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         trace.Info(methodName, "All Setting is OFF, so FMAService can't exec.");
                         FMACommonLib.UnRegistSnmpExtensionAgent(trace);
-                        throw new FMAException(FMAExceptionType.FMA_JAVAIPCCOM, FMAExceptionCause.ALL_SETTING_OFF, "All Setting is OFF, so FMAService can't exec.");
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.NotSettingAgentConfig, "All Setting is OFF, so FMAService can't exec.");
                     }
                 }
 
@@ -329,7 +329,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     uiTask.IsUserLogon = ExecUIProcess();
 
                     // セッション切り替えを通知します。
-                    CallRemoteUpdaterS.chgUserSession(FMASessionChgKind.LogonSession, uiSessionID);
+                    CallRemoteUpdaterS.chgUserSession(FMASessionChgKind.Logon, uiSessionID);
                 }
                 break;
                 // ユーザーがログオフした
@@ -347,14 +347,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                     // ログオフ時のスキャナ状態の設定
                     AMScannerStatusInfo scInfo = new AMScannerStatusInfo();
-                    scInfo.ErrStatus = AMErrorStatus.NORMAL;
-                    scInfo.ScannerType = AMScannerType.MAIN;
-                    scInfo.ScannerAction = AMScannerAction.POWER_OFF;
+                    scInfo.ErrStatus = AMErrorStatus.Normal;
+                    scInfo.ScannerType = AMScannerType.Image;
+                    scInfo.ScannerAction = AMScannerAction.PowerOff;
                     client.SetUniqueInfoForPowerOffStatus(ref scInfo);
 
                     TaskInfo task = new TaskInfo();
                     task.LogDatetime = DateTime.Now;
-                    task.SendMethod = OperateTaskFile.SendMethod.NotPossibleHost;
+                    task.SendMethod = OperateTaskFile.SendMethod.NotifyScannerStatus;
                     task.TaskData = scInfo.Export();
 
                     // ユーザーOFF通知
@@ -372,7 +372,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     uiTask.IsUserLogon = false;
 
                     // セッション切り替えを通知します。
-                    CallRemoteUpdaterS.chgUserSession(FMASessionChgKind.LogoffSession, uiSessionID);
+                    CallRemoteUpdaterS.chgUserSession(FMASessionChgKind.Logoff, uiSessionID);
                 }
                 break;
                 default:
@@ -399,7 +399,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 NotifyScannerOffline();
 
                 FMClientInfo info = new FMClientInfo(trace);
-                info.WriteMibInfoOperatingStatus(AMScannerAction.POWER_OFF);
+                info.WriteMibInfoOperatingStatus(AMScannerAction.PowerOff);
 
                 break;
                 case PowerBroadcastStatus.ResumeAutomatic:
@@ -609,7 +609,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 NotifyScannerOffline();
 
                 FMClientInfo info = new FMClientInfo(trace);
-                info.WriteMibInfoOperatingStatus(AMScannerAction.POWER_OFF);
+                info.WriteMibInfoOperatingStatus(AMScannerAction.PowerOff);
 
             }
             catch (System.Exception e)
@@ -678,7 +678,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                     if (managedStatus.ManagedStatus == 1)
                     {
-                        NotifyScannerStatus(AMScannerAction.POWER_OFF, false);
+                        NotifyScannerStatus(AMScannerAction.PowerOff, false);
                     }
                 }
                 catch (System.Exception e)
@@ -714,8 +714,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     trace.Info(methodName, "Call FMAServer.CheckServerInfo() start.");
                     fmaSrv.CheckServerInfo(
-                        FMACheckServerInfoFlag.ContinueIfError,
-                        WebServiceFunctionType.StartUp);
+                        FMACheckServerInfoFlag.VerCheckExistXml_WriteXml,
+                        WebServiceFunctionType.Normal);
                     trace.Info(methodName, "Call FMAServer.CheckServerInfo() end.");
                     break;
                 }
@@ -723,7 +723,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     trace.Error(methodName, "FMAException occured.");
                     trace.Exception(methodName, fe);
-                    if (fe.Cause != FMAExceptionCause.COMP_FILE_SERVERINFO_XML_IC_TIMEOUT)
+                    if (fe.Cause != FMAExceptionCause.RetryOver_NetworkError)
                     {
                         trace.Error(methodName, "Internal Error. End Program.");
                         throw;
@@ -811,10 +811,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             try
             {
-                FMAgentOccured status = FMAgentOccured.NON;
-                if (scannerAction == AMScannerAction.OFFLINE)
+                FMAgentOccured status = FMAgentOccured.None;
+                if (scannerAction == AMScannerAction.PowerOff)
                 {
-                    status = FMAgentOccured.YES;
+                    status = FMAgentOccured.Occured;
                 }
 
                 // ステータス情報解析APIを用いて、スキャナの発生した状態を通知
@@ -829,8 +829,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     FMClientInfo client = new FMClientInfo(trace);
 
                     AMScannerStatusInfo scInfo = new AMScannerStatusInfo();
-                    scInfo.ErrStatus = AMErrorStatus.NORMAL;
-                    scInfo.ScannerType = AMScannerType.MAIN;
+                    scInfo.ErrStatus = AMErrorStatus.Normal;
+                    scInfo.ScannerType = AMScannerType.Image;
                     scInfo.ScannerAction = scannerAction;
 
                     if (isUsingWMI)
@@ -848,7 +848,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     trace.Info(methodName, "Call FMAServer.NotifyScannerStatus() start.");
                     fmaSrv.NotifyScannerStatus(
                         scInfo.Export(),
-                        WebServiceFunctionType.ScannerStatus);
+                        WebServiceFunctionType.ServiceStop);
                     trace.Info(methodName, "Call FMAServer.NotifyScannerStatus() end.");
                 }
             }
@@ -1042,13 +1042,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (e.IsAvailable)
             {
                 // ネットワーク正常状態
-                NotifyUINetworkErrorStatus(FMAgentOccured.NON);
+                NotifyUINetworkErrorStatus(FMAgentOccured.None);
 
             }
             else
             {
                 // ネットワーク異常状態
-                NotifyUINetworkErrorStatus(FMAgentOccured.YES);
+                NotifyUINetworkErrorStatus(FMAgentOccured.Occured);
             }
 
             trace.Info(methodName, "End.");
@@ -1078,8 +1078,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (!ConvertStringSidToSid(sid, ref _sid))
                 {
                     trace.Info(methodName, "Sid = " + sid);
-                    throw new AMException(AMExceptionType.SYSTEM,
-                                AMExceptionCause.FAILED_CONVERT_SID,"ConvertStringSidToSid failed.");
+                    throw new AMException(AMExceptionType.Error,
+                                AMExceptionCause.Environment,"ConvertStringSidToSid failed.");
                 }
                 if (!LookupAccountSid(
                     null,
@@ -1091,8 +1091,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     out sidUse))
                 {
                     trace.Info(methodName, "sid=" + sid + " _sid=" + _sid);
-                    throw new AMException(AMExceptionType.SYSTEM,
-                                    AMExceptionCause.FAILED_CONVERT_SID,
+                    throw new AMException(AMExceptionType.Error,
+                                    AMExceptionCause.Environment,
                                     "LookupAccountSid failed.");
                 }
 

@@ -232,7 +232,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             try
             {
                 FMOperateReqFile operateReqFile = new FMOperateReqFile(trace);
-                operateReqFile.RequestTask(FMOperateReqFile.FuncType.UPDATE, randomTime);
+                operateReqFile.RequestTask(FMOperateReqFile.FuncType.AutoUpdate, randomTime);
             }
             catch (Exception ex)
             {

@@ -238,17 +238,17 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             switch (reqTask.FuncType)
                             { 
                                 // 証跡送信処理呼出
-                                case FMOperateReqFile.FuncType.SendInventory:
+                                case FMOperateReqFile.FuncType.Inventory:
                                     DoInventory(opreqfile, reqTask, currTime);
                                     break;
 
                                 // ファームウェア更新処理呼出（手動更新）
-                                case FMOperateReqFile.FuncType.UpdateFirmware:
+                                case FMOperateReqFile.FuncType.Update:
                                     DoUpdate(opreqfile, reqTask, currTime, true); 
                                     break;
 
                                 // ファームウェア更新処理呼出（自動更新）
-                                case FMOperateReqFile.FuncType.UpdateAutoFirmware:
+                                case FMOperateReqFile.FuncType.AutoUpdate:
                                     DoUpdate(opreqfile, reqTask, currTime, false);
                                     break;
 
@@ -258,7 +258,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                     break;
 
                                 // SOPイベント送信処理
-                                case FMOperateReqFile.FuncType.SendHardwareError:
+                                case FMOperateReqFile.FuncType.SendSOPEvent:
                                     {
                                         // Used only if the event data cannot be parsed, because
                                         // GetSOPInfo overwrites it on success.
@@ -268,17 +268,17 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                         switch(type)
                                         {
                                             // ハードエラー
-                                            case Bin2SOPObj.TYPE.eBinTypeHardError:
+                                            case Bin2SOPObj.TYPE.SOPDATA_ERROR:
                                                 DoSendHardError(opreqfile, reqTask, currTime, eventDateTime); 
                                                 break;
 
                                             // ジョブ終了読み込み通知
-                                            case Bin2SOPObj.TYPE.eBinTypeEndJobEvent:
+                                            case Bin2SOPObj.TYPE.SOPDATA_COUNT:
                                                 DoReadEndJobEvent(opreqfile, reqTask, currTime, eventDateTime); 
                                                 break;
 
                                             // INIT・起動
-                                            case Bin2SOPObj.TYPE.eBinTypeInit:
+                                            case Bin2SOPObj.TYPE.SOPDATA_CHNGE:
                                                 // Clearing Data makes DoInventory collect a fresh
                                                 // inventory instead of treating the event bytes as
                                                 // inventory.
@@ -295,7 +295,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                     break;
 
                                 // スキャナイベント(消耗品交換情報/エラー情報/事後交換情報(消耗品切れ))送信処理呼出
-                                case FMOperateReqFile.FuncType.SendScannerEventLog:
+                                case FMOperateReqFile.FuncType.SendConsumablesAndReplacingInfo:
                                     DoSendScannerEventLog(opreqfile, reqTask, currTime);
                                     break;
 
@@ -447,14 +447,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     clientInfo = new FMClientInfo(trace);
                     AMScannerStatusInfo scannerStatus = clientInfo.GetScannerStatus();
-                    if (scannerStatus.ScannerAction != AMScannerAction.LockUnknown)
+                    if (scannerStatus.ScannerAction != AMScannerAction.Logout)
                     {
                         op.RemoveTask(reqTask.TaskID);
                         trace.Info(methodName, "end. Status = Unmanaged Status");
                         return;
                     }
                 }
-                taskInfo.SendMethod = OperateTaskFile.SendMethod.FullInventory;
+                taskInfo.SendMethod = OperateTaskFile.SendMethod.InformInventory;
                 taskInfo.LogDatetime = currTime;
                 taskInfo.TaskData = reqTask.Data;
                 taskFile.WriteTask(taskInfo);
@@ -507,12 +507,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             // A manual request while unmanaged shows a level 0 message box. An
                             // automatic request while unmanaged is just dropped, because no branch
                             // below matches this cause.
-                            throw new FMAException(FMAExceptionType.ERROR_INFORMATION, FMAExceptionCause.FMA_ERR_FW_INSTALL_ERROR_MANAGEACTON);
+                            throw new FMAException(FMAExceptionType.Info, FMAExceptionCause.UpdateNothing);
                         }
 
                         if (isManual)
                         {
-                            StartUpdate(true, WebServiceFunctionType.Manually);
+                            StartUpdate(true, WebServiceFunctionType.Display);
                         }
                         else
                         {
@@ -520,7 +520,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             // exists. A manual request always calls StartUpdate.
                             if (!IsUpdating())
                             {
-                                StartUpdate(null, WebServiceFunctionType.Auto);
+                                StartUpdate(null, WebServiceFunctionType.Normal);
                             }
                         }
                     }
@@ -535,12 +535,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     if (isManual)
                     {
                         // 手動アップデート
-                        if (fmae.Cause == FMAExceptionCause.FMA_ERR_FW_INSTALL_ERROR_MANAGEACTON)
+                        if (fmae.Cause == FMAExceptionCause.UpdateNothing)
                         {
                             // スケジュール更新
                             this.NotifyUIMessageBoxInfo(DateTime.Now, 0, fmae.GetCauseString());
                         }
-                        else if (fmae.Cause == FMAExceptionCause.FMA_ERR_DOWNLOAD_FIRMWARE_APPLEXIST)
+                        else if (fmae.Cause == FMAExceptionCause.Updater_AlreadyExec)
                         {
                             // 更新済み
                             this.NotifyUIMessageBoxInfo(DateTime.Now, 1, fmae.GetCauseString());
@@ -551,7 +551,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             this.NotifyUIMessageBoxInfo(DateTime.Now, 2, fmae.GetCauseString());
                         }
                     }
-                    else if (fmae.Cause == FMAExceptionCause.FMA_ERR_DOWNLOAD_FIRMWARE_APPLEXIST)
+                    else if (fmae.Cause == FMAExceptionCause.Updater_AlreadyExec)
                     {
                         // 他の更新処理が起動中、再度スケジュールで更新する
                         Random random = new Random();
@@ -563,7 +563,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                             agSetting.Maintenance_Interval,
                                             random);
 
-                        op.RequestTask(FMOperateReqFile.FuncType.UpdateAutoFirmware, interval);
+                        op.RequestTask(FMOperateReqFile.FuncType.AutoUpdate, interval);
                     }
 
                     
@@ -599,7 +599,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     FMManagedStatusInfo managedStatusInfo = new FMManagedStatusInfo(trace);
 
                         AMScannerStatusInfo scannerStatus = null;
-                        taskInfo.SendMethod = OperateTaskFile.SendMethod.Status;
+                        taskInfo.SendMethod = OperateTaskFile.SendMethod.NotifyScannerStatus;
                         // The status is stamped with the scheduled time of the request, not the
                         // current time.
                         taskInfo.LogDatetime = reqTask.TaskTime;
@@ -608,11 +608,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         if (reqTask.Data == null || reqTask.Data.Length == 0)
                         {
                             FMClientInfo clientInfo = new FMClientInfo(trace);
-                            FMScannerConnection netStatus = FMScannerConnection.UsbConnecting;
+                            FMScannerConnection netStatus = FMScannerConnection.USB;
                             scannerStatus = clientInfo.GetScannerStatus(out netStatus);
 
                             // USB通信ができない場合はステータス送信処理を終了
-                            if (netStatus == FMScannerConnection.NetworkConnecting)
+                            if (netStatus == FMScannerConnection.Network)
                             {
                                 trace.Info(methodName, "End. Connection is network.");
                                 op.RemoveTask(reqTask.TaskID);
@@ -625,12 +625,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             // MIB operating status is written to match.
                             if (uiEvent.IsUserLogon == false)
                             {
-                                scannerStatus.ScannerAction = AMScannerAction.LockUnknown;
+                                scannerStatus.ScannerAction = AMScannerAction.Logout;
                                 clientInfo.WriteMibInfoOperatingStatus(scannerStatus.ScannerAction, FMScannerEventType.DiscoverdScannerLocked);
                             }
 
                             // UI表示を更新する
-                            if (AMScannerAction.ReadyEnable != scannerStatus.ScannerAction)
+                            if (AMScannerAction.PowerOn != scannerStatus.ScannerAction)
                             {
                                 taskInfo.TaskData = scannerStatus.Export();
 
@@ -640,7 +640,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             }
 
                             // Managed時にTurnedOffの場合は、Unmanaged状態とする。
-                            if (scannerStatus.ScannerAction == AMScannerAction.TurnedOff)
+                            if (scannerStatus.ScannerAction == AMScannerAction.PowerOff)
                             {
                                 managedStatusInfo.ManagedStatus = (int)FMAManagedStatus.Unmanaged;
                                 managedStatusInfo.SaveManagedStatus();
@@ -658,7 +658,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                                 taskInfo.TaskData = scannerStatus.Export();
 
-                                if (AMScannerAction.ReadyEnable != scannerStatus.ScannerAction)
+                                if (AMScannerAction.PowerOn != scannerStatus.ScannerAction)
                                 {
                                     FMClientInfo clientInfo = new FMClientInfo(trace);
                                     clientInfo.WriteMibInfoOperatingStatus(scannerStatus.ScannerAction);
@@ -728,7 +728,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     OperateTaskFile file = new OperateTaskFile(trace);
                     TaskInfo taskInfo = new TaskInfo();
 
-                    taskInfo.SendMethod = OperateTaskFile.SendMethod.ServerConnectCheck;
+                    taskInfo.SendMethod = OperateTaskFile.SendMethod.CheckServerInfo;
                     taskInfo.LogDatetime = currTime;
 
                     // 要求
@@ -764,7 +764,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
 
             // Empty data and parse failures both end up here, so the caller drops the task.
-            return Bin2SOPObj.TYPE.eBinTypeInvalid;
+            return Bin2SOPObj.TYPE.SOPDATA_INVAL;
         }
 
         #region DoSendSOPEvent
@@ -939,21 +939,21 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             // The clear is queued when the agent is Managed, or when the device
                             // reports LockUnknown even though the agent is unmanaged.
                             if (managedStatusInfo.ManagedStatus == (int)FMAManagedStatus.Managed ||
-                                action == AMScannerAction.LockUnknown)
+                                action == AMScannerAction.Logout)
                             {
                                 // 送信リストにタスクを書き込む
                                 OperateTaskFile taskFile = new OperateTaskFile(trace);
                                 TaskInfo taskInfo = new TaskInfo();
 
                                 // SOPイベント要求
-                                taskInfo.SendMethod = OperateTaskFile.SendMethod.Status;
+                                taskInfo.SendMethod = OperateTaskFile.SendMethod.NotifyScannerStatus;
                                 taskInfo.LogDatetime = currTime;
 
                                 // This status carries FM_ERROR_CLEAR and the event time as its
                                 // last scan time. UpdateSendEventInfo then moves the per-scanner
                                 // event state on.
                                 AMScannerStatusInfo statusInfo = new AMScannerStatusInfo();
-                                statusInfo.ErrStatus = AMErrorStatus.FM_ERROR_CLEAR;
+                                statusInfo.ErrStatus = AMErrorStatus.ReadEnd;
                                 statusInfo.LastScanDateTime = eventDateTime;
                                 statusInfo.UniqueID = FMACommonLib.GetUniqueID();
                                 statusInfo.ScannerTypeName = scannerTypeName;
@@ -1002,12 +1002,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             try
             {
                 // Every state except LockUnknown is shown as communication OK.
-                FMAgentOccured uiStatus = FMAgentOccured.CommunicationOk;
+                FMAgentOccured uiStatus = FMAgentOccured.None;
 
                 // ロック中の場合
-                if (action == AMScannerAction.LockUnknown)
+                if (action == AMScannerAction.Logout)
                 {
-                    uiStatus = FMAgentOccured.ScannerIsLock;
+                    uiStatus = FMAgentOccured.Occured;
                 }
                 
                 // UI表示してもらう
@@ -1134,7 +1134,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string[] options;
             try
             {
-                NotifyUIServerConnectStatus(FMAgentOccured.FMServerConnecting);
+                NotifyUIServerConnectStatus(FMAgentOccured.Occured);
 
                 FMServer proxy;
                 FMClientInfo clientInfo;
@@ -1234,24 +1234,24 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     // This cause is rethrown untouched so DoUpdate can tell "already updating"
                     // apart from a network failure. For an automatic update DoUpdate reschedules
                     // on it.
-                    if (fe.Cause == FMAExceptionCause.FMA_ERR_DOWNLOAD_FIRMWARE_APPLEXIST)
+                    if (fe.Cause == FMAExceptionCause.Updater_AlreadyExec)
                     {
                         throw;
                     }
 
                     // /391:最新リリース情報取得状態を設定する
                     // エラー発生時はすべての不明状態を再取得/失敗に設定する
-                    NetworkErrorType networkState = NetworkErrorType.NETWORK_ERROR_NONE;
+                    NetworkErrorType networkState = NetworkErrorType.None;
                     
                     // A server timeout marks every product for retry. Any other server error marks
                     // them as failed.
-                    if (fe.Cause == FMAExceptionCause.FMA_ERR_SRVINFORM_TIMEOUT)
+                    if (fe.Cause == FMAExceptionCause.RetryOver_NetworkError)
                     {
-                        networkState = NetworkErrorType.NETWORK_ERROR_RETRY;
+                        networkState = NetworkErrorType.RetryMust;
                     }
                     else
                     {
-                        networkState = NetworkErrorType.NETWORK_ERROR_NG;
+                        networkState = NetworkErrorType.NetworkError;
                     }
                     updReleaseStateXml.SetAllNetworkReleaseStatus(networkState);
                 }
@@ -1261,7 +1261,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     trace.Exception(METHOD_NAME, e);
                     // /391:最新リリース情報取得状態を設定する
                     // エラー発生時はすべての不明状態を再取得/失敗に設定する
-                    updReleaseStateXml.SetAllNetworkReleaseStatus(NetworkErrorType.NETWORK_ERROR_NG);
+                    updReleaseStateXml.SetAllNetworkReleaseStatus(NetworkErrorType.NetworkError);
                 }
 
                 // /405:ProductとOldReleaseInformationREsponceの整合性が取れていない場合を想定し、
@@ -1332,7 +1332,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             //アプリ起動から手動更新
                             //Inventryさーばーにアクセス可能かもしれないので
                             //再度情報をありぇすに取りに行く
-                            throw new FMAException(FMAExceptionType.LICENSE_DETECROR, FMAExceptionCause.FMA_ERR_FW_INSTALL_ERROR_TIMEOUT);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Updater_AlreadyExec);
                         }
                     }
                 }
@@ -1343,7 +1343,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     //Inventryに紐着く全てのプロダクト更新情報処理済みかつ、起動時更新の場合
                     //指定停止
-                    throw new FMAException(FMAExceptionType.ERROR_INFORMATION, FMAExceptionCause.FMA_ERR_FW_INSTALL_ERROR_MANAGEACTON);
+                    throw new FMAException(FMAExceptionType.Info, FMAExceptionCause.UpdateNothing);
                 }
             }
             catch (FMAException)
@@ -1355,13 +1355,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 trace.Exception(METHOD_NAME, e);
-                throw new FMAException(FMAExceptionType.LICENSE_DETECROR, FMAExceptionCause.FMA_ERR_OTHERERROR);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
             finally
             {
                 // Runs on every exit path, including rethrown exceptions, so the tray never stays
                 // on "connecting". It was set at the start of the try.
-                NotifyUIServerConnectStatus(FMAgentOccured.CommunicationOk);
+                NotifyUIServerConnectStatus(FMAgentOccured.None);
             }
 
             #endregion
@@ -1390,7 +1390,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // エラー以外を送信した場合はなにもしない
              
                 // エラー情報送信完了
-                if (sendScannerInfo.ErrStatus == AMErrorStatus.FM_ERROR_EVENT &&
+                if (sendScannerInfo.ErrStatus == AMErrorStatus.ErrorOccurred &&
                     sendScannerInfo.LogType == "Error")
                 {
                     // エラー発生通知
@@ -1401,7 +1401,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     return;
                 }
                 // エラー解除情報送信
-                else if (sendScannerInfo.ErrStatus == AMErrorStatus.FM_ERROR_CLEAR)
+                else if (sendScannerInfo.ErrStatus == AMErrorStatus.ReadEnd)
                 {
                     FMSendEventStatus currStatus = obj.GetEventStatus(sendScannerInfo.ScannerTypeName,
                                            sendScannerInfo.SerialNo);
@@ -1491,7 +1491,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             output.SendErrAndCosumableInfo(scannerInfo,scannerInfo.EventDateTime, ref sendedTaskInfo);
 
                             // 交融情報はREQ完了時にクリア
-                            if (scannerInfo.EventType == EVENT_TYPE.TYPE_READ_END_JOB)
+                            if (scannerInfo.EventType == EVENT_TYPE.EVENT_READEND_JOB)
                             {
                                 // Update SendEvent Information.
                                 this.ResetSendEventInfo(scannerInfo.ScannerTypeName,scannerInfo.SerialNo);
@@ -1536,8 +1536,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             // ReadEndJob/AutomaticConsumablesError events always return true.
             // ensure delivery of the log.
-            if (eventType == EVENT_TYPE.TYPE_READ_END_JOB ||
-                eventType == EVENT_TYPE.TYPE_AUTO_CONS_ERROR)
+            if (eventType == EVENT_TYPE.EVENT_READEND_JOB ||
+                eventType == EVENT_TYPE.EVENT_CONSMINFO)
             {
                 trace.Detail(METHOD_NAME, string.Format("eventType={0}", eventType));
                 return true;
@@ -1545,10 +1545,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             FMClientInfo clientInfo = new FMClientInfo(trace);
             FMInventoryType invType = FMInventoryType.FM_DEVICE_SNMP_INVENTORY;
-            FMVendorType venderType = FMVendorType.FM_VENDOR_UNKNOWN;
+            FMVendorType venderType = FMVendorType.UNKNOWN;
             clientInfo.GetInvTypeAndVenderType(ref invType, ref venderType);
             if (invType != FMInventoryType.FM_DEVICE_SNMP_INVENTORY &&
-                venderType != FMVendorType.FM_VENDOR_FI)
+                venderType != FMVendorType.OTHER)
             {
                 return true;
             }
@@ -1591,7 +1591,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             mailInfo.ErrorOccurred = false;
                         }
 
-                        FMAEmail sender = new FMAEmail(FMAMailType.DIRECT_MAIL);
+                        FMAEmail sender = new FMAEmail(FMAMailType.ScannerInfoMail);
                         FMAUserSettingXml userSetting = new FMAUserSettingXml(trace);
 
                         sender.NotifyControl = userSetting.MailNotification_MailNotifyControl;
@@ -1607,7 +1607,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         sender.ScannerAction = mailInfo.ScannerAction;
                         sender.ErrorOccurred = mailInfo.ErrorOccurred;
                         int convertedParentLCID = FMACommonLib.ConvertCultureID(
-                                                    FMAConvCulMode.OSLangID,
+                                                    FMAConvCulMode.NeutralToERGCul,
                                                     userSetting.MailNotification_parentLCID);
                         FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, string.Format("lcidForMail={0}", convertedParentLCID));
                         // The mail is written in the culture set as the parent LCID, converted to

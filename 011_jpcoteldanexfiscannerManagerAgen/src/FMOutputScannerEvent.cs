@@ -57,7 +57,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string message = (logType == "Warning") ? "EventMsg_ScannerTempError" : "EventMsg_ScannerError";
 
             sendedTaskInfo = Output(inv, inv.invBase.ScannerTypeName, inv.invBase.SerialNo, eventDateTime,
-                AMErrorStatus.FM_ERROR_EVENT, logType, detailCode, message, "",
+                AMErrorStatus.ErrorOccurred, logType, detailCode, message, "",
                 errList.ErrorCode_SendServer, errList.ErrorCode_SendMail, errList.ErrorCode_SendTrap);
             trace.Info(methodName, "End. code=" + code);
         }
@@ -149,7 +149,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             toTrap = toTrap && userSetting.TrapNotification_TrapNotifyControl;
             trace.Info(methodName, string.Format("Start. logType={0}, code={1}, server={2}, mail={3}, trap={4}", logType, detailCode, toServer, toMail, toTrap));
 
-            CultureInfo culture = new CultureInfo(FMACommonLib.ConvertCultureID(FMAConvCulMode.OSLangID, userSetting.MailNotification_parentLCID));
+            CultureInfo culture = new CultureInfo(FMACommonLib.ConvertCultureID(FMAConvCulMode.NeutralToERGCul, userSetting.MailNotification_parentLCID));
             string message = FMACommonLib.GetResource(messageID, culture);
             if (!string.IsNullOrEmpty(partsNameID))
             {
@@ -170,11 +170,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             status.LogType = logType;
             status.DetailCode = detailCode;
             status.LogMessage = message;
-            status.ScannerType = AMScannerType.MAIN;
+            status.ScannerType = AMScannerType.Image;
             status.ScannerTypeName = scannerTypeName;
             status.SerialNo = serialNo;
             TaskInfo taskInfo = new TaskInfo();
-            taskInfo.SendMethod = OperateTaskFile.SendMethod.Status;
+            taskInfo.SendMethod = OperateTaskFile.SendMethod.NotifyScannerStatus;
             taskInfo.LogDatetime = eventDateTime;
             taskInfo.TaskData = status.Export();
 
@@ -194,7 +194,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 try
                 {
-                    uiTask.SendMailStatus = FMAgentOccured.OCCURED;
+                    uiTask.SendMailStatus = FMAgentOccured.Occured;
                     FMAEmail mail = new FMAEmail(FMAMailType.ErrorMail);
                     mail.NotifyControl = userSetting.MailNotification_MailNotifyControl;
                     mail.SmtpAddress = userSetting.MailNotification_SMTPAddress;
@@ -225,7 +225,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 finally
                 {
-                    uiTask.SendMailStatus = FMAgentOccured.NOTOCCURED;
+                    uiTask.SendMailStatus = FMAgentOccured.None;
                 }
             }
             // トラップ
@@ -233,7 +233,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 try
                 {
-                    uiTask.SendTrapStatus = FMAgentOccured.OCCURED;
+                    uiTask.SendTrapStatus = FMAgentOccured.Occured;
                     FMATrap trap = new FMATrap();
                     trap.NotifyControl = userSetting.TrapNotification_TrapNotifyControl;
                     trap.SNMPAddress = userSetting.TrapNotification_TrapAddress;
@@ -257,7 +257,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 finally
                 {
-                    uiTask.SendTrapStatus = FMAgentOccured.NOTOCCURED;
+                    uiTask.SendTrapStatus = FMAgentOccured.None;
                 }
             }
             // SNMPエージェント拡張用のMIB情報

@@ -220,19 +220,19 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             AMInventory inventory = clientInfo.GetInventory(false);
                             FMOperateReqFile operateReqFile = new FMOperateReqFile(this.trace);
                             TaskInfo taskInfo = new TaskInfo();
-                            taskInfo.SendMethod = OperateTaskFile.SendMethod.CENTER;
+                            taskInfo.SendMethod = OperateTaskFile.SendMethod.InformInventory;
                             taskInfo.LogDatetime = DateTime.Now;
                             taskInfo.TaskData = inventory.Export();
-                            operateReqFile.RequestTask(FMOperateReqFile.FuncType.SET_INVENTORY, 0, taskInfo);
+                            operateReqFile.RequestTask(FMOperateReqFile.FuncType.Inventory, 0, taskInfo);
                         }
 
-                        FMScannerConnection connection = FMScannerConnection.Null;
+                        FMScannerConnection connection = FMScannerConnection.UnKnown;
                         AMScannerStatusInfo scannerStatusInfo = clientInfo.GetScannerStatusForPSIPNet(out connection);
                         trace.Info(methodName, string.Format("connection={0}", connection));
                         // The status task is sent only for a scanner on a PSIP network connection.
                         // Otherwise the remembered addresses and status are reset, so the next
                         // PSIP pass resends the inventory and the status.
-                        if (scannerStatusInfo != null && connection == FMScannerConnection.PSIPNetwork)
+                        if (scannerStatusInfo != null && connection == FMScannerConnection.Network)
                         {
                             FMScannerStatus status = this.RunFtscInfo(clientInfo);
                             trace.Info(methodName, string.Format("status={0}, oldStatus={1}", status, oldStatus));
@@ -240,10 +240,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             {
                                 // Any registrable status other than Run, in practice Stop, is
                                 // reported as Exception; Run is reported as ForceOnline.
-                                scannerStatusInfo.ScannerAction = AMScannerAction.Exception;
-                                if (status == FMScannerStatus.Run)
+                                scannerStatusInfo.ScannerAction = AMScannerAction.PowerOff;
+                                if (status == FMScannerStatus.Ready)
                                 {
-                                    scannerStatusInfo.ScannerAction = AMScannerAction.ForceOnline;
+                                    scannerStatusInfo.ScannerAction = AMScannerAction.Login;
                                 }
                                 trace.Info(methodName, string.Format("Status={0}", scannerStatusInfo.ScannerAction));
                                 this.RegisterTask(scannerStatusInfo);
@@ -344,13 +344,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             string methodName = "FMPSIPNetStatus.RunFtscInfo";
             trace.Info(methodName, "Start.");
-            FMScannerStatus status = FMScannerStatus.Stop;
+            FMScannerStatus status = FMScannerStatus.Offline;
 
             var uiTask = UIEventTask.GetInstance();
             // With no user logged on, Run is reported without querying the scanner.
             if (!uiTask.IsUserLogon)
             {
-                status = FMScannerStatus.Run;
+                status = FMScannerStatus.Ready;
                 return status;
             }
             int errorCode =  clientInfo.GetPSIPNetScannerStatus();
@@ -359,10 +359,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             switch (errorCode)
             {
                 case 17:
-                    status = FMScannerStatus.Stop;                
+                    status = FMScannerStatus.Offline;                
                     break;
                 case 16: 
-                    status = FMScannerStatus.Run;                
+                    status = FMScannerStatus.Ready;                
                     break;
                 default:                                       
                     status = (FMScannerStatus)(-1);
@@ -381,7 +381,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // A -1 or TimeOut status leaves oldStatus unchanged, so a transient failure does not
             // make the next identical status look new.
             if (status == (FMScannerStatus)(-1) || 
-                status == FMScannerStatus.TimeOut)
+                status == FMScannerStatus.UnKnown)
             {
                 return false;
             }
@@ -403,10 +403,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             FMOperateReqFile operateReqFile = new FMOperateReqFile(trace);
             TaskInfo taskInfo = new TaskInfo();
             // Status notices go by the AGENT send method, while inventory goes by CENTER.
-            taskInfo.SendMethod = OperateTaskFile.SendMethod.AGENT;
+            taskInfo.SendMethod = OperateTaskFile.SendMethod.NotifyScannerStatus;
             taskInfo.LogDatetime = DateTime.Now;
             taskInfo.TaskData = statusInfo.Export();
-            operateReqFile.RequestTask(FMOperateReqFile.FuncType.SCANNER_NOTICE, 0, taskInfo);
+            operateReqFile.RequestTask(FMOperateReqFile.FuncType.SendStatus, 0, taskInfo);
         }
     }
 }

@@ -640,7 +640,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // path.
             if (string.IsNullOrEmpty(fmaAgentDir) || string.IsNullOrEmpty(fmaInstdir)){
                 FMASettingAlertCommon.traceError(methodName, "Failed getting registry value.");
-                throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.RuntimeError,
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal,
                                        "Failed getting registry value");
             }
             // XMLのパスを決める
@@ -741,7 +741,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "detectionJamErrorLevel is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_TYPE, errorCode), str));
                 }
                 // 状態通知サーバ立会い遠隔送信
@@ -761,7 +761,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "detectionJamSendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDSERVER, errorCode), str));
                 }
                 // メールサーバ遠隔送信
@@ -777,7 +777,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "detectionJamSendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDMAIL, errorCode), str));
                 }
                 // SNMPトラップ遠隔送信
@@ -793,7 +793,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "detectionJamSendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDTRAP, errorCode), str));
                 }
 
@@ -812,7 +812,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "openCoverErrorLevel is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_TYPE, errorCode), str));
                 }
                 // 状態通知サーバ立会い遠隔送信
@@ -828,7 +828,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "openCoverSendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDSERVER, errorCode), str));
                 }
                 // メールサーバ遠隔送信
@@ -844,7 +844,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "openCoverSendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDMAIL, errorCode), str));
                 }
                 // SNMPトラップ遠隔送信
@@ -860,7 +860,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "openCoverSendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDTRAP, errorCode), str));
                 }
 
@@ -879,7 +879,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "noPaperErrorLevel is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_TYPE, errorCode), str));
                 }
                 // 状態通知サーバ立会い遠隔送信
@@ -895,7 +895,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "noPaperSendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDSERVER, errorCode), str));
                 }
                 // メールサーバ遠隔送信
@@ -911,7 +911,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "noPaperSendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDMAIL, errorCode), str));
                 }
                 // SNMPトラップ遠隔送信
@@ -927,7 +927,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "noPaperSendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDTRAP, errorCode), str));
                 }
 
@@ -946,7 +946,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "multFeedErrorLevel is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_TYPE, errorCode), str));
                 }
                 // 状態通知サーバ立会い遠隔送信
@@ -962,7 +962,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "multFeedSendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDSERVER, errorCode), str));
                 }
                 // メールサーバ遠隔送信
@@ -978,7 +978,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "multFeedSendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDMAIL, errorCode), str));
                 }
                 // SNMPトラップ遠隔送信
@@ -994,7 +994,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "multFeedSendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDTRAP, errorCode), str));
                 }
 
@@ -1013,7 +1013,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "dirtSensorErrorLevel is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_TYPE, errorCode), str));
                 }
                 // 状態通知サーバ立会い遠隔送信
@@ -1029,7 +1029,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "dirtSensorSendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDSERVER, errorCode), str));
                 }
                 // メールサーバ遠隔送信
@@ -1045,7 +1045,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "dirtSensorSendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDMAIL, errorCode), str));
                 }
                 // SNMPトラップ遠隔送信
@@ -1061,7 +1061,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "dirtSensorSendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDTRAP, errorCode), str));
                 }
 
@@ -1081,7 +1081,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "uninstallationInkErrorLevel is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_TYPE, errorCode), str));
                 }
                 // 状態通知サーバ立会い遠隔送信
@@ -1098,7 +1098,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "uninstallationInkSendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDSERVER, errorCode), str));
                 }
                 // メールサーバ遠隔送信
@@ -1114,7 +1114,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "uninstallationInkSendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDMAIL, errorCode), str));
                 }
                 // SNMPトラップ遠隔送信
@@ -1130,7 +1130,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "uninstallationInkSendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDTRAP, errorCode), str));
                 }
 
@@ -1150,7 +1150,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "dataShortageErrorLevel is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_TYPE, errorCode), str));
                 }
                 // 状態通知サーバ立会い遠隔送信
@@ -1167,7 +1167,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "dataShortageSendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDSERVER, errorCode), str));
                 }
                 // メールサーバ遠隔送信
@@ -1183,7 +1183,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "dataShortageSendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDMAIL, errorCode), str));
                 }
                 // SNMPトラップ遠隔送信
@@ -1199,7 +1199,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "dataShortageSendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_ERRCODE_CODE_SENDTRAP, errorCode), str));
                 }
 
@@ -1242,7 +1242,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "RollerStatusSendServerCondition is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_CONSUMABLEINFO_ROLLERNOTIFY_SERVER, str));
                 }
                 // メール通知
@@ -1258,7 +1258,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "RollerStatusSendMailCondition is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_CONSUMABLEINFO_ROLLERNOTIFY_MAIL, str));
                 }
                 // SNMPトラップ通知
@@ -1274,7 +1274,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "RollerStatusSendTrapCondition is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_CONSUMABLEINFO_ROLLERNOTIFY_TRAP, str));
                 }
 
@@ -1292,7 +1292,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "replaceRollerNotifySendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_CONSUMABLEINFO_REPLACEROLLERNOTIFY_SERVER, errorCode), str));
                 }
                 // メール通知
@@ -1308,7 +1308,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "replaceRollerNotifySendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_CONSUMABLEINFO_REPLACEROLLERNOTIFY_MAIL, errorCode), str));
                 }
                 // SNMPトラップ通知
@@ -1324,7 +1324,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "replaceRollerNotifySendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_CONSUMABLEINFO_REPLACEROLLERNOTIFY_TRAP, errorCode), str));
                 }
 
@@ -1342,7 +1342,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "inkStatusSendServerCondition is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_CONSUMABLEINFO_INKLEVELNOTIFY_SERVER, str));
                 }
                 // メール通知
@@ -1358,7 +1358,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "inkStatusSendMailCondition is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_CONSUMABLEINFO_INKLEVELNOTIFY_MAIL, str));
                 }
                 // SNMPトラップ通知
@@ -1374,7 +1374,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "inkStatusSendTrapCondition is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_CONSUMABLEINFO_INKLEVELNOTIFY_TRAP, str));
                 }
 
@@ -1392,7 +1392,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "replaceInkNotifySendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_CONSUMABLEINFO_REPLACEINKNOTIFY_SERVER, errorCode), str));
                 }
                 // メール通知
@@ -1408,7 +1408,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "replaceInkNotifySendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_CONSUMABLEINFO_REPLACEINKNOTIFY_MAIL, errorCode), str));
                 }
                 // SNMPトラップ通知
@@ -1424,7 +1424,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "replaceInkNotifySendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", string.Format(TAG_CONSUMABLEINFO_REPLACEINKNOTIFY_TRAP, errorCode), str));
                 }
 
@@ -1442,7 +1442,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "maintenanceInformationSendServer is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_MAINTENANCEPARTSINFO_NOTIFY_SERVER, str));
                 }
                 // メール通知
@@ -1458,7 +1458,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "maintenanceInformationSendMail is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_MAINTENANCEPARTSINFO_NOTIFY_MAIL, str));
 
                 }
@@ -1475,7 +1475,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     FMASettingAlertCommon.traceError(methodName, "maintenanceInformationSendTrap is illegal." + "str=" + str);
                     FMASettingAlertCommon.traceException(methodName, ex);
-                    throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                             String.Format("{0} is illegal." + "str={1}", TAG_MAINTENANCEPARTSINFO_NOTIFY_TRAP, str));
                 }
 
@@ -1515,7 +1515,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // Text outside the accepted words, such as "nearend", ends up here and fails the
                 // whole load.
-                throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                         String.Format("The value is invalid." + "value={0}", value));
             }
         }
@@ -1539,7 +1539,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             else
             {
-                throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                                         String.Format("The value is invalid." + "value={0}", value));
             }
         }
@@ -1828,7 +1828,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                 default:
                     {
-                        throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                             String.Format("The value is invalid." + "type={0}", type));
                     }
             }
@@ -1855,7 +1855,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                 default:
                     {
-                        throw new FMAException(FMAExceptionType.SYSTEM, FMAExceptionCause.ParameterError,
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat,
                             String.Format("The value is invalid." + "type={0}", type));
                     }
             }

@@ -232,8 +232,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (statisticsDS == null)
             {
                 trace.Info(METHOD_NAME, "End : Dataset isn't load.");
-                throw new FMAException(FMAExceptionType.PROGRAM_ERROR,
-                                        FMAExceptionCause.UNEXPECTED_ERROR,
+                throw new FMAException(FMAExceptionType.Error,
+                                        FMAExceptionCause.Internal,
                                         "No Load.");
             }
 
@@ -283,8 +283,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (statisticsDS == null)
             {
                 trace.Info(METHOD_NAME, "End : Dataset isn't load.");
-                throw new FMAException(FMAExceptionType.PROGRAM_ERROR,
-                                        FMAExceptionCause.UNEXPECTED_ERROR,
+                throw new FMAException(FMAExceptionType.Error,
+                                        FMAExceptionCause.Internal,
                                         "No Load.");
             }
             // A count of -1 (nothing loaded) also ends here without removing anything.

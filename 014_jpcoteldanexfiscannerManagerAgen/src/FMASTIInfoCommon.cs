@@ -285,7 +285,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // Errors from the logger are swallowed here, as in every trace writer below, so
                 // logging can never break the caller.
-                FMATrace.TraceLogChage(FMATrace.TraceLogPrefix.FMASTIModule);
+                FMATrace.TraceLogChage(FMATrace.TraceLogPrefix.STIInfo);
             }
             catch
             {

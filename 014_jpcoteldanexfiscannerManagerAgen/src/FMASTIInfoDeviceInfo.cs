@@ -60,7 +60,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (COMException cex)
             {
                 FMASTIInfoCommon.WriteErrorTraceLog(funcName, cex.Message);
-                throw new FMAException(FMAExceptionType.OTHERS, FMAExceptionCause.CREATE_STI_PROCESS_FAILED);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.ScannerInfoAccessError);
             }
 
             try
@@ -142,7 +142,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     FMASTIInfoCommon.WriteErrorTraceLog(funcName, "Throw FMAException. Other ComException.");
                     // Any other COM error becomes an FMAException; non-COM exceptions pass to the
                     // caller unchanged.
-                    throw new FMAException(FMAExceptionType.OTHERS, FMAExceptionCause.CREATE_STI_PROCESS_FAILED);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.ScannerInfoAccessError);
                 }
             }
             finally

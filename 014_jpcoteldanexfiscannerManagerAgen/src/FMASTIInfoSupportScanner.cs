@@ -30,7 +30,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // the working directory, so it is rejected here before any file access.
             if (string.IsNullOrEmpty(basedir))
             {
-                throw new FMAException(FMAExceptionType.FileError, FMAExceptionCause.InstallFolderGetFail, "Failed getting registry value");
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Failed getting registry value");
             }
 
             // The base directory is concatenated directly, so it must already end with a path
@@ -374,7 +374,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception ex)
             {
                 FMASTIInfoCommon.WriteErrorTraceLog(funcName, ex.Message);
-                throw new FMAException(FMAExceptionType.FileError, FMAExceptionCause.XMLFileIsBroken);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat);
             }
         }
 

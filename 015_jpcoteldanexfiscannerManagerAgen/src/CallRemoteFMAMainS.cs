@@ -142,7 +142,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         IPC_OBJECTURL);
 
                     // サービス登録処理呼出し
-                    int ret = remoteProc.SetAgentStatus(FMAgentStatusType.AgentProcessStatus, mode, waitStatusFlag);
+                    int ret = remoteProc.SetAgentStatus(FMAgentStatusType.Updating, mode, waitStatusFlag);
                     // Only 0 counts as success from the main process, and any other code becomes a
                     // Warning AMException.
                     if (ret != 0)
@@ -150,7 +150,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         // 呼出し結果が0以外であるとき
                         throw new AMException(
                             AMExceptionType.Warning,
-                            AMExceptionCause.SystemError,
+                            AMExceptionCause.Internal,
                             string.Format("Failed to regist a service. return {0:d}.", ret));
                     }
 
@@ -167,7 +167,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 throw new AMException(
                     AMExceptionType.Warning,
-                    AMExceptionCause.SystemError,
+                    AMExceptionCause.Internal,
                     "Failed to call the service remote method.",
                     ex);
             }

@@ -264,7 +264,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CallUpdaterUI.SuspendScanSnapMode(S)");
             // ERROR is returned when the UI cannot be reached or the remote call throws.
-            FMAScanSnapModeResp Result = FMAScanSnapModeResp.ERROR;
+            FMAScanSnapModeResp Result = FMAScanSnapModeResp.NotReady;
             try
             {
                 using (RemoteCLUpdaterUI remote = new RemoteCLUpdaterUI())

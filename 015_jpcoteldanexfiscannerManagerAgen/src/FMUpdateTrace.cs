@@ -15,7 +15,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// Read only by the constructor, so Kind must be set before the first Instance access to
         /// take effect.
         /// </summary>
-        private static volatile FMAUpdaterProc.UpdaterStartKind kind = FMAUpdaterProc.UpdaterStartKind.NORMAL;
+        private static volatile FMAUpdaterProc.UpdaterStartKind kind = FMAUpdaterProc.UpdaterStartKind.Auto;
         private static object webSyncObj = new Object();
 
         protected AMTrace trace;
@@ -28,7 +28,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             FMAgentSettingXml setting = new FMAgentSettingXml();
 
-            if (kind == FMAUpdaterProc.UpdaterStartKind.SELFUPDATE)
+            if (kind == FMAUpdaterProc.UpdaterStartKind.Self)
             {
                 // 自分自身の更新の場合はログのパラメーターを変える
                 AMTrace.Priotity priolity = AMTrace.StringToProiority(setting.UpdaterSSelfTracePriority);

@@ -180,7 +180,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
             // Only the central product can be redirected to a user-configured install folder.
             // Every other ID expands under setUpPath.
             if (updateProductID == FMAUpdateProductId.AGENT) {
-                FMAUserSettingXml instFolderXml = new FMAUserSettingXml(FMAUserSettingXml.ReadMode.ReadFile);
+                FMAUserSettingXml instFolderXml = new FMAUserSettingXml(FMAUserSettingXml.ReadMode.Normal);
                 if (instFolderXml.Central_ChangeInstallFolder) {
                     expandPath = instFolderXml.Central_ChangeInstallFolderPath;
                     expandPath = Path.Combine(expandPath, DOWNLOAD_SUB_DIR_NAME);

@@ -129,9 +129,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         static ControlExecProc WaitAnswer(UpdDlgKind dlgKind)
         {
-            CallUpdaterUI.saveCntlExecProc = ControlExecProc.UpdDlgShow;
+            CallUpdaterUI.saveCntlExecProc = ControlExecProc.Unknown;
             CallUpdaterUI.showUpdDlg(dlgKind);
-            while (!stopReq && CallUpdaterUI.cntlExecProc == ControlExecProc.UpdDlgShow && CallUpdaterUI.CheckExistUI())
+            while (!stopReq && CallUpdaterUI.cntlExecProc == ControlExecProc.Unknown && CallUpdaterUI.CheckExistUI())
             {
                 Thread.Sleep(500);
             }
@@ -183,7 +183,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     updUI.prodId = id;
                     CallUpdaterUI.updUIList.Add(updUI);
                 }
-                updUI.execStat = UpdExeStat.Waiting;
+                updUI.execStat = UpdExeStat.NoStart;
                 updUI.DspInf = idStrings[i];
             }
             if (CallUpdaterUI.updUIList.Count == 0)
@@ -230,7 +230,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             // 適用の確認(「後で」なら適用しない)
             if (stopReq || !CallUpdaterUI.updUIList.Exists(delegate(UpdateUI u) { return u.execStat == UpdExeStat.ExecWaiting; })
-                || WaitAnswer(UpdDlgKind.UpdateReady) == ControlExecProc.NonUpdReset)
+                || WaitAnswer(UpdDlgKind.UpdateReady) == ControlExecProc.Stop)
             {
                 trace.Info(m, "End : nothing to apply or declined.");
                 return 0;
@@ -246,7 +246,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     continue;
                 }
-                updUI.execStat = UpdExeStat.Updating;
+                updUI.execStat = UpdExeStat.Executing;
                 CallUpdaterUI.chgIconOnUpdList();
                 info.state = Install(updUI, Path.Combine(downloadDir, updUI.prodId + ".cab"), trace);
                 if (info.state == FMAUpdateState.UpdateExec_Failed)
@@ -290,7 +290,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             CallUpdaterUI.showBalloonTip(FMAUpdaterUIRemote.BalloonTipMsg.UpdateEnd, FMAUpdaterUIRemote.BalloonTipIcon.Info);
 
             // 再起動の確認
-            if (reboot && WaitAnswer(UpdDlgKind.Reboot) == ControlExecProc.UpdStart)
+            if (reboot && WaitAnswer(UpdDlgKind.Reboot) == ControlExecProc.Execute)
             {
                 Process.Start("shutdown.exe", "/r /t 0");
             }

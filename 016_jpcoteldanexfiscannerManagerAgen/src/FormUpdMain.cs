@@ -185,7 +185,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         internal FMAUpdaterUIRemote.MsgBoxResult showMsgBox_Handler(FMAUpdaterUIRemote.MsgBoxKind msgKind
                                                                   , UpdateUI updUI)
         {
-            FMAUpdaterUIRemote.MsgBoxResult retValue = FMAUpdaterUIRemote.MsgBoxResult.Unknown;
+            FMAUpdaterUIRemote.MsgBoxResult retValue = FMAUpdaterUIRemote.MsgBoxResult.None;
 
             string prodName = FMACommonLib.GetUpdateKindName(updUI.prodId);
             string msgText  = null;
@@ -194,19 +194,19 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             switch (msgKind)
             {
-            case FMAUpdaterUIRemote.MsgBoxKind.ScannerOFF:
+            case FMAUpdaterUIRemote.MsgBoxKind.ReqMsg_ScannerOff:
                 msgText   = String.Format(Resources.reqMsg_ScannerOff, prodName);
                 msgButton = MessageBoxButtons.RetryCancel;
                 msgIcon   = MessageBoxIcon.Exclamation;
                 break;
 
-            case FMAUpdaterUIRemote.MsgBoxKind.ScannerSCSI:
+            case FMAUpdaterUIRemote.MsgBoxKind.ReqMsg_ScannerSCSI:
                 msgText   = String.Format(Resources.reqMsg_ScannerSCSI, prodName);
                 msgButton = MessageBoxButtons.YesNo;
                 msgIcon   = MessageBoxIcon.Exclamation;
                 break;
 
-            case FMAUpdaterUIRemote.MsgBoxKind.ScannerBusy:
+            case FMAUpdaterUIRemote.MsgBoxKind.ReqMsg_ScannerBusy:
                 msgText   = String.Format(Resources.reqMsg_ScannerBusy, prodName);
                 msgButton = MessageBoxButtons.RetryCancel;
                 msgIcon   = MessageBoxIcon.Exclamation;
@@ -318,16 +318,16 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             case FMAUpdaterUIRemote.NotifyMsg.ShutdownAbort:
                 notifyMsg = null;
                 break;
-            case FMAUpdaterUIRemote.NotifyMsg.Clear:
+            case FMAUpdaterUIRemote.NotifyMsg.None:
                 notifyMsg = "";
                 break;
-            case FMAUpdaterUIRemote.NotifyMsg.CheckScanner:
+            case FMAUpdaterUIRemote.NotifyMsg.Updating_ChkScanner:
                 notifyMsg = Resources.Notify_Updating_ChkScanner;
                 break;
-            case FMAUpdaterUIRemote.NotifyMsg.UpdProcReady_Reboot:
+            case FMAUpdaterUIRemote.NotifyMsg.UpdateReady_Reboot:
                 notifyMsg = Resources.Notify_UpdateReady_Reboot;
                 break;
-            case FMAUpdaterUIRemote.NotifyMsg.Updating_self:
+            case FMAUpdaterUIRemote.NotifyMsg.Updating_Self:
                 notifyMsg = Resources.Notify_Updating_Self;
                 break;
             }
@@ -392,7 +392,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             case FMAUpdaterUIRemote.BalloonTipMsg.DownloadStart:
                 msgText = Resources.BalloonMsg_DownloadStart;
                 break;
-            case FMAUpdaterUIRemote.BalloonTipMsg.UpdatePatchReady:
+            case FMAUpdaterUIRemote.BalloonTipMsg.UpdateReady:
                 msgText = Resources.BalloonMsg_UpdateReady;
                 break;
             case FMAUpdaterUIRemote.BalloonTipMsg.UpdateEnd:
@@ -523,7 +523,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             //初期状態,更新完了時以外は表示出来るようにする。
             if (updUICntl.curDlgKind != UpdDlgKind.Updated
-                && updUICntl.curDlgKind != UpdDlgKind.None)
+                && updUICntl.curDlgKind != UpdDlgKind.Init)
             {
                 // Clicks do nothing while the kind is None or Updated. The balloon timer is
                 // stopped only when the window is restored from minimized.
@@ -573,7 +573,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                 lock (updProcLockObj)
                 {
-                    this.cntlExecProc = ControlExecProc.NonUpdReset;
+                    this.cntlExecProc = ControlExecProc.Stop;
                     CallUpdaterExec.setControlExecProc(this.cntlExecProc);
                 }
             }
@@ -657,7 +657,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     case UpdDlgKind.Reboot:
                         // Only UpdateReady and Reboot send a Yes here. In other states the press
                         // only disables the buttons.
-                        this.cntlExecProc = ControlExecProc.UpdStart;
+                        this.cntlExecProc = ControlExecProc.Execute;
                         CallUpdaterExec.setControlExecProc(this.cntlExecProc);
                         break;
                 }
@@ -711,7 +711,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 case UpdDlgKind.Downloading:
                     lock (updProcLockObj)
                     {
-                        this.cntlExecProc = ControlExecProc.NonUpdReset;
+                        this.cntlExecProc = ControlExecProc.Stop;
                         CallUpdaterExec.setControlExecProc(this.cntlExecProc);
                     }
                     // Only the Downloading case also resets the animated row and asks the updater
@@ -739,7 +739,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 case UpdDlgKind.Updating:
                     lock (updProcLockObj)
                     {
-                        this.cntlExecProc = ControlExecProc.NonUpdReset;
+                        this.cntlExecProc = ControlExecProc.Stop;
                         CallUpdaterExec.setControlExecProc(this.cntlExecProc);
                     }
                     foreach (ListViewItem li in listViewUpdate.Items)
@@ -757,7 +757,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 case UpdDlgKind.Reboot:
                     lock (updProcLockObj)
                     {
-                        this.cntlExecProc = ControlExecProc.NonUpdReset;
+                        this.cntlExecProc = ControlExecProc.Stop;
                         CallUpdaterExec.setControlExecProc(this.cntlExecProc);
                     }
                     break;
@@ -849,7 +849,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // The two animation frames of each state must sit at (int)UpdExeStat and the next
                 // index in imageListStatus.
                 case UpdDlgKind.Downloading: baseIdx = (int)UpdExeStat.Downloading; break;
-                case UpdDlgKind.Updating:    baseIdx = (int)UpdExeStat.Updating;    break;
+                case UpdDlgKind.Updating:    baseIdx = (int)UpdExeStat.Executing;    break;
                 }
 
                 int wkViewIdx = listViewUpdate.Items[idx].StateImageIndex;
@@ -1069,7 +1069,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 lock (updProcLockObj)
                 {
-                    this.cntlExecProc = ControlExecProc.UpdDlgShow;
+                    this.cntlExecProc = ControlExecProc.Unknown;
                     CallUpdaterExec.setControlExecProc(this.cntlExecProc);
                 }
 
@@ -1086,7 +1086,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             // Downloading and Updating report UpdStart; UpdateReady, Updated and Reboot report
             // UpdDlgShow. The value is sent only after the controls are set up.
-            ControlExecProc wkCntlExecProc = ControlExecProc.UpdStart;
+            ControlExecProc wkCntlExecProc = ControlExecProc.Execute;
 
             // UI初期化
             buttonLeft.Enabled = true;
@@ -1116,7 +1116,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     buttonRight.Text = Resources.button_UpdateReady_No;
                     buttonLeft.Visible = true;
                     buttonLeft.Text = Resources.button_UpdateReady_Yes;
-                    wkCntlExecProc = ControlExecProc.UpdDlgShow;
+                    wkCntlExecProc = ControlExecProc.Unknown;
                     break;
 
                 case UpdDlgKind.Updating:
@@ -1134,7 +1134,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     buttonRight.Text = Resources.button_Updated_End;
                     buttonLeft.Visible = false;
                     MinimizeBox = false;
-                    wkCntlExecProc = ControlExecProc.UpdDlgShow;
+                    wkCntlExecProc = ControlExecProc.Unknown;
                     break;
 
                 case UpdDlgKind.Reboot:
@@ -1145,7 +1145,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     buttonLeft.Visible = true;
                     buttonLeft.Text = Resources.button_Reboot_Yes;
                     MinimizeBox = false;
-                    wkCntlExecProc = ControlExecProc.UpdDlgShow;
+                    wkCntlExecProc = ControlExecProc.Unknown;
                     break;
             }
 
@@ -1326,7 +1326,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // Entries below Waiting in UpdExeStat order get no row. lvIdx -1 marks them, and
                 // code that indexes rows by lvIdx must skip them.
-                if (updStat.updUI.execStat < UpdExeStat.Waiting)
+                if (updStat.updUI.execStat < UpdExeStat.NoStart)
                 {
                     updStat.lvIdx = -1;
                     continue;
@@ -1401,7 +1401,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             foreach (UpdateStat updStat in updStatList)
             {
-                if (updStat.updUI.execStat >= UpdExeStat.Waiting)
+                if (updStat.updUI.execStat >= UpdExeStat.NoStart)
                 {
                     // The state image index is the numeric UpdExeStat value, so the images in
                     // imageListStatus must stay in the same order as that enum. lvIdx is valid
@@ -1409,7 +1409,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     listViewUpdate.Items[updStat.lvIdx].StateImageIndex = (int)updStat.updUI.execStat;
 
                     if (updStat.updUI.execStat == UpdExeStat.Downloading
-                        ||  updStat.updUI.execStat == UpdExeStat.Updating)
+                        ||  updStat.updUI.execStat == UpdExeStat.Executing)
                     {
                         listViewUpdate.EnsureVisible((int)updStat.lvIdx);
                         // If several entries are downloading or updating, the last one in
@@ -1513,7 +1513,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         //-----------------------------------------------------------------------------
         // cntlExecProc    : コントロールの実行処理
         //-----------------------------------------------------------------------------
-        internal volatile ControlExecProc cntlExecProc = ControlExecProc.UpdStart;
+        internal volatile ControlExecProc cntlExecProc = ControlExecProc.Execute;
 
         //-----------------------------------------------------------------------------
         // startKind          : PC起動契機種別

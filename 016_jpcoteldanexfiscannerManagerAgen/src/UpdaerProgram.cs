@@ -25,7 +25,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         [STAThread]
         static void Main(string[] args)
         {
-            FMATrace.TraceLogChage(FMATrace.TraceLogPrefix.Updater);
+            FMATrace.TraceLogChage(FMATrace.TraceLogPrefix.UpdtrU);
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "Main(S)");
 
             //WinFormの国際化構造が理解できていないため、スレッドカルチャにより、UIカルチャを上書き
@@ -45,7 +45,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 switch (arg)
                 {
                     case "-a":
-                        FormUpdMain.startKind = FMAUpdaterProc.UpdaterStartKind.Automatic;
+                        FormUpdMain.startKind = FMAUpdaterProc.UpdaterStartKind.Auto;
                         break;
                     case "-m":
                         FormUpdMain.startKind = FMAUpdaterProc.UpdaterStartKind.Manual;
@@ -54,8 +54,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         remoteIdFlg = true;
                         break;
                     default:
-                        throw new FMAException(FMAExceptionType.StopError,
-                                         FMAExceptionCause.InternalError,
+                        throw new FMAException(FMAExceptionType.Critical,
+                                         FMAExceptionCause.Internal,
                                          "invalid argument of FMAUpater");
                 }
             }

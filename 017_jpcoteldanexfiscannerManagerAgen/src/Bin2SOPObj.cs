@@ -84,11 +84,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             SOPDATA_INVAL = 0,
             SOPDATA_ERROR = 1,
             SOPDATA_CHNGE = 2,
-            SOPDATA_COUNT = 3,
-            eBinTypeInvalid = SOPDATA_INVAL,
-            eBinTypeHardError = SOPDATA_ERROR,
-            eBinTypeInit = SOPDATA_CHNGE,
-            eBinTypeEndJobEvent = SOPDATA_COUNT,
+            SOPDATA_COUNT = 3
         }
 
         /// <summary>

@@ -21,9 +21,5 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// バージョンチェックのみ行い、サーバ情報XMLファイルへは書き込まない
         /// </summary>
         VerCheckExistXml_NoXml = 3,
-        /// <summary>
-        /// 起動時のチェック: エラーでも記録済みのサーバ情報で処理を続ける
-        /// </summary>
-        ContinueIfError = VerCheckExistXml_WriteXml,
     }
 }

@@ -198,7 +198,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     String subject = String.Empty;
                     String body = String.Empty;
                     // テンプレートありメール
-                    if (mailType == FMAMailType.TestMail || mailType == FMAMailType.ErrorMail)
+                    if (mailType == FMAMailType.TestErrorMail || mailType == FMAMailType.ErrorMail)
                     {
                         String templatePath = GetTemplatePath();    //テンプレート取得
                         try
@@ -215,7 +215,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             template.Message = this.ErrorMessageBody;
                             template.ProductName = FMAEmail.PRODUCTNAME;
 
-                            if (this.Mailtype == FMAMailType.TestMail)
+                            if (this.Mailtype == FMAMailType.TestErrorMail)
                             {
                                 template.TestMail = true;
                             }
@@ -228,7 +228,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             body = template.GetBody();          //メール本文                            
                             // The proviso is appended only for TestMail. Scanner-info test mail
                             // adds its own proviso inside GetScannerInfoMailData.
-                            if (mailType == FMAMailType.TestMail)
+                            if (mailType == FMAMailType.TestErrorMail)
                             {
                                 //「[ご注意] このメールは、システム稼動状態を報告するメールです。」
                                 body += "\r\n\r\n" + FMACommonLib.GetResource("MailBody_Proviso", this.culture) + "\r\n";
@@ -529,7 +529,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 case AMConsumableStatus.Normal:  // 0：正常（Normal）
                     result = FMACommonLib.GetResource("MailBody_ConsmStatus_Normal", culuterInfo);  //「正常」
                     break;
-                case AMConsumableStatus.Pre_warning:  // 1：要注意（Pre-warning）
+                case AMConsumableStatus.Warning:  // 1：要注意（Pre-warning）
                     result = FMACommonLib.GetResource("MailBody_ConsmStatus_Warning", culuterInfo); //「要注意」
                     break;
                 case AMConsumableStatus.Danger:  // 2：要交換（Danger）
@@ -553,10 +553,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // unknown.
             switch (action)
             {
-                case AMScannerAction.Action_Power_Off: //AMScannerAction.Action_Power_Off = 0x01
+                case AMScannerAction.PowerOff: //AMScannerAction.PowerOff = 0x01
                     result = FMACommonLib.GetResource("MailBody_OperatingStatus_Poweroff", culuterInfo);
                     break;
-                case AMScannerAction.Action_Logon: //AMScannerAction.Action_Logon = 0x05
+                case AMScannerAction.Login: //AMScannerAction.Login = 0x05
                     result = FMACommonLib.GetResource("MailBody_OperatingStatus_Login", culuterInfo);
                     break;
                 default:
@@ -606,7 +606,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // TestMail picks its language from the thread's parent culture. Other mail types use
             // the language saved in the user settings. getEncodingByCurrentLang follows the same
             // rule, so both switches must stay in step when a language is added.
-            if (this.Mailtype == FMAMailType.TestMail)
+            if (this.Mailtype == FMAMailType.TestErrorMail)
             {
                 parentLCID = Thread.CurrentThread.CurrentCulture.Parent.LCID;
             }
@@ -692,7 +692,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 FMAgentSettingXml xml = new FMAgentSettingXml();
                 // Test mail uses its own timeout setting. The SmtpClient timeout is in
                 // milliseconds.
-                if (this.Mailtype == FMAMailType.TestMail)
+                if (this.Mailtype == FMAMailType.TestErrorMail)
                 {
                     smtpClient.Timeout = xml.Setting_TestMailTimeout;
                 }
@@ -865,7 +865,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
 
                 FMAgentSettingXml xml = new FMAgentSettingXml();
-                if (mailType == FMAMailType.TestMail)
+                if (mailType == FMAMailType.TestErrorMail)
                 {
                     smtpClient.Timeout = xml.Setting_TestMailTimeout;
                 }
@@ -1018,7 +1018,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             int lcid;
             // Both test mail types use the thread's parent culture. All other types use the
             // language stored in the user settings.
-            if (this.Mailtype == FMAMailType.TestMail || this.Mailtype == FMAMailType.TestScannerInfoMail)
+            if (this.Mailtype == FMAMailType.TestErrorMail || this.Mailtype == FMAMailType.TestScannerInfoMail)
             {
                 // テストメール、テストスキャナ情報メールの場合は「リソースの言語」
                 lcid = Thread.CurrentThread.CurrentCulture.Parent.LCID;

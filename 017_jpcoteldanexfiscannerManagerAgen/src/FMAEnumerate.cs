@@ -27,8 +27,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Accepted,
         Active,
         NotReady,
-        ERROR = NotReady,
-        NORMAL = NotActive,
     }
 
     /// <summary>
@@ -181,8 +179,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// Agent終了
         /// </summary>
         AgentExit,
-        STATUS_UI_UPD = Updating,
-        AgentProcessStatus = Updating,
     }
 
     /// <summary>
@@ -203,8 +199,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// 失敗
         /// </summary>
-        Failed,
-        MODE_START = Start,
+        Failed
     }
 
     /// <summary>
@@ -221,15 +216,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// 使用中
         /// </summary>
-        Occured,
-        Occurred = Occured,
-        OCCURED = Occured,
-        NOTOCCURED = None,
-        NON = None,
-        YES = Occured,
-        CommunicationOk = None,
-        ScannerIsLock = Occured,
-        FMServerConnecting = Occured,
+        Occured
     }
 
     /// <summary>
@@ -268,14 +255,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         EVENT_READEND_JOB,	// ジョブ読み取り終了
         EVENT_NOTSUPPORT,	// 未サポートなスキャナを検出した（サーバサイドに未接続時）
         EVENT_NEW_SCANNER,	// 新しいスキャナを検出した場合
-        None = EVENT_IGNORE,
-        EventEngineSystemMessageUid = EVENT_CONSMINFO,
-        EventEngineReplaceMessageUid = EVENT_CONSMSWAP,
-        EventEngineRemovedUid = EVENT_SCNSWAP,
-        EventEngineNewMngMfpInfoUid = EVENT_NEW_SCANNER,
-        EventEngineDeviceDriverVerMismatchUid = EVENT_NOTSUPPORT,
-        TYPE_READ_END_JOB = EVENT_READEND_JOB,
-        TYPE_AUTO_CONS_ERROR = EVENT_CONSMINFO,
         TYPE_JAM_ERROR = 13,
     }
 
@@ -285,9 +264,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
     public enum FMAConvCulMode
     {
         NeutralToERGCul,
-        ERGCulToNeutral,
-        Parent2Child = NeutralToERGCul,
-        OSLangID = NeutralToERGCul,
+        ERGCulToNeutral
     }
 
     /// <summary>
@@ -302,9 +279,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Disconnect = 1,	// 切断
         Logon = 2,	// ロカールログオン
         Logoff = 3,	// ローカルログオフ
-        Unknown = 4,		// 不明なセッション（未サポート値）
-        LogonSession = Logon,
-        LogoffSession = Logoff,
+        Unknown = 4		// 不明なセッション（未サポート値）
     }
 
     /// <summary>
@@ -329,18 +304,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         CONSM_INK_PRE,			// プリインプリンタ印影位置（表面、前位置）
         CONSM_INK_FRNT,			// プリインプリンタ印影位置（表面）
         CONSM_INK_BACK,			// プリインプリンタ印影位置（裏面）
-        CONSM_NONE = CONSM_UNKNOWN,
-        CONSUM_KIND_C_NONE = CONSM_UNKNOWN,
-        CONSUM_KIND_C_PAD = CONSM_ROLLER_PAD,
-        CONSUM_KIND_C_PICK = CONSM_ROLLER_PCK,
-        CONSUM_KIND_C_BRAKE = CONSM_ROLLER_BRK,
-        CONSUM_KIND_C_SEPARATOR = CONSM_ROLLER_SEP,
-        CONSUM_KIND_C_FEED = CONSM_ROLLER_FED,
-        CONSUM_KIND_C_ASSIST = CONSM_ROLLER_ASS,
-        CONSUM_KIND_C_PRINTER_POS = CONSM_INK_POST,
-        CONSUM_KIND_C_PRINTER_PRE = CONSM_INK_PRE,
-        CONSUM_KIND_C_PRINTER_FRONT = CONSM_INK_FRNT,
-        CONSUM_KIND_C_PRINTER_BACK = CONSM_INK_BACK,
     }
 
     /// <summary>
@@ -641,101 +604,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Internal = 99,
         AUTHENTICATION_ERROR = 100,
         MULTIPLE_UPLOAD_SERVER = 101,
-        SERVERERROR = NetworkErrorToServer,
-        SERVERERROR_RETRY = RetryableErrorInServer,
-        SERVERERROR_NO_RETRY = ErrorInServer,
-        SERVER_RETRY_OVER_ERROR = RetryOver_NetworkError,
-        SERVER_LIMIT_OVER = OverRegisteredLimit,
-        SERVER_STATUS_LIMIT_OVER = OverManagedLimit,
-        SERVER_IN_MAINTENANCE = Maintenance,
-        VERSION_MISMATCH = NotSupportedServerVL,
-        LACK_OF_DISK_SPACE = LackOfDiskSpace,
-        FILE_NOTFOUND = DownloadUpdateError,
-        SIGNALINTERRUPT = ExitBySignal,
-        OTHER_EXCEPTION = Internal,
-        BR_ERR_LOGIC = Internal,
-        UNKNOWN_FAILED_ACCESS_MEMORY = Internal,
-        UNEXPECTED_ERROR = Internal,
-        Error_Exception = Internal,
-        SYSTEMERROR_RESOURCE_NOT_FOUND = Internal,
-        DEP_EXECUTE_FILE_NOT_FOUND = ScannerInfoAccessError,
-        DRIVER_FAILED_SEARCH_SCANNER = ScannerInfoAccessError,
-        BR_ERR_SCANNEROFFLINE = ScannerInfoAccessError,
-        FTSC_NOT_AVAILABLE = ErrorNoDriver,
-        BR_ERR_NONSUPPORTEDINSTSTAT_SOP_DLL = ErrorNoDriver,
-        BR_ERR_NONSUPPORTEDINSTSTAT_SOP = SaveSOP_ErrorNoDriver,
-        BR_ERR_UNSUPPORTEDINSTVER_SOP = SaveSOP_UnsupportedSOP,
-        BR_ERR_UNSUPPORTEDFIRMVER = SaveSOP_UnsupportedFirmVL,
-        BR_ERR_NONSUPPORTEDSCANNER_AGENT = SaveSOP_UnsupportedScanner,
-        BR_ERR_NONSUPPORTEDINSTSTAT_SCANALLPRO = SaveSAPEnv_ErrorNoSAP,
-        BR_ERR_UNSUPPORTEDINSTVER_SCANALLPRO = SaveSAPEnv_UnsupportedSAP,
-        CREATE_STI_PROCESS_FAILED = ScannerInfoAccessError,
-        InstallFolderGetFail = Internal,
-        XMLFileIsBroken = IncorrectFormat,
-        ParameterError = IncorrectFormat,
-        RuntimeError = Internal,
-        ExceptionCauseAppUpdateProcExist = Updater_AlreadyExec,
-        ExceptionCauseFileBroken = XMLFileIsBroken,
-        ExceptionCauseAppOther = Internal,
-        OTHERS = Unknown,
-        Other = Unknown,
-        UserDefine = ErrorOccuredByDetailMessage,
-        SELECT_SOP_NONE_DEVICE = SaveSOP_NotConnectScanner,
-        FMA_E_NOT_IN = UI_NoRequirePara,
-        FMA_E_NOT_DATETIME = IncorrectStartDateFormat,
-        Error_Unset_SaveFolderPath = UI_NoRequirePara,
-        ErrorInvalidStringLength = UI_NoRequirePara,
-        Confirm_Cancel = SaveEnvOverWrite_CancelByUser,
-        SOP_INIT_ERR = SaveSOP_ShowSOPSettingUI,
-        NOT_MATCH_PASS_RULE = OverStringLimit,
-        Error_String_InvalidFileName = UseProhibitChar,
-        EXECUTED_OTHER_COMMAND = SaveSAPEnv_ExecSAPExpImpCmd,
-        ENV_SIZE_OVER = SaveSAPEnv_SizeOver,
-        EMULATE_FAILED = ScannerInfoAccessError,
-        DISK_FULL = LackOfDiskSpace,
-        StatisticsDeleteFailed = Internal,
-        SAP_ACTIVATE = SaveSAPEnv_ExecSAP,
-        PARAM_ERR = NotExistFolder,
-        NotInstallSnmpService = ErrorOccuredByDetailMessage,
-        NotEnough_DiskSpace = LackOfDiskSpace,
-        NOT_INSTALLED_SAPE = SaveSAPEnv_ErrorNoSAP,
-        InstallFolderLength = OverStringLimit,
-        INCLUDE_UNICODE = UseProhibitChar,
-        FMA_E_NOT_SET = ErrorOccuredByDetailMessage,
-        FMA_E_MAIL_ADDR_TO = IncorrectFormat,
-        FMA_EX_UNSETTING = UI_NoRequirePara,
-        FMA_EX_FORMAT_ERROR = IncorrectFormat,
-        FAILED_SAVE_ENV_SETTING = ErrorOccuredByDetailMessage,
         Error_Parameter_SourceFolderPath = 102,
-        Error_NotSettingScan_SOP = SaveSOP_NotConnectScanner,
-        Error_NotExist_SaveFolderPath = NotExistFolder,
-        Error_Length_SaveFolderPath = OverStringLimit,
-        ErrorInvalidMailAddress = IncorrectFormat,
-        ErrorInstallFolderNotSupport = UseProhibitChar,
-        ErrorInstallFolderNotExist = NotExistFolder,
-        ErrorInstallFolderEmpty = UI_NoRequirePara,
-        ErrAddMailDestinations = OverMaxNum,
-        EXPORT_PROF_100 = SaveSAPEnv_OverProfileNum,
-        EXPORT_CANCELED = SaveSAPEnv_CancelByUser,
-        CLIENT2CLIENT_EXEC_NO_MEMBER = UI_NoAdminUser,
-        CLIENT2CLIENT_EXEC_MULITPLE = UI_AlreadyExec,
-        AGENT_NOT_CONFIG = SaveAGENT_NoAgentSetting,
-        UnableOpenSocket = NetworkErrorToServer,
         HttpStatus503 = 60,
-        Unregister = AUTHENTICATION_ERROR,
-        OtherUpdate = Updater_AlreadyExec,
-        InternalError = Internal,
-        ALL_SETTING_OFF = NotSettingAgentConfig,
-        COMP_FILE_SERVERINFO_XML_IC_TIMEOUT = RetryOver_NetworkError,
-        UNRETRYABLE_SERVER_ERROR = SERVERERROR_NO_RETRY,
-        WebService_SecurityFunction_Limit = OverRegisteredLimit,
-        SecurityInfo_Buffer_Full = OverManagedLimit,
-        CHECK_SERVER_INFORM_ERROR = Maintenance,
-        FMA_ERR_DOWNLOAD_FIRMWARE_APPLEXIST = Updater_AlreadyExec,
-        FMA_ERR_SRVINFORM_TIMEOUT = RetryOver_NetworkError,
-        FMA_ERR_FW_INSTALL_ERROR_TIMEOUT = Updater_AlreadyExec,
-        FMA_ERR_FW_INSTALL_ERROR_MANAGEACTON = UpdateNothing,
-        FMA_ERR_OTHERERROR = Internal,
     }
 
     public enum FMAExceptionType
@@ -747,30 +617,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         Warning,
         Error,
         Critical,
-        Info,
-        SYSTEMERROR = Error,
-        AGENT = Error,
-        OTHER = Error,
-        COMMON = Error,
-        TypeAgentException = Error,
-        ILLEGALBFUNCCALL = Error,
-        PROGRAM_ERROR = Error,
-        Fatal = Critical,
-        OTHERS = OTHER,
-        FileError = Error,
-        SYSTEM = Error,
-        ExceptionTypeApplication = Error,
-        INVALID_OPERATION = Error,
-        User = Error,
-        InvalidParameter = Error,
-        COMN_E = Error,
-        ErrorString = Error,
-        ValueCheck = Error,
-        FMAClientToClient = Error,
-        StopError = Critical,
-        FMA_JAVAIPCCOM = Error,
-        ERROR_INFORMATION = Info,
-        LICENSE_DETECROR = Error,
+        Info
     }
 
     public enum FMAUpdateProductId
@@ -837,10 +684,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// 0 can be told apart from an intended test mail.
         /// </summary>
         TestScannerInfoMail = 3,   // テストメール用. 値「0」が誤配信された場合の対策
-        TestMail = TestErrorMail,
-        Alert = TestErrorMail,
-        FMA_EMAIL_SEND_TEST = TestScannerInfoMail,
-        DIRECT_MAIL = ScannerInfoMail,
     }
 
     public enum FMAProtcolType

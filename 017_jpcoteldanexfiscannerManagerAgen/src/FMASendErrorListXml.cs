@@ -66,7 +66,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// numbers, selects TmpExceptErrListXML.
         /// </summary>
         public FMASendErrorListXml(int iTmpMode, AMTrace parentTrace)
-            : base((iTmpMode == 1 ? OperateXMLType.ExceptErrListXML : OperateXMLType.TmpExceptErrListXML), parentTrace) //±æ”Y√ﬁ®Ø¿ª|¯|¡™|
+            : base((iTmpMode == 1 ? OperateXMLType.TmpSendErrListXML : OperateXMLType.SendErrListXML), parentTrace) //±æ”Y√ﬁ®Ø¿ª|¯|¡™|
         {
         }
         public FMASendErrorListXml(string xmlFilePath, AMTrace parentTrace)
@@ -83,7 +83,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             string funcName = "FMAXml.MergeFMASendErrorList";
 
-            WriteTrace(funcName, "Start.", AMTrace.Priotity.Low);
+            WriteTrace(funcName, "Start.", AMTrace.Priotity.Detail);
             // Both ID lists are read from disk once, before the loop. IDs that this merge adds are
             // therefore not in targetSendIDList, and a duplicate source ID is treated as new both
             // times.
@@ -133,7 +133,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     // An EventKind that is missing or cannot be parsed reads as None. None is
                     // never copied over, so a real target value survives.
                     if (srcFmaSendErrList.IsExistErrorCode_EventKind() == true &&
-                        srcFmaSendErrList.ErrorCode_EventKind != AMScannerEventKind.None)
+                        srcFmaSendErrList.ErrorCode_EventKind != AMScannerEventKind.Nothing)
                     {
                         ErrorCode_EventKind = srcFmaSendErrList.ErrorCode_EventKind;
                     }
@@ -151,7 +151,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                     // A None event kind is skipped here too, so a new code only gets an EventKind
                     // element when the source has a real one.
-                    if (srcFmaSendErrList.ErrorCode_EventKind != AMScannerEventKind.None)
+                    if (srcFmaSendErrList.ErrorCode_EventKind != AMScannerEventKind.Nothing)
                     {
                         ErrorCode_EventKind = srcFmaSendErrList.ErrorCode_EventKind;
                     }
@@ -249,7 +249,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     MaintenancePartsInfo_Notify_ReportMode = srcFmaSendErrList.MaintenancePartsInfo_Notify_ReportMode;
                 }
 
-                WriteTrace(funcName, "End.", AMTrace.Priotity.Low);
+                WriteTrace(funcName, "End.", AMTrace.Priotity.Detail);
             }
         }
 
@@ -926,7 +926,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                     return AMScannerEventKind.None;
+                     return AMScannerEventKind.Nothing;
                 }
             }
             set

@@ -11,7 +11,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
     public static class FMATrace
     {
         /// <summary>トレースログファイル接頭辞。</summary>
-        public enum TraceLogPrefix { Main = 0, MainS = 8, MainU = 9, STIInfo = 10, FMASTIModule = STIInfo, Scheduler = 1, Updtr = 2, UpdtrS = 6, UpdtrU = 7, SelfUpdtr = 3, Service = 4, Default = 5, Updater = UpdtrU }
+        public enum TraceLogPrefix { Main = 0, MainS = 8, MainU = 9, STIInfo = 10, Scheduler = 1, Updtr = 2, UpdtrS = 6, UpdtrU = 7, SelfUpdtr = 3, Service = 4, Default = 5 }
 
         /// <summary>トレースログレベル。</summary>
         public enum TraceLogType { Detail, Info, Warning, Error }

@@ -124,7 +124,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                 // Only exit code 0 succeeds; 6 is raised as Fatal and every other code as Error.
                 switch (p.ExitCode) {
                     case 6:
-                        throw new FMAException(FMAExceptionType.Fatal,
+                        throw new FMAException(FMAExceptionType.Critical,
                                                FMAExceptionCause.Internal,
                                                "ExitCode= " + p.ExitCode);
                     case 1:

@@ -329,7 +329,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                                 return true;
                             }
                         // A MustUpdateError entry allows a retry whatever its count.
-                        case UpdateErrorType.MustUpdateError:
+                        case UpdateErrorType.UpdateRetryMust:
                             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Must RetryError.");
                             return true;
                     }
@@ -370,7 +370,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Can Retry.");
                             return true;
                         }
-                    case UpdateErrorType.MustUpdateError:
+                    case UpdateErrorType.UpdateRetryMust:
                         FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Must RetryError.");
                         return true;
                 }
@@ -410,9 +410,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                         case NetworkErrorType.None:
                             break;
                         // A MustError entry allows a retry whatever its count.
-                        case NetworkErrorType.MustError:
+                        case NetworkErrorType.RetryMust:
                             return true;
-                        case NetworkErrorType.WCFFaultError:
+                        case NetworkErrorType.OtherRetry:
                         case NetworkErrorType.NetworkError:
                             // The check is strictly greater than the limit. With a limit of 5,
                             // counts up to 5 still retry and the sixth recorded failure stops
@@ -459,9 +459,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                 {
                     case NetworkErrorType.None:
                         break;
-                    case NetworkErrorType.MustError:
+                    case NetworkErrorType.RetryMust:
                         return true;
-                    case NetworkErrorType.WCFFaultError:
+                    case NetworkErrorType.OtherRetry:
                     case NetworkErrorType.NetworkError:
                         if (status.networkErrorCount > maxCount)
                         {

@@ -512,7 +512,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // missing; callers must check for null.
             if (File.Exists(this.XmlFilePath) == false)
             {
-                WriteTrace(TRACE_ID, string.Format("XML file was not exist. XmlFileName={0}", this.XmlFilePath), AMTrace.Priotity.ERROR);
+                WriteTrace(TRACE_ID, string.Format("XML file was not exist. XmlFileName={0}", this.XmlFilePath), AMTrace.Priotity.Error);
                 return list;
             }
 
@@ -559,7 +559,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // The file must exist before an entry is appended; this method never creates it.
             if (File.Exists(this.XmlFilePath) == false)
             {
-                WriteTrace(TRACE_ID, string.Format("XML file was not exist. XmlFileName={0}", this.XmlFilePath), AMTrace.Priotity.ERROR);
+                WriteTrace(TRACE_ID, string.Format("XML file was not exist. XmlFileName={0}", this.XmlFilePath), AMTrace.Priotity.Error);
                 throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Not exist XML file");
             }
 
@@ -616,7 +616,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    WriteTrace(TRACE_ID, "Write XML Retry", AMTrace.Priotity.WARN);
+                    WriteTrace(TRACE_ID, "Write XML Retry", AMTrace.Priotity.Warning);
 
                     System.Threading.Thread.Sleep(300); // 300msec
                     continue;

@@ -316,8 +316,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			/// <summary>
 			/// Selects the AH30XML type in the base constructor.
 			/// </summary>
-			OldSetting,		// 旧形式の XML
-			ReadFile = Normal,
+			OldSetting		// 旧形式の XML
 		}
 		#endregion
 
@@ -349,7 +348,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 		/// </summary>
 		/// <param name="readMode">読込みモード</param>
 		/// <param name="parentTrace">呼び出し元のトレースオブジェクト</param>
-		public FMAUserSettingXml(ReadMode readMode, AMTrace parentTrace) : base((readMode == ReadMode.OldSetting) ? FMAXml.OperateXMLType.AH30XML : FMAXml.OperateXMLType.UserSettingXML, parentTrace)
+		public FMAUserSettingXml(ReadMode readMode, AMTrace parentTrace) : base((readMode == ReadMode.OldSetting) ? FMAXml.OperateXMLType.OldUserSettingXML : FMAXml.OperateXMLType.UserSettingXML, parentTrace)
 		{
 			// OldSetting opens the AH30XML type, but the version is still compared against
 			// USER_XML_VERSION.
@@ -361,7 +360,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 		/// 特に指定しないかぎり、他のコンストラクタ呼出しの場合は readMode= 通常モード で動作します。
 		/// </summary>
 		/// <param name="readMode">読込みモード</param>
-		public FMAUserSettingXml(ReadMode readMode) : base((readMode == ReadMode.OldSetting) ? FMAXml.OperateXMLType.AH30XML : FMAXml.OperateXMLType.UserSettingXML, (AMTrace) null)
+		public FMAUserSettingXml(ReadMode readMode) : base((readMode == ReadMode.OldSetting) ? FMAXml.OperateXMLType.OldUserSettingXML : FMAXml.OperateXMLType.UserSettingXML, (AMTrace) null)
 		{
 			// Same version rule as the other constructors: a newer file throws.
 			FMAUserSettingXml_Exec(false);
@@ -374,7 +373,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 		/// <param name="chkErrInit">XMLのバージョンが新しい場合にXMLファイルを初期化するかどうかを指定します。</param>
 		/// <param name="readMode">読込みモード</param>
 		/// <param name="parentTrace">呼び出し元のトレースオブジェクト</param>
-		public FMAUserSettingXml(bool chkErrInit, ReadMode readMode, AMTrace parentTrace) : base((readMode == ReadMode.OldSetting) ? FMAXml.OperateXMLType.AH30XML : FMAXml.OperateXMLType.UserSettingXML, parentTrace)
+		public FMAUserSettingXml(bool chkErrInit, ReadMode readMode, AMTrace parentTrace) : base((readMode == ReadMode.OldSetting) ? FMAXml.OperateXMLType.OldUserSettingXML : FMAXml.OperateXMLType.UserSettingXML, parentTrace)
 		{
 			// The version check runs for both read modes.
 			FMAUserSettingXml_Exec(chkErrInit);
@@ -387,7 +386,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 		/// <param name="chkErrInit">XMLのバージョンが新しい場合にXMLファイルを初期化するかどうかを指定します。</param>
 		/// <param name="iTmpMode">0 = 通常モード, 1 = テンポラリモード</param>
 		/// <param name="parentTrace">呼び出し元のトレースオブジェクト</param>
-		public FMAUserSettingXml(bool chkErrInit, int iTmpMode, AMTrace parentTrace) : base((iTmpMode == 1) ? FMAXml.OperateXMLType.TempUserSettingXML : FMAXml.OperateXMLType.UserSettingXML, parentTrace)
+		public FMAUserSettingXml(bool chkErrInit, int iTmpMode, AMTrace parentTrace) : base((iTmpMode == 1) ? FMAXml.OperateXMLType.TmpUserSettingXML : FMAXml.OperateXMLType.UserSettingXML, parentTrace)
 		{
 			// Only the value 1 selects TempUserSettingXML and skips the version check. Any other
 			// value, not just 0, opens the normal file and runs the check.
@@ -403,7 +402,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 		/// </summary>
 		/// <param name="iTmpMode">0 = 通常モード, 1 = テンポラリモード</param>
 		/// <param name="parentTrace">呼び出し元のトレースオブジェクト</param>
-		public FMAUserSettingXml(int iTmpMode, AMTrace parentTrace) : base((iTmpMode == 1) ? FMAXml.OperateXMLType.TempUserSettingXML : FMAXml.OperateXMLType.UserSettingXML, parentTrace)
+		public FMAUserSettingXml(int iTmpMode, AMTrace parentTrace) : base((iTmpMode == 1) ? FMAXml.OperateXMLType.TmpUserSettingXML : FMAXml.OperateXMLType.UserSettingXML, parentTrace)
 		{
 			// As above, the version check runs with chkErrInit false for every value except 1.
 			if (iTmpMode != 1)
@@ -476,7 +475,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 		public void MergeFMAUserSettigs(FMAUserSettingXml srcFmaUserSetting, bool isForceMerge)
 		{
 			const string FUNCTION_NAME = "FMAXml.MergeFMAUserSettigs";
-			base.WriteTrace(FUNCTION_NAME, "Start.", AMTrace.Priotity.Flow);
+			base.WriteTrace(FUNCTION_NAME, "Start.", AMTrace.Priotity.Detail);
 
 			// Every item follows the same rule: it is copied only when the element exists in the
 			// source, and items missing there keep this instance's value. The per-recipient blocks
@@ -661,7 +660,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 			}
 
-			base.WriteTrace(FUNCTION_NAME, "End.", AMTrace.Priotity.Flow);
+			base.WriteTrace(FUNCTION_NAME, "End.", AMTrace.Priotity.Detail);
 		}
 
 		#region プロパティ情報

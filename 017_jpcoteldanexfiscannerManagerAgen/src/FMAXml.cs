@@ -540,11 +540,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             TmpSendErrListXML,
 
 
-            AH30XML = OldUserSettingXML,
-            TempUserSettingXML = TmpUserSettingXML,
-            StartupSettingXML = TmpAgentSettingXML,
-            ExceptErrListXML = TmpSendErrListXML,
-            TmpExceptErrListXML = SendErrListXML,
         }
 
         /// <summary>

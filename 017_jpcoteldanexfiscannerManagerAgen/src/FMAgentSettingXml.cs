@@ -382,7 +382,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// agent settings file.
         /// </summary>
         public FMAgentSettingXml(int iTmpMode, AMTrace parentTrace)
-            : base((iTmpMode == 1) ? OperateXMLType.StartupSettingXML : OperateXMLType.AgentSettingXML, parentTrace)
+            : base((iTmpMode == 1) ? OperateXMLType.TmpAgentSettingXML : OperateXMLType.AgentSettingXML, parentTrace)
         {
         }
         /// <summary>

@@ -98,7 +98,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     throw new FMAException(FMAExceptionType.Warning, FMAExceptionCause.Internal, "Can't get mutex.");
                 }
 
-                OutputTrace(AMTrace.Priotity.INFO, logHeader, "Start.");
+                OutputTrace(AMTrace.Priotity.Info, logHeader, "Start.");
 
                 //FMManagedStatus.xmlファイルパスを取得
                 string path = GetFilePath();
@@ -118,7 +118,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 else
                 {
                     //ファイルが存在しない場合は、作成
-                    OutputTrace(AMTrace.Priotity.INFO, logHeader, "Create FMManagedStatus.xml.");
+                    OutputTrace(AMTrace.Priotity.Info, logHeader, "Create FMManagedStatus.xml.");
                     xml = new FMManagedStatusInfo.FMManagedStatus();
                     // Called while this thread still owns the mutex. A Mutex can be re-acquired by
                     // the thread that owns it, so this does not block, and the matching release in
@@ -136,7 +136,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 //例外発生時はデフォルトで作成
-                OutputTrace(AMTrace.Priotity.ERROR, logHeader, String.Format("Exception={0}", e.ToString()));
+                OutputTrace(AMTrace.Priotity.Error, logHeader, String.Format("Exception={0}", e.ToString()));
 
                 // A file that cannot be read, such as a corrupt one, is replaced with the default
                 // status (MANAGED_STATUS_ON) and rewritten. The mutex is still held here because
@@ -159,7 +159,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
             }
 
-            OutputTrace(AMTrace.Priotity.INFO, logHeader, String.Format("End. ManagedStatus={0}", xml.ManagedStatus));
+            OutputTrace(AMTrace.Priotity.Info, logHeader, String.Format("End. ManagedStatus={0}", xml.ManagedStatus));
 
         }
 
@@ -189,7 +189,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // XMLシリアライザの作成.
             try
             {
-                OutputTrace(AMTrace.Priotity.INFO, logHeader, "Start");
+                OutputTrace(AMTrace.Priotity.Info, logHeader, "Start");
 
                 //ミューテックス取得
                 mutex = new Mutex(false, MUTEX_UNIQUE_VALUE);
@@ -212,14 +212,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     serializer.Serialize(fs, xml);
                 }
 
-                OutputTrace(AMTrace.Priotity.INFO, logHeader, String.Format("End. Success.", xml.ManagedStatus));
+                OutputTrace(AMTrace.Priotity.Info, logHeader, String.Format("End. Success.", xml.ManagedStatus));
 
                 return true;
 
             }
             catch (Exception e)
             {
-                OutputTrace(AMTrace.Priotity.ERROR, logHeader, String.Format("End. Exception={0}", e.ToString()));
+                OutputTrace(AMTrace.Priotity.Error, logHeader, String.Format("End. Exception={0}", e.ToString()));
             }
             finally
             {
@@ -260,7 +260,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             string FilePath = String.Format(@"{0}\{1}", CommonPath, XML_FILE_NAME);
 
             // Logged at INFO on every load and save.
-            OutputTrace(AMTrace.Priotity.INFO, logHeader, String.Format("FilePath={0}", FilePath));
+            OutputTrace(AMTrace.Priotity.Info, logHeader, String.Format("FilePath={0}", FilePath));
 
             return FilePath;
         }
@@ -281,22 +281,22 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // Any priority not listed here is dropped silently.
             switch (priority)
             {
-                case AMTrace.Priotity.DETAIL:
+                case AMTrace.Priotity.Detail:
                     {
                         trace.Detail(source, message);
                         break;
                     }
-                case AMTrace.Priotity.INFO:
+                case AMTrace.Priotity.Info:
                     {
                         trace.Info(source, message);
                         break;
                     }
-                case AMTrace.Priotity.WARNING:
+                case AMTrace.Priotity.Warning:
                     {
                         trace.Warning(source, message);
                         break;
                     }
-                case AMTrace.Priotity.ERROR:
+                case AMTrace.Priotity.Error:
                     {
                         trace.Error(source, message);
                         break;

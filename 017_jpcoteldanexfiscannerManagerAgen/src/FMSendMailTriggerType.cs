@@ -13,9 +13,5 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// スキャンの都度送信します。
         /// </summary>
         ScanTrigger = 1,
-        Date = DateTrigger,
-        Scans = ScanTrigger,
-        fmSendMailTriggerType_Date = DateTrigger,
-        fmSendMailTriggerType_Scan = ScanTrigger,
     }
 }

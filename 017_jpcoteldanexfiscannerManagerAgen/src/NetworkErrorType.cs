@@ -25,10 +25,5 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// other
         /// </summary>
         OtherRetry = -4,
-        MustError = RetryMust,
-        WCFFaultError = OtherRetry,
-        NETWORK_ERROR_NONE = None,
-        NETWORK_ERROR_RETRY = RetryMust,
-        NETWORK_ERROR_NG = NetworkError,
     }
 }

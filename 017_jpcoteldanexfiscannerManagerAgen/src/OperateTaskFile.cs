@@ -45,14 +45,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             Unknown = 0,
             NotifyScannerStatus = 1,
             InformInventory = 2,
-            CheckServerInfo = 3,
-            None = Unknown,
-            NotPossibleHost = NotifyScannerStatus,
-            FullInventory = InformInventory,
-            Status = NotifyScannerStatus,
-            ServerConnectCheck = CheckServerInfo,
-            CENTER = InformInventory,
-            AGENT = NotifyScannerStatus,
+            CheckServerInfo = 3
         }
         #endregion
 

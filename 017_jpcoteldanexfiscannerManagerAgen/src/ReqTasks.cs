@@ -208,7 +208,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             if (sopData == null)
             {
-                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "hardErrorInfo is null.");
+                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "hardErrorInfo is null.");
             }
 
             for (int i = 0; i < sopData.Length; i++)
@@ -234,7 +234,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                     catch (Exception )
                     {
-                        throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, string.Format("Invalid　Error EventDateTime = {0}", dt)); 
+                        throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, string.Format("Invalid　Error EventDateTime = {0}", dt)); 
                     }
                     continue;
                 }
@@ -482,7 +482,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             if (scannerEventLogInfo == null)
             {
-                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "scannerEventLogInfo is null.");
+                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "scannerEventLogInfo is null.");
             }
             try
             {
@@ -493,7 +493,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch
             {
-                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "inventory in ScannerEventLogInfo is invalid");
+                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "inventory in ScannerEventLogInfo is invalid");
             }
 
             // Each entry is matched by key prefix, and keys that are not listed are skipped. If a
@@ -525,7 +525,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             EventType = EVENT_TYPE.EVENT_NOTSUPPORT;
                             break;
                         default:
-                            throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.InvalidData, string.Format("Invalid EventType {0}.", temp));
+                            throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, string.Format("Invalid EventType {0}.", temp));
                     }
                     continue;
                 }
@@ -570,7 +570,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             PartsKind = CONSUM_KIND.CONSM_UNKNOWN;
                             break;
                         default:
-                            throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.InvalidData, string.Format("Invalid PartsKind {0}.", temp));
+                            throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, string.Format("Invalid PartsKind {0}.", temp));
                     }
                     continue;
                 }
@@ -583,7 +583,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                     catch 
                     {
-                        throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.InvalidData, "Invalid Error JobRunCount " + count + ".");
+                        throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "Invalid Error JobRunCount " + count + ".");
                     }
                     continue;
                 }
@@ -596,7 +596,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                     catch 
                     {
-                        throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.InvalidData, "Invalid Error JobRunCount " + count + ".");
+                        throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "Invalid Error JobRunCount " + count + ".");
                     }
                     continue;
                 }
@@ -622,7 +622,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                     catch (Exception )
                     {
-                        throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, string.Format("Invalid　Error EventDateTime = {0}", dt)); 
+                        throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, string.Format("Invalid　Error EventDateTime = {0}", dt)); 
                     }
                     continue;
                 }
@@ -653,29 +653,29 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // Each event type needs its own fields. A consumable info event needs a level and a
             // parts kind, a consumable swap needs a count and a parts kind, and a scanner swap
             // needs both the old and the new scanner info. Other types need only a type.
-            if (eventType == EVENT_TYPE.None)
+            if (eventType == EVENT_TYPE.EVENT_IGNORE)
             {
-                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "Err Status is empty.");
+                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "Err Status is empty.");
             }
             if (eventType == EVENT_TYPE.EVENT_CONSMINFO)
             {
-                if (level == -1 || partsKind == CONSUM_KIND.CONSM_NONE)
+                if (level == -1 || partsKind == CONSUM_KIND.CONSM_UNKNOWN)
                 {
-                    throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "Err Status is empty.");
+                    throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "Err Status is empty.");
                 }
             }
             if (eventType == EVENT_TYPE.EVENT_CONSMSWAP)
             {
-                if (count == -1 || partsKind == CONSUM_KIND.CONSM_NONE)
+                if (count == -1 || partsKind == CONSUM_KIND.CONSM_UNKNOWN)
                 {
-                    throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "Err Status is empty.");
+                    throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "Err Status is empty.");
                 }
             }
             if (eventType == EVENT_TYPE.EVENT_SCNSWAP)
             {
                 if ((string.IsNullOrEmpty(oldScannerInfo)) || (string.IsNullOrEmpty(newScannerInfo)))
                 {
-                    throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "Err Status is empty.");
+                    throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "Err Status is empty.");
                 }
             }
         }
@@ -843,7 +843,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             if (sendMailScannerInfo == null)
             {
-                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "sendMailScannerInfo is null.");
+                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "sendMailScannerInfo is null.");
             }
             try
             {
@@ -851,7 +851,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch
             {
-                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "inventory in sendMailScannerInfo is invalid");
+                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "inventory in sendMailScannerInfo is invalid");
             }
 
             for (int i = 0; i < sendMailScannerInfo.Length; i++)
@@ -879,8 +879,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             case (AMScannerAction)AMScannerAction.PowerOff:
                                 this.ScannerAction = AMScannerAction.PowerOff;
                                 break;
-                            case (AMScannerAction)AMScannerAction.DoJob:
-                                this.ScannerAction = AMScannerAction.DoJob;
+                            case (AMScannerAction)AMScannerAction.Login:
+                                this.ScannerAction = AMScannerAction.Login;
                                 break;
                             case (AMScannerAction)AMScannerAction.ClearFatalError:
                                 this.ScannerAction = AMScannerAction.ClearFatalError;
@@ -895,12 +895,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                                 this.ScannerAction = AMScannerAction.ClearErrorLog ;
                                 break;
                             default:
-                                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.InvalidData, string.Format("Invalid ScannerAction {0}.", t));
+                                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, string.Format("Invalid ScannerAction {0}.", t));
                         }
                     }
                     catch 
                     {
-                        throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.InvalidData, string.Format("Invalid ScannerAction {0}.", t));
+                        throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, string.Format("Invalid ScannerAction {0}.", t));
                     }
                     continue;
                 }
@@ -915,7 +915,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                     catch 
                     {
-                        throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.InvalidData, string.Format("Invalid ErrorOccurred {0}.", err));
+                        throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, string.Format("Invalid ErrorOccurred {0}.", err));
                     }
                     continue;
                 }
@@ -935,11 +935,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // flag keep their defaults when absent.
             if (string.IsNullOrEmpty(this.mailAddress))
             {
-                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "MailAddress is empty.");
+                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "MailAddress is empty.");
             }
             if (this.inv == null)
             {
-                throw new AMException(AMExceptionType.NotApplied, AMExceptionCause.DataImportFailed, "Inventory is empty.");
+                throw new AMException(AMExceptionType.Warning, AMExceptionCause.InvalidData, "Inventory is empty.");
             }
         }
         #endregion // Validation

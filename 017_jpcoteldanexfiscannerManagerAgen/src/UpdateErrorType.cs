@@ -22,6 +22,5 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         UpdateInternalError = -3,
 
-        MustUpdateError = UpdateRetryMust,
     }
 }

@@ -22,13 +22,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// キュー送信
         /// </summary>
-        Queue = 3,
-        NONE = Normal,
-        Report = Display,
-        TASK = Queue,
-        StartUp = Normal,
-        ScannerStatus = ServiceStop,
-        Manually = Display,
-        Auto = Normal,
+        Queue = 3
     }
 }

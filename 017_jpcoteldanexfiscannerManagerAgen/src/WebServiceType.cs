@@ -32,13 +32,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// <summary>
         /// 採取情報送信
         /// </summary>
-        CollectInfo = 6,
-        COMMON = GetServerInfo,
-        SCANNERSTATUS = NotifyScannerStatus,
-        INVENTORY = Inventory,
-        TASK = FindAllTask,
-        RESULT = NotifyResult,
-        DOWNLOAD = Download,
-        UPLOAD = CollectInfo,
+        CollectInfo = 6
     }
 }

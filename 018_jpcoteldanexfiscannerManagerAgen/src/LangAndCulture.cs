@@ -39,7 +39,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // The local culture is first narrowed to its parent (neutral) culture, then mapped
                 // back to the child form the agent uses; if either step throws, AgentCultureInfo
                 // may already be set while AgentCultureID keeps the raw system LCID.
-                this.AgentCultureID = FMACommonLib.ConvertCultureID(FMAConvCulMode.Parent2Child, 
+                this.AgentCultureID = FMACommonLib.ConvertCultureID(FMAConvCulMode.NeutralToERGCul, 
                                 AgentCultureInfo.Parent.LCID);
             }
             catch (Exception e)
@@ -57,7 +57,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // leaving SvrCultureID at 0x409.
                 System.Globalization.CultureInfo ORSctInfo = new System.Globalization.CultureInfo(FMARegistedServerInfoXml.ServerInfo_OSLanguage);
     			this.SvrCultureID = FMACommonLib.ConvertCultureID(
-                    FMAConvCulMode.Parent2Child,
+                    FMAConvCulMode.NeutralToERGCul,
                     ORSctInfo.LCID);
     		}
             catch (Exception e)
@@ -71,7 +71,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             try
             {
                 FMAUserSettingXml OUserSettingXml = new FMAUserSettingXml();
-                this.LCIDforMail = FMACommonLib.ConvertCultureID(FMAConvCulMode.Parent2Child,
+                this.LCIDforMail = FMACommonLib.ConvertCultureID(FMAConvCulMode.NeutralToERGCul,
                 OUserSettingXml.MailNotification_parentLCID);
             }
             catch (Exception e)

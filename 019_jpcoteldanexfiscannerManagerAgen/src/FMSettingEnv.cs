@@ -143,7 +143,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (Directory.Exists(outputDir) == false)
                 {
                     trace.Error(methodName, string.Format("OutputDir was not exist. outputDir={0}", outputDir));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.PARAM_ERR, outputDir);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.NotExistFolder, outputDir);
                 }
 
                 // 1.2 ディレクトリパス文字数、Byteカウントチェック
@@ -151,7 +151,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (outputDir.Length > OUTDIR_MAX_PATH_LENGTH)
                 {
                     trace.Error(methodName, string.Format("OutputDir's length was too long. length={0}", outputDir.Length));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.NOT_MATCH_PASS_RULE);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.OverStringLimit);
                 }
                 // The byte count is taken in the system default code page, where a double-byte
                 // character counts as two. A path can pass the character limit and still fail
@@ -159,7 +159,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (System.Text.Encoding.Default.GetByteCount(outputDir) > OUTDIR_MAX_PATH_BYTE)
                 {
                     trace.Error(methodName, string.Format("OutputDir's ByteCount was too long. ByteCount={0}", System.Text.Encoding.Default.GetByteCount(outputDir)));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.NOT_MATCH_PASS_RULE);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.OverStringLimit);
                 }
 
                 // 1.3　ディレクトリパスにマルチバイト文字が含まれないかどうかチェック
@@ -174,7 +174,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (Directory.Exists(outputDirToMultiByte) == false)
                 {
                     trace.Error(methodName, string.Format("outputDir included UNICODE string. UNICODE={0}, MultiByte={1}", outputDir, outputDirToMultiByte));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.INCLUDE_UNICODE);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UseProhibitChar);
                 }
 
                 // 2.ファイル格納用フォルダのチェック
@@ -218,7 +218,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         }
                         else
                         {
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.SELECT_SOP_NONE_DEVICE);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_NotConnectScanner);
                         }
 
                         SaveEnvSOP(tmpDir, dispInfo, scannerTypeName, scannerCommandName);
@@ -237,7 +237,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         }
                         else
                         {
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.NOT_INSTALLED_SAPE);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSAPEnv_ErrorNoSAP);
                         }
                         SaveEnvScandAllPRO(tmpDir, dispInfo, scandAllProVersion, scandAllProEnv);
 
@@ -267,7 +267,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (CheckDiskSize(outputDir, tmpFolder) == false)
                 {
                     trace.Error(methodName, string.Format("Savefolder was disksize error. SaveFolder={0}", outputDir));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.DISK_FULL);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.LackOfDiskSpace);
                 }
 
                 // 6.CABファイル名を作る
@@ -278,7 +278,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (fileName == "")
                 {
                     trace.Error(methodName, "Create cab file name was error.");
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}Create cab file name Error.", GetStakFrameInfo()));
                 }
 
@@ -293,7 +293,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     trace.Error(methodName, "Error : MakeCab");
                     trace.Exception(methodName, e);
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}MakeCab Error.\n{1}", GetStakFrameInfo(), e.ToString()));
                 }
 
@@ -304,7 +304,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     // in the output folder.
                     File.Delete(fileName);
                     trace.Error(methodName, string.Format("Create cab file size was mor large than {0}B.", SAVE_ENV_MAX_SIZE));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.ENV_SIZE_OVER);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSAPEnv_SizeOver);
                 }
 
                 trace.Info(methodName, "End : Success.");
@@ -320,7 +320,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 trace.Error(methodName, "End : Exception.");
                 trace.Exception(methodName, e);
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown);
             }
             finally
             {
@@ -481,25 +481,25 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     switch (FjLaunch.ExitCode)
                     {
                         case -1:
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}FjLaunch Error. ExitCode={1}", GetStakFrameInfo(), FjLaunch.ExitCode.ToString()));
                         case -2: // FjLaunchを起動したときの3つめのダイアログの[OK]をクリックしないで、/GETSOPSETDATAを押下したときでもこのエラーとなる。
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.SOP_INIT_ERR);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_ShowSOPSettingUI);
                         case -3:
                         case -4:
                         case -5:
                         case -6:
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}FjLaunch Error. ExitCode={1}", GetStakFrameInfo(), FjLaunch.ExitCode.ToString()));
                         case -7: // FjLaunch実行によるエミュレーション失敗
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.EMULATE_FAILED);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.ScannerInfoAccessError);
                         // Exit code -9 is mapped only in this password variant. In ExecFjLaunchCmd
                         // it falls to the default branch and is reported as OTHERS.
                         case -9: // どちらのスキャナも表示していないのにもかかわらず、/GETSOPSETDATAを押下
                         case -8: // エミュレータダイアログを表示するよう設定したにもかかわらず、ダイアログで何も押下せずに/GETSOPSETDATAを押下
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.SELECT_SOP_NONE_DEVICE);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_NotConnectScanner);
                         default:
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}FjLaunch Error. ExitCode={1}", GetStakFrameInfo(), FjLaunch.ExitCode.ToString()));
                     }
                 }
@@ -516,7 +516,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     trace.Error(methodName, "Failed to kill FjLaunch.");
                     trace.Exception(methodName, e);
                 }
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}FjLaunch was timeout.", GetStakFrameInfo()));
             }
             trace.Info(methodName, "End : Success.");
@@ -566,22 +566,22 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     switch (FjLaunch.ExitCode)
                     {
                         case -1:
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}FjLaunch Error. ExitCode={1}", GetStakFrameInfo(), FjLaunch.ExitCode.ToString()));
                         case -2: // FjLaunchを起動したときの3つめのダイアログの[OK]をクリックしないで、/GETSOPSETDATAを押下したときでもこのエラーとなる。
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.SOP_INIT_ERR);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_ShowSOPSettingUI);
                         case -3:
                         case -4:
                         case -5:
                         case -6:
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}FjLaunch Error. ExitCode={1}", GetStakFrameInfo(), FjLaunch.ExitCode.ToString()));
                         case -7: // FjLaunch実行によるエミュレーション失敗
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.EMULATE_FAILED);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.ScannerInfoAccessError);
                         case -8: // どちらのスキャナも表示していないのにもかかわらず、/GETSOPSETDATAを押下
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.SELECT_SOP_NONE_DEVICE);
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_NotConnectScanner);
                         default:
-                            throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                            throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}FjLaunch Error. ExitCode={1}", GetStakFrameInfo(), FjLaunch.ExitCode.ToString()));
                     }
                 }
@@ -598,7 +598,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     trace.Error(methodName, "Failed to kill FjLaunch.");
                     trace.Exception(methodName, e);
                 }
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                                 string.Format("{0}FjLaunch was timeout.", GetStakFrameInfo()));
             }
             trace.Info(methodName, "End : Success.");
@@ -698,7 +698,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (rtn != SAP_SAVE_ENV_SUPPORT_VL)
             {
                 trace.Error(methodName, string.Format("Failed to call to getSAPInstallDir. ExitCode={0}", rtn));
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                     string.Format("{0}getSAPInstallDir Error. ExitCode={1}", GetStakFrameInfo(), rtn.ToString()));
             }
 
@@ -733,28 +733,28 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     break;
                 case (int)FMA_SAPExportError.ERROR_CANCELED:
                     trace.Warning(methodName, string.Format("End : ScandAllExport.exe is canceled. ExitCode={0}", scandAllExport.ExitCode));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.EXPORT_CANCELED);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSAPEnv_CancelByUser);
                 case (int)FMA_SAPExportError.ERROR_FOR_STORAGE:
                     trace.Error(methodName, string.Format("End : ScandAllExport.exe errror : Over 100 profiles. ExitCode={0}", scandAllExport.ExitCode));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.EXPORT_PROF_100);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSAPEnv_OverProfileNum);
                 case (int)FMA_SAPExportError.ERROR_ACTIVATE:
                     trace.Error(methodName, string.Format("End : ScandAllExport.exe errror : Already exec ScandAll PRO. ExitCode={0}", scandAllExport.ExitCode));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.SAP_ACTIVATE);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSAPEnv_ExecSAP);
                 case (int)FMA_SAPExportError.ERROR_DISK_FREE_SPACE:
                     trace.Error(methodName, string.Format("End : ScandAllExport.exe errror : Lack of disk space. ExitCode={0}", scandAllExport.ExitCode));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.DISK_FULL);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.LackOfDiskSpace);
                 case (int)FMA_SAPExportError.ERROR_EXECUTE_IMPORT_EXPAPRT:
                     trace.Error(methodName, string.Format("End : ScandAllExport.exe errror : Already exec ScandAllImportCmd. ExitCode={0}", scandAllExport.ExitCode));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.EXECUTED_OTHER_COMMAND);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSAPEnv_ExecSAPExpImpCmd);
                 case (int)FMA_SAPExportError.ERROR_EXECUTE_EXPAPRT:
                     trace.Error(methodName, string.Format("End : ScandAllExport.exe errror : Already exec ScandAllExportCmd. ExitCode={0}", scandAllExport.ExitCode));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.EXECUTED_OTHER_COMMAND);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSAPEnv_ExecSAPExpImpCmd);
                 case (int)FMA_SAPExportError.ERROR_TELECOGNIZE_SIZE_LIMIT:
                     trace.Error(methodName, string.Format("End : ScandAllExport.exe errror : Over the archive file size limit. ExitCode={0}", scandAllExport.ExitCode));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.ENV_SIZE_OVER);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSAPEnv_SizeOver);
                 default:
                     trace.Error(methodName, string.Format("End : ScandAllExport.exe errror : Unexpected Error occured. ExitCode={0}", scandAllExport.ExitCode));
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS,
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown,
                         string.Format("{0}ScandAllExport.exe Error. ExitCode={1}", GetStakFrameInfo(), scandAllExport.ExitCode.ToString()));
             }
 
@@ -914,7 +914,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 trace.Error(methodName, "Failed to copy Scanner Central Admin Agent Settings.");
                 trace.Exception(methodName, e);
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown);
             }
 
             trace.Info(methodName, "End : Success.");
@@ -940,7 +940,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 trace.Error(methodName, "Failed to copy CheckVL.");
                 trace.Exception(methodName, e);
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown);
             }
         }
 
@@ -985,7 +985,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (File.Exists(fileUser) == false)
             {
                 trace.Error(methodName, "Central Admin Agent is not be configured.");
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.AGENT_NOT_CONFIG);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveAGENT_NoAgentSetting);
             }
             trace.Info(methodName, "End : Success.");
         }
@@ -1022,7 +1022,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // 処理失敗時の例外トレース情報
                 trace.Exception(methodName, e);
                 trace.Error(methodName, "Load DLL error.");
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION, FMAExceptionCause.OTHERS);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown);
             }
 
             // 設定エクスポート失敗
@@ -1031,8 +1031,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 string errMessage = string.Format("{0}\r\n\r\n{1}\r\n\r\nRC={2:d}\r\n\r\n{3}",
                 FMACommonLib.GetResource("ErrMsg_FailedSaveEnvSetting", Thread.CurrentThread.CurrentCulture), FMACommonLib.GetResource("ErrSep_Detail", Thread.CurrentThread.CurrentCulture), iRet, errDetail);
 
-                throw new FMAException(FMAExceptionType.INVALID_OPERATION
-                    , FMAExceptionCause.FAILED_SAVE_ENV_SETTING
+                throw new FMAException(FMAExceptionType.Error
+                    , FMAExceptionCause.ErrorOccuredByDetailMessage
                     , errMessage);
             }
 
@@ -1077,8 +1077,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 default:
                     // Kinds without a display name, such as TWAIN, throw here.
                     // GetSaveEnvSoftwareInfo never asks for one.
-                    throw new FMAException(FMAExceptionType.INVALID_OPERATION
-                        , FMAExceptionCause.OTHERS);
+                    throw new FMAException(FMAExceptionType.Error
+                        , FMAExceptionCause.Unknown);
             }
 
             return name;

@@ -150,7 +150,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (String.IsNullOrEmpty(hostName))
             {
                 // 未入力エラー
-                throw new FMAException(FMAExceptionType.ValueCheck, FMAExceptionCause.FMA_EX_UNSETTING);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UI_NoRequirePara);
             }
 
             try
@@ -164,7 +164,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 trace.Error(funcName, "Exception : Host name error.");
                 trace.Exception(funcName, e);
 
-                throw new FMAException(FMAExceptionType.ValueCheck, FMAExceptionCause.FMA_EX_FORMAT_ERROR, hostName);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat, hostName);
             }
 
             trace.Info(funcName, "End : Success.");

@@ -150,7 +150,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			{
 				//管理者権限を持っていない場合
 				trace.Error(FUNCTION_NAME, "No Admin User");
-				throw new FMAException(FMAExceptionType.FMAClientToClient, FMAExceptionCause.CLIENT2CLIENT_EXEC_NO_MEMBER);
+				throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UI_NoAdminUser);
 			}
 		}
 
@@ -186,7 +186,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			{
 				//多重起動時
 				trace.Error(FUNCTION_NAME, "Already start.");
-				throw new FMAException(FMAExceptionType.FMAClientToClient, FMAExceptionCause.CLIENT2CLIENT_EXEC_MULITPLE);
+				throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UI_AlreadyExec);
 			}
 		}
 

@@ -159,7 +159,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                 // 取消ではない場合にエラーメッセージを表示
                 if (fmafe.Cause != FMAExceptionCause.Error_Parameter_SourceFolderPath
-                    && fmafe.Cause != FMAExceptionCause.Confirm_Cancel)
+                    && fmafe.Cause != FMAExceptionCause.SaveEnvOverWrite_CancelByUser)
                 {
                     // Confirm_Cancel is thrown when the user declines scanner selection or
                     // overwriting, so no error box is shown for it or for
@@ -199,7 +199,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         // Thrown and caught on the spot only to get the localized cause text. The
                         // previous folder text is kept.
-                        throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Error_Length_SaveFolderPath);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.OverStringLimit);
                     }
                     catch (FMAException fmafe)
                     {
@@ -228,7 +228,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (this.comboBoxSaveResource.SelectedIndex < 0)
             {
                 errControl = this.comboBoxSaveResource;
-                throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Error_Unset_SaveFolderPath);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UI_NoRequirePara);
             }
 
             // 文字数を整える前に確認する
@@ -238,7 +238,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (string.IsNullOrEmpty(this.textBoxIdentifier.Text))
             {
                 errControl = this.textBoxIdentifier;
-                throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Error_Unset_SaveFolderPath);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UI_NoRequirePara);
             }
 
             // 識別子にファイル名に使用できない文字が含まれているとき
@@ -247,7 +247,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // The identifier becomes part of the file name, so characters not allowed in file
                 // names are rejected.
                 errControl = this.textBoxIdentifier;
-                throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Error_String_InvalidFileName);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UseProhibitChar);
             }
 
             // Shift-JIS環境で文字化けするか
@@ -259,7 +259,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (this.textBoxIdentifier.Text != shiftjis)
             {
                 errControl = this.textBoxIdentifier;
-                throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Error_String_InvalidFileName);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UseProhibitChar);
             }
 
             string exportFolder = this.textBoxSaveFolder.Text.Trim();
@@ -277,7 +277,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (string.IsNullOrEmpty(exportFolder))
             {
                 errControl = this.textBoxSaveFolder;
-                throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Error_Unset_SaveFolderPath);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UI_NoRequirePara);
             }
 
             // フォルダの存在チェック
@@ -285,7 +285,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (!Directory.Exists(exportFolder))
             {
                 errControl = this.textBoxSaveFolder;
-                throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Error_NotExist_SaveFolderPath, exportFolder);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.NotExistFolder, exportFolder);
             }
 
             // The combo box is DropDownList, so SelectedItem is always one of the items added at
@@ -319,7 +319,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     saveFileName = string.Format("Agent_{0}.cab", this.textBoxIdentifier.Text);
                     break;
                 default:
-                    throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Other);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Unknown);
             }
 
             // 空き容量のチェック
@@ -329,7 +329,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             // drive, not on the drive of the export folder.
             if (hdd.AvailableFreeSpace < 10485760L)
             {
-                throw new FMAException(FMAExceptionType.User, FMAExceptionCause.NotEnough_DiskSpace);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.LackOfDiskSpace);
             }
 
             try
@@ -353,7 +353,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             {
                                 // Focus returns to OK when the scanner choice is cancelled.
                                 errControl = this.buttonOK;
-                                throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Confirm_Cancel);
+                                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveEnvOverWrite_CancelByUser);
                             }
                             selectScanner = formSelectScanner.GetSelectScanner();
                         }
@@ -361,7 +361,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     // 1台も存在しない場合処理
                     else if (fmscannerInfoForSOPList.Count <= 0)
                     {
-                        throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Error_NotSettingScan_SOP);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveSOP_NotConnectScanner);
                     }
                     // 1台のみ存在する場合処理
                     else
@@ -390,7 +390,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     if (dialogResult != DialogResult.Yes)
                     {
                         errControl = this.textBoxSaveFolder;
-                        throw new FMAException(FMAExceptionType.User, FMAExceptionCause.Confirm_Cancel);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.SaveEnvOverWrite_CancelByUser);
                     }
                 }
 

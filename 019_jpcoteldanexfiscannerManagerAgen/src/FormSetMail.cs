@@ -412,15 +412,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (string.IsNullOrEmpty(loginUserId))
                 {
                     errControl = textBoxSMTPLoginUserId;
-                    throw new FMAException(FMAExceptionType.InvalidParameter,
-                        FMAExceptionCause.ErrorInvalidStringLength);
+                    throw new FMAException(FMAExceptionType.Error,
+                        FMAExceptionCause.UI_NoRequirePara);
                 }
                 // パスワードが未設定
                 if (string.IsNullOrEmpty(passWord))
                 {
                     errControl = textBoxSMTPLoginPasswd;
-                    throw new FMAException(FMAExceptionType.InvalidParameter,
-                        FMAExceptionCause.ErrorInvalidStringLength);
+                    throw new FMAException(FMAExceptionType.Error,
+                        FMAExceptionCause.UI_NoRequirePara);
                 }
             }
 
@@ -429,8 +429,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // An empty recipient list is reported with the same cause as an empty string.
                 errControl = listBoxToMailAddress;
-                throw new FMAException(FMAExceptionType.InvalidParameter,
-                    FMAExceptionCause.ErrorInvalidStringLength);
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.UI_NoRequirePara);
             }
 
             // 送信者メールアドレスが未設定
@@ -457,8 +457,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 errControl = textBoxFromMailAddress;
                 // The error is rethrown as FMAException, because the callers catch only that type
                 // to show the message and focus this box.
-                throw new FMAException(FMAExceptionType.InvalidParameter,
-                    FMAExceptionCause.ErrorInvalidMailAddress,
+                throw new FMAException(FMAExceptionType.Error,
+                    FMAExceptionCause.IncorrectFormat,
                     fromMailAddress);
             }
         }
@@ -581,7 +581,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             trace.Info(funcName, "Start.");
 
             // メール情報作成
-            FMAEmail email = new FMAEmail(FMAMailType.Alert);
+            FMAEmail email = new FMAEmail(FMAMailType.TestErrorMail);
 
             // 送信情報通知制御フラグ
             email.NotifyControl = checkBoxMail.Checked;
@@ -847,7 +847,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // read from FMAgentSettingXml when the form is built.
                 if (listBoxToMailAddress.Items.Count == toMailAddrMaxNum)
                 {
-                    throw new FMAException(FMAExceptionType.InvalidParameter, FMAExceptionCause.ErrAddMailDestinations);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.OverMaxNum);
                 }
 
                 SMTPMailSettings fromSMTPMailSettings = GetFromMailSettings();
@@ -917,8 +917,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     // Edit needs exactly one row. The list box allows extended multi-selection, so
                     // both zero rows and two or more rows are rejected.
                     throw new FMAException(
-                        FMAExceptionType.InvalidParameter,
-                        FMAExceptionCause.UserDefine,
+                        FMAExceptionType.Error,
+                        FMAExceptionCause.ErrorOccuredByDetailMessage,
                         FMACommonLib.GetResource("ErrMsg_NotSelectAddress", Thread.CurrentThread.CurrentCulture));
                 }
 
@@ -926,8 +926,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (listBoxToMailAddress.SelectedItems.Count >= 2)
                 {
                     throw new FMAException(
-                        FMAExceptionType.InvalidParameter,
-                        FMAExceptionCause.UserDefine,
+                        FMAExceptionType.Error,
+                        FMAExceptionCause.ErrorOccuredByDetailMessage,
                         FMACommonLib.GetResource("ErrMsg_AddressMultiSelect", Thread.CurrentThread.CurrentCulture));
                 }
 
@@ -1005,8 +1005,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (listBoxToMailAddress.SelectedItems.Count == 0)
                 {
                     throw new FMAException(
-                        FMAExceptionType.InvalidParameter,
-                        FMAExceptionCause.UserDefine,
+                        FMAExceptionType.Error,
+                        FMAExceptionCause.ErrorOccuredByDetailMessage,
                         FMACommonLib.GetResource("ErrMsg_NotSelectAddress", Thread.CurrentThread.CurrentCulture));
                 }
 

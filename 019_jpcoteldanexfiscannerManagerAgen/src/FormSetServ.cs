@@ -314,7 +314,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (statistics.DeleteStatisticsFile() == -1)
                 {
                     this.trace.Error(funcName, "Failed to delete statistics.");
-                    throw new FMAException(FMAExceptionType.ErrorString, FMAExceptionCause.StatisticsDeleteFailed, "Statistics Delete Failed.");
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal, "Statistics Delete Failed.");
                 }
 
                 userSetting.Central_Registration = checkBoxServ.Checked;
@@ -357,9 +357,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         inventory.invBase.Name, this.trace);
 
                     server.CheckServerInfo(FMACheckServerInfoFlag.All,
-                        WebServiceFunctionType.Report);
+                        WebServiceFunctionType.Display);
 
-                    server.InformInventory(inventory.Export(), WebServiceFunctionType.Report);
+                    server.InformInventory(inventory.Export(), WebServiceFunctionType.Display);
 
                     this.trace.Info(funcName, "Success to send inventory.");
                 }
@@ -470,13 +470,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (string.IsNullOrEmpty(installfolder))
                 {
                     errControl = textBoxInstallFolder;
-                    throw new FMAException(FMAExceptionType.ErrorString, FMAExceptionCause.ErrorInstallFolderEmpty);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UI_NoRequirePara);
                 }
 
                 if (!Directory.Exists(installfolder))
                 {
                     errControl = textBoxInstallFolder;
-                    throw new FMAException(FMAExceptionType.ErrorString, FMAExceptionCause.ErrorInstallFolderNotExist, installfolder);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.NotExistFolder, installfolder);
                 }
 
                 // Round-trips the path through the current culture's ANSI code page. Characters
@@ -489,7 +489,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (conversionPath != installfolder)
                 {
                     errControl = textBoxInstallFolder;
-                    throw new FMAException(FMAExceptionType.ErrorString, FMAExceptionCause.ErrorInstallFolderNotSupport, conversionPath);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.UseProhibitChar, conversionPath);
                 }
             }
         }
@@ -566,7 +566,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     try
                     {
-                        throw new FMAException(FMAExceptionType.ErrorString, FMAExceptionCause.InstallFolderLength);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.OverStringLimit);
                     }
                     catch (FMAException ex)
                     {

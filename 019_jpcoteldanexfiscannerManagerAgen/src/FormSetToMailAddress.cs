@@ -469,7 +469,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
 			// 通知トリガー
 			if (mailSettings.triggerType ==
-				FMSendMailTriggerType.fmSendMailTriggerType_Date)
+				FMSendMailTriggerType.DateTrigger)
 			{
 				// Any trigger type other than the date trigger selects the scan trigger.
 				this.radioButtonSendDateTrigger.Checked = true;
@@ -651,12 +651,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			if (this.radioButtonSendDateTrigger.Checked)
 			{
 				this.toMailSettingsEdit.triggerType =
-					FMSendMailTriggerType.fmSendMailTriggerType_Date;
+					FMSendMailTriggerType.DateTrigger;
 			}
 			else
 			{
 				this.toMailSettingsEdit.triggerType =
-					FMSendMailTriggerType.fmSendMailTriggerType_Scan;
+					FMSendMailTriggerType.ScanTrigger;
 			}
 
 			// Value lies in the designer range of 1 to 366 with no decimals, so its text parses to
@@ -782,8 +782,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			if (string.IsNullOrEmpty(toMail))
 			{
 				errControl = this.textBoxToMailAddress;
-				throw new FMAException(FMAExceptionType.COMN_E,
-					FMAExceptionCause.FMA_E_NOT_IN);
+				throw new FMAException(FMAExceptionType.Error,
+					FMAExceptionCause.UI_NoRequirePara);
 			}
 
 			// 送信先メールアドレス書式チェック
@@ -798,8 +798,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				this.trace.Exception(fn, ex);
 
 				errControl = this.textBoxToMailAddress;
-				throw new FMAException(FMAExceptionType.COMN_E,
-					FMAExceptionCause.FMA_E_MAIL_ADDR_TO, toMail);
+				throw new FMAException(FMAExceptionType.Error,
+					FMAExceptionCause.IncorrectFormat, toMail);
 			}
 
 			// アドレス重複確認
@@ -818,8 +818,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				if (toMail == registAddress)
 				{
 					errControl = this.textBoxToMailAddress;
-					throw new FMAException(FMAExceptionType.COMN_E,
-						FMAExceptionCause.FMA_E_NOT_SET,
+					throw new FMAException(FMAExceptionType.Error,
+						FMAExceptionCause.ErrorOccuredByDetailMessage,
 						FMACommonLib.GetResource("ErrMsg_DuplicateAddress", Thread.CurrentThread.CurrentCulture));
 				}
 			}
@@ -834,16 +834,16 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 					// is unchecked, the whole settings panel is disabled and its values are saved
 					// without these checks.
 					errControl = this.checkedListBoxScannerInfo;
-					throw new FMAException(FMAExceptionType.COMN_E,
-						FMAExceptionCause.FMA_E_NOT_IN);
+					throw new FMAException(FMAExceptionType.Error,
+						FMAExceptionCause.UI_NoRequirePara);
 				}
 
 				// 添付メッセージで未入力チェック
 				if (this.checkBoxAddMsg.Checked && string.IsNullOrEmpty(this.textBoxAddMsg.Text.Trim()))
 				{
 					errControl = this.textBoxAddMsg;
-					throw new FMAException(FMAExceptionType.COMN_E,
-						FMAExceptionCause.FMA_E_NOT_IN);
+					throw new FMAException(FMAExceptionType.Error,
+						FMAExceptionCause.UI_NoRequirePara);
 				}
 			}
 
@@ -853,8 +853,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			{
 				if (!DateTime.TryParse(this.textBoxStartDateHijra.Text, out curValue))
 				{
-					throw new FMAException(FMAExceptionType.COMN_E,
-						FMAExceptionCause.FMA_E_NOT_DATETIME);
+					throw new FMAException(FMAExceptionType.Error,
+						FMAExceptionCause.IncorrectStartDateFormat);
 				}
 
 				// Only the text box path checks the date range here. The picker path keeps dates
@@ -864,8 +864,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				{
 					if (this.toMailSettingsBase == null)
 					{
-						throw new FMAException(FMAExceptionType.COMN_E,
-							FMAExceptionCause.FMA_E_NOT_DATETIME);
+						throw new FMAException(FMAExceptionType.Error,
+							FMAExceptionCause.IncorrectStartDateFormat);
 					}
 					else
 					{
@@ -875,8 +875,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 						if (toMailSettingsBase.notifyStartDate !=
 							curValue.ToUniversalTime().ToString(DATETIME_FORMAT, CultureInfo.InvariantCulture))
 						{
-							throw new FMAException(FMAExceptionType.COMN_E,
-								FMAExceptionCause.FMA_E_NOT_DATETIME);
+							throw new FMAException(FMAExceptionType.Error,
+								FMAExceptionCause.IncorrectStartDateFormat);
 						}
 					}
 				}
@@ -1179,7 +1179,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			}
 
 			// メール接続情報の生成
-			FMAEmail email = new FMAEmail(FMAMailType.FMA_EMAIL_SEND_TEST);
+			FMAEmail email = new FMAEmail(FMAMailType.TestScannerInfoMail);
 			email.NotifyControl = smtpSettings.NotifyControl;
 			email.SmtpAddress = smtpSettings.SmtpAddress;
 			email.SmtpPortNumber = smtpSettings.SmtpPortNumber;

@@ -468,7 +468,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 // service with the agent box ticked aborts the save with nothing changed.
                 if (this.checkBoxSNMPAgent.Checked && !exist) {
                     trace.Info(thisMethodName, "Not exist SNMP Sevice.");
-                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.NotInstallSnmpService, FMACommonLib.GetResource("ErrMsg_NotInstallSNMPService", Thread.CurrentThread.CurrentCulture));
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.ErrorOccuredByDetailMessage, FMACommonLib.GetResource("ErrMsg_NotInstallSNMPService", Thread.CurrentThread.CurrentCulture));
                 }
 
                 // サービスが、有効かつ実行中で、GUI側で指定した値（有効にする／無効にする）が

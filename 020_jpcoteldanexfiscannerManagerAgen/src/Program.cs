@@ -243,7 +243,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "ServiceStop Error.");
                         // A failure to stop is reported as "agent busy", which gives exit code -1.
-                        throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppUpdateProcExist);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Updater_AlreadyExec);
                     }
                 }
 
@@ -271,7 +271,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "ExpandCab Error.");
                         // Any expansion failure counts as a broken file, so the caller gets -2 and
                         // the service is restarted.
-                        throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseFileBroken);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat);
                     }
                     importSettingDir = Path.Combine(convertFilePath, expandCabSettingDirName);
                     
@@ -293,7 +293,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     catch
                     {
                         FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "ServiceStart Error.");
-                        throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                        throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
                     }
                 }
                 Console.Write("SUCCESS: Scanner Central Admin Agent settings export has completed.\n");
@@ -319,13 +319,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     copySettingFiles(backupDir, FMACommonLib.GetAgentCommonAppLocation());
                 }
 
-                if (ex.Cause == FMAExceptionCause.ExceptionCauseAppUpdateProcExist)
+                if (ex.Cause == FMAExceptionCause.Updater_AlreadyExec)
                 {
                     Console.Write("ERROR: Scanner Central Admin Agent is performing a process. After the process has completed, try again.\n");
 
                     return (-1);
                 }
-                else if (ex.Cause == FMAExceptionCause.ExceptionCauseFileBroken)
+                else if (ex.Cause == FMAExceptionCause.IncorrectFormat)
                 {
                     Console.Write("ERROR: File format is incorrect.\n");
                     // Only the broken-file path restarts the service. The busy and internal-error
@@ -383,7 +383,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("MergeFMAgentSettings Error. Exception={0}", e.ToString()));
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }		
         }
 
@@ -410,7 +410,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("MergeFMAUserSettings Error. Exception={0}", e.ToString()));
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
         }
 
@@ -436,7 +436,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("MergeFMASendErrorList Error. Exception={0}", e.ToString()));
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
         }
 
@@ -464,7 +464,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "ModifySettings Error.");
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
         }
 
@@ -524,7 +524,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 catch
                 {
                     FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "chkSameLinkServer Error.");
-                    throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                    throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
                 }
             }
             return false;
@@ -590,7 +590,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "GetLinkServerInfo Error.");
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
         }
 
@@ -601,7 +601,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             if (!File.Exists(Path.Combine(importDataDir, "FMAUser_Setting.xml")))
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "Not Exist FMAUser_Setting.xml in Import Data.");
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseFileBroken);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.IncorrectFormat);
             }
             try
             {
@@ -633,7 +633,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "CopySettings Error.");
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
         }
 
@@ -658,7 +658,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "BackUpSettings Error.");
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
         }
 
@@ -746,7 +746,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("UpgradeFMAgentSettings Error. Exception={0}", e.ToString()));
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
 		}
 
@@ -776,7 +776,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("UpgradeFMAUserSettings Error. Exception={0}", e.ToString()));
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
         }
 
@@ -803,7 +803,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception e)
             {
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, string.Format("UpgradeFMASendErrorList Error. Exception={0}", e.ToString()));
-                throw new FMAException(FMAExceptionType.ExceptionTypeApplication, FMAExceptionCause.ExceptionCauseAppOther);
+                throw new FMAException(FMAExceptionType.Error, FMAExceptionCause.Internal);
             }
         }
 

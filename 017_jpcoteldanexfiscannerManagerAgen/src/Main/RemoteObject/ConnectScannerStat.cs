@@ -17,7 +17,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// 異常
         /// </summary>
         Abnormal = 2,
-        Normal = Connect,
         AbnormalAboutEvent = 3,
     }
 }

@@ -502,12 +502,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
 			AMScannerStatusInfo amScannerStatusInfo = new AMScannerStatusInfo();
 			amScannerStatusInfo.UniqueID = FMACommonLib.GetUniqueID();
 			amScannerStatusInfo.MacAddress = prevInventory.MacAddress;
-			amScannerStatusInfo.ScannerAction = AMScannerAction._AGENT_ACTION_NONE;
-			amScannerStatusInfo.ErrStatus = AMErrorStatus._ERR;
-			amScannerStatusInfo.LogFile = AMLogFileNames._FMAMAIN_LOG_FILE;
+			amScannerStatusInfo.ScannerAction = AMScannerAction.Unknown;
+			amScannerStatusInfo.ErrStatus = AMErrorStatus.ErrorOccurred;
+			amScannerStatusInfo.LogFile = AMLogFileNames.SystemLog;
 			// The timestamp is local time at report creation, not when the update event happened.
 			amScannerStatusInfo.LogDateTime = DateTime.Now;
-			amScannerStatusInfo.ScannerType = AMScannerType._IMAGE_SCANNER;
+			amScannerStatusInfo.ScannerType = AMScannerType.Image;
 
 			// The scanner name and serial number come from the last stored inventory, so they can
 			// be out of date if the scanner has changed since then.

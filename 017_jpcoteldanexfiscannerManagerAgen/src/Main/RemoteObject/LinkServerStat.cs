@@ -12,8 +12,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// <summary>
         /// 非連携
         /// </summary>
-        NotLink = 1,
-        Register = Link,
-        Notregister = NotLink,
+        NotLink = 1
     }
 }

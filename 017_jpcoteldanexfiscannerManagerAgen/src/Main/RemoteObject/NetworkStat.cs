@@ -10,8 +10,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// remoting boundary.
         /// </summary>
         Valid = 0,
-        Invalid = 1,
-        Normal = Valid,
-        Occurred = Invalid,
+        Invalid = 1
     }
 }

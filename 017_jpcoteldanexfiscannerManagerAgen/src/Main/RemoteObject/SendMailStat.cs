@@ -11,8 +11,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// </summary>
         Start = 0,
         End = 1,
-        Failed = 2,
-        Occurred = Start,
-        Normal = End,
+        Failed = 2
     }
 }

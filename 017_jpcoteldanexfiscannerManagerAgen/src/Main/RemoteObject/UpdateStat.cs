@@ -9,8 +9,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Main.RemoteObject
         /// Start = 0 means a default value reads as the updater running, not as ended.
         /// </summary>
         Start = 0,
-        End = 1,
-        InProcess = Start,
-        NotProgress = End,
+        End = 1
     }
 }

@@ -13,9 +13,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
         Execute,    // 実行
         Stop,       // 中断
         EndWait,    // 次試行待ち(NG終了。再実行待ち)
-        Ended,       // 完了(OK終了。再実行不要)
-        UpdStart = Execute,
-        NonUpdReset = Stop,
-        UpdDlgShow = Unknown,
+        Ended       // 完了(OK終了。再実行不要)
     }
 }

@@ -63,9 +63,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             /// 不明なアップデーター
             /// </summary>
             Unknown = 99,
-            NORMAL = Auto,
-            SELFUPDATE = Self,
-            Automatic = Auto,
             MtnFwUpd = 6,
         }
     }

@@ -253,9 +253,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             ReqMsg_ScannerOff,
             ReqMsg_ScannerSCSI,
             ReqMsg_ScannerBusy,
-            ScannerOFF = ReqMsg_ScannerOff,
-            ScannerSCSI = ReqMsg_ScannerSCSI,
-            ScannerBusy = ReqMsg_ScannerBusy,
         }
         /// <summary>
         /// 更新メッセージの応答
@@ -271,7 +268,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             Cancel,
             Yes,
             No,
-            Unknown = None,
         }
 
         /// <summary>
@@ -288,10 +284,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             Updating_ChkScanner,
             UpdateReady_Reboot,
             Updating_Self,
-            Clear = None,
-            CheckScanner = Updating_ChkScanner,
-            UpdProcReady_Reboot = UpdateReady_Reboot,
-            Updating_self = Updating_Self,
             ShutdownAbort = 5,
         }
         /// <summary>
@@ -307,8 +299,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
             UpdateReady,    //更新可能
             UpdateEnd,      //更新終了
             DownloadError,  //ダウンロードエラー発生
-            Updating,   //更新中
-            UpdatePatchReady = UpdateReady,
+            Updating   //更新中
         }
         /// <summary>
         /// タスクトレイ通知のアイコン種別用

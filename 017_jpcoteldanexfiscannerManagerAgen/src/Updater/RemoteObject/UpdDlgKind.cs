@@ -29,6 +29,5 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
         /// 再起動待ち
         /// </summary>
         Reboot = 5,
-        None = Init,
     }
 }

@@ -41,7 +41,5 @@ namespace jp.co.teldanex.fiscannerManager.Agent.Updater.RemoteObject
         /// 更新失敗
         /// </summary>
         EndError = 8,
-        Waiting = NoStart,
-        Updating = Executing,
     }
 }

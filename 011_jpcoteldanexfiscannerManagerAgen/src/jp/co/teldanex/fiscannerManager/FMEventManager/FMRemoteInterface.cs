@@ -66,17 +66,17 @@ namespace jp.co.teldanex.fiscannerManager.FMEventManager
 				// メール送信・トラップ送信・棚卸更新
 				switch (statusType) {
 					// Only update status is handled; all other types are accepted and ignored.
-					case FMAgentStatusType.STATUS_UI_UPD:
+					case FMAgentStatusType.Updating:
 						// ステータス開始				
-						if (statusMode == FMAgentStatusMode.MODE_START) {
+						if (statusMode == FMAgentStatusMode.Start) {
 							// ステータス開始 可能
 							if (IsChangeStartStatus(waitStatusFlag, trace)) {
-								uiEventToskInstance.UpdateStatus = FMAgentOccured.OCCURED;
+								uiEventToskInstance.UpdateStatus = FMAgentOccured.Occured;
 							}
 						}
 						else {
 							// ステータス終了
-							uiEventToskInstance.UpdateStatus = FMAgentOccured.NOTOCCURED;
+							uiEventToskInstance.UpdateStatus = FMAgentOccured.None;
 						}
 						break;
 
@@ -108,10 +108,10 @@ namespace jp.co.teldanex.fiscannerManager.FMEventManager
 				while (true) {
 					UIEventTask uiEventToskInstance = UIEventTask.GetInstance();
 
-					if (uiEventToskInstance.SendMailStatus == FMAgentOccured.NOTOCCURED &&
-						 uiEventToskInstance.SendTrapStatus == FMAgentOccured.NOTOCCURED &&
-						 uiEventToskInstance.UpdateStatus == FMAgentOccured.NOTOCCURED &&
-						 uiEventToskInstance.ServerConnectStatus == FMAgentOccured.NOTOCCURED) {
+					if (uiEventToskInstance.SendMailStatus == FMAgentOccured.None &&
+						 uiEventToskInstance.SendTrapStatus == FMAgentOccured.None &&
+						 uiEventToskInstance.UpdateStatus == FMAgentOccured.None &&
+						 uiEventToskInstance.ServerConnectStatus == FMAgentOccured.None) {
 						//空いている
 						trace.Detail(METHOD_NAME, "End : result=True");
 						return true;
