@@ -19,9 +19,9 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         /// <summary>TaskResultExcetutor.exe へ渡されるパラメータ名</summary>
         private const string KEY_SCANNERID = "scannerID=";
         /// <summary>TaskResultExcetutor.exe へ渡されるパラメータ名</summary>
-        private const string KEY_DATETIME = "source=";
+        private const string KEY_DATETIME = "dateTime=";
         /// <summary>TaskResultExcetutor.exe へ渡されるパラメータ名</summary>
-        private const string KEY_SOURCE = "dateTime=";
+        private const string KEY_SOURCE = "source=";
         /// <summary>TaskResultExcetutor.exe へ渡されるパラメータ名</summary>
         private const string KEY_LEVEL = "level=";
         /// <summary>TaskResultExcetutor.exe へ渡されるパラメータ名</summary>
