@@ -26,10 +26,10 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 			{
 				if (!String.IsNullOrEmpty(info))
 				{
-					// Each entry needs an '='; one with none throws IndexOutOfRangeException, and
-					// text after a second '=' is dropped, e.g. "a=b=c" stores a="b".
-					String[] token = info.Split('=');
-					SetValue(token[0], token[1]);
+					// Splits at the first '=' only, so "a=b=c" stores a="b=c"; an entry with no '='
+					// stores the key with an empty value.
+					String[] token = info.Split(new char[] { '=' }, 2);
+					SetValue(token[0], token.Length > 1 ? token[1] : String.Empty);
 				}
 			}
 		}
