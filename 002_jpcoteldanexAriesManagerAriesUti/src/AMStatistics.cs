@@ -297,9 +297,13 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
             get
             {
                 // Reads back the stored UTC text and converts it to local time. If the date was
-                // never set, parsing the empty string throws FormatException, so Clone and
-                // CompareTo also throw for such a record.
-                return DateTime.Parse(GetValue(KEY_LASTSCANDATETIME)).ToLocalTime();
+                // never set, DateTime.MinValue is returned.
+                string strLastScanDatetime = GetValue(KEY_LASTSCANDATETIME);
+                if (String.IsNullOrEmpty(strLastScanDatetime))
+                {
+                    return DateTime.MinValue;
+                }
+                return DateTime.Parse(strLastScanDatetime).ToLocalTime();
             }
             set
             {
@@ -386,8 +390,8 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
                     "Object is not AMStatistics.");
             }
 
-            // Orders by last scan time, oldest first when sorted ascending. Both records must have
-            // the date set or the getter throws.
+            // Orders by last scan time, oldest first when sorted ascending. A record without the
+            // date sorts as the oldest.
             return LastScanDatetime.CompareTo(((AMStatistics)obj).LastScanDatetime);
         }
         #endregion
