@@ -146,7 +146,7 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         /// <summary>
         /// Last date.
         /// </summary>
-        private DateTime lastDate = new DateTime();
+        private DateTime lastDate = DateTime.Now;
         /// <summary>
         /// String builder to build a trace.
         /// </summary>
@@ -706,6 +706,12 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
                     fi2.Delete();
                 }
                 fi.MoveTo(toname);
+            }
+            catch
+            {
+            }
+            try
+            {
                 OpenWriter();
             }
             catch
