@@ -829,6 +829,7 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
                 // trailing comma: for example, "A,B,C" yields A, B and C, which are appended as
                 // "A," then "B," then "C".
                 ArrayList array = new ArrayList(optionList.Split(','));
+                option = null;
 
                 for (int i = 0; i < array.Count; ++i)
                 {
