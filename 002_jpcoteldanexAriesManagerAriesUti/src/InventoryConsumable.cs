@@ -566,10 +566,9 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         /// <returns>文字列</returns>
         internal String GetConsumableClearDatetimeToString(Int32 key)
         {
-            // A null return means no date has ever been set. A key that is missing from an
-            // existing table is not covered by this check: the indexer returns null and the
-            // DateTime unboxing throws.
-            if (this.consumableClearDatetimeList == null)
+            // A null return means no date has been set for this key, either because the table
+            // does not exist yet or because the key is missing from it.
+            if (this.consumableClearDatetimeList == null || !this.consumableClearDatetimeList.ContainsKey(key))
             {
                 return null;
             }
