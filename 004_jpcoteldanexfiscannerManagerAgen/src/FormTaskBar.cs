@@ -166,8 +166,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     reqFile.RequestTask(FMOperateReqFile.FuncType.Update, 0);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                trace.Exception(currMethodName, ex);
             }
 
             trace.Info(currMethodName, "End.");
@@ -666,9 +667,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             finally
             {
                 threadTrace.Info(funcName, "end.");
-                // The thread trace is disposed here, after the wait for the monitor thread.
-                threadTrace.Dispose();
-                threadTrace = null;
+                // The thread trace is disposed here, after the wait, only once the monitor thread has finished.
+                if (!monitorThread.IsAlive)
+                {
+                    threadTrace.Dispose();
+                    threadTrace = null;
+                }
             }
         }
 
