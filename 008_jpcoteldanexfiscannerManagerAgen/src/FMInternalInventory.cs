@@ -326,7 +326,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             clone.SerialNo = serialNo;
             clone.DestinationCode = destinationCode;
             // The counter array is copied so the clone and the source do not share one array.
-            clone.printCartridge = (int[])printCartridge.Clone();
+            clone.printCartridge = printCartridge == null ? null : (int[])printCartridge.Clone();
             clone.scannerXmlName = scannerXmlName;
             return clone;
         }
