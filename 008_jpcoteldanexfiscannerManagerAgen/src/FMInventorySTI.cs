@@ -289,9 +289,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             try
             {
                 stillImg.GetDeviceList(0, 0, out nDevCnt, ref ppDeviceList);
-                // The pointer is read as a 32-bit integer for the per-entry offset arithmetic
+                // The pointer is read as a 64-bit integer for the per-entry offset arithmetic
                 // below.
-                int pMem = ppDeviceList.ToInt32();
+                long pMem = ppDeviceList.ToInt64();
                 trace.Info(methodName, "GetDeviceList result. ListPtr=" + pMem);
 
                 // Each entry lies at base + i × sizeof(STI_DEVICE_INFORMATIONW). For example, with
@@ -299,7 +299,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 for (int i = 0; i < nDevCnt; i++)
                 {
                     // スペースアドレス算出
-                    IntPtr p = new IntPtr(pMem + Marshal.SizeOf(typeof(FMInventoryWin32.STI_DEVICE_INFORMATIONW)) * i);
+                    IntPtr p = new IntPtr(pMem + (long)Marshal.SizeOf(typeof(FMInventoryWin32.STI_DEVICE_INFORMATIONW)) * i);
                     stDevInfo = (FMInventoryWin32.STI_DEVICE_INFORMATIONW)Marshal.PtrToStructure(p, stDevInfo.GetType());
                     trace.Info(methodName, "DeviceType=" + stDevInfo.ToString() + ", VendorDescription=" + stDevInfo.pszVendorDescription + ", DeviceDescription=" + stDevInfo.pszDeviceDescription);
 
@@ -466,13 +466,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             try
             {
                 stillImg.GetDeviceList(0, 0, out nDevCnt, ref ppDeviceList);
-                int pMem = ppDeviceList.ToInt32();
+                long pMem = ppDeviceList.ToInt64();
                 trace.Info(methodName, "GetDeviceList result. ListPtr=" + pMem);
 
                 for (int i = 0; i < nDevCnt; i++)
                 {
                     // スペースアドレス算出
-                    IntPtr p = new IntPtr(pMem + Marshal.SizeOf(typeof(FMInventoryWin32.STI_DEVICE_INFORMATIONW)) * i);
+                    IntPtr p = new IntPtr(pMem + (long)Marshal.SizeOf(typeof(FMInventoryWin32.STI_DEVICE_INFORMATIONW)) * i);
                     stDevInfo = (FMInventoryWin32.STI_DEVICE_INFORMATIONW)Marshal.PtrToStructure(p, stDevInfo.GetType());
                     trace.Info(methodName, "DeviceType=" + stDevInfo.ToString() + ", VendorDescription=" + stDevInfo.pszVendorDescription + ", DeviceDescription=" + stDevInfo.pszDeviceDescription);
 

@@ -4,12 +4,9 @@
    UnLockDevice. The one device it knows is the scanner of the description file ($AGENT_SCANNER):
    vendor=, model=, bus=USB|SCSI, busy=yes (another program holds the scanner); no model= means
    nothing is attached. */
-#define _GNU_SOURCE
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
-#include <sys/mman.h>
-#include <unistd.h>
 #include "desc.h"
 
 typedef int32_t HRESULT;
@@ -56,28 +53,6 @@ static WCHAR *put(WCHAR *w, const char *s)
     }
     *w++ = 0;
     return w;
-}
-
-/* The device list is placed below 2 GB, where a 32-bit Windows process would get it: the inventory
-   code (FMInventorySTI) reads the pointer with IntPtr.ToInt32(). It is laid out as a glibc mmap()ed
-   chunk (size word with the IS_MMAPPED bit before the data), so that the callers' free()
-   (LocalFree, Marshal.FreeCoTaskMem) unmaps it. */
-static void *low_alloc(size_t n)
-{
-    size_t page = (size_t)sysconf(_SC_PAGESIZE), len = (n + 16 + page - 1) / page * page;
-    for (uintptr_t a = 0x10000000; a + len < 0x80000000u; a += 0x100000) {
-        char *p = mmap((void *)a, len, PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_FIXED_NOREPLACE, -1, 0);
-        if (p == MAP_FAILED)
-            continue;
-        if ((uintptr_t)p + len > 0x80000000u) {
-            munmap(p, len);
-            continue;
-        }
-        ((size_t *)p)[0] = 0;
-        ((size_t *)p)[1] = len | 2;
-        return p + 16;
-    }
-    return NULL;
 }
 
 static HRESULT QueryInterface(Obj *o, const GUID *iid, void **out)
@@ -138,7 +113,7 @@ static HRESULT GetDeviceList(Obj *o, uint32_t type, uint32_t flags, uint32_t *co
         return STIERR_NO_MATCH;
     desc_get("vendor", vendor, sizeof vendor);
     desc_get("bus", bus, sizeof bus);
-    info = low_alloc(sizeof *info + (strlen(vendor) + strlen(model) + 2) * sizeof(WCHAR));
+    info = malloc(sizeof *info + (strlen(vendor) + strlen(model) + 2) * sizeof(WCHAR));
     if (!info)
         return E_OUTOFMEMORY;
     memset(info, 0, sizeof *info);
