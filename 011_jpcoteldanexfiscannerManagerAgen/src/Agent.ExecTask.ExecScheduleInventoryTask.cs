@@ -148,8 +148,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			}
 			finally
 			{
-				trace.Dispose();
-				trace = null;
+				if (thread == null || !thread.IsAlive)
+				{
+					trace.Dispose();
+					trace = null;
+				}
 			}
 		}
 
