@@ -117,6 +117,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         internal void ThreadJoin() {
             String METHOD_NAME = "ExecEventTask.ThreadJoin";
+            bool joined = true;
 
             try {
                 try {
@@ -133,7 +134,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     trace.Info(METHOD_NAME, String.Format("thread join and wait. threadStopLimit={0}", threadStopLimit));
 
                     //スレッドの停止要求が成功するまで待つ
-                    thread.Join(threadStopLimit);
+                    joined = thread.Join(threadStopLimit);
                     trace.Info(METHOD_NAME, "end.");
                 }
                 catch (Exception excep) {
@@ -144,9 +145,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             finally {
                 // The trace is static and disposed here, so the worker must not log after this
-                // point; it is only safe once Join has returned.
-                trace.Dispose();
-                trace = null;
+                // point; it is kept while the worker is still running after the join wait.
+                if (joined) {
+                    trace.Dispose();
+                    trace = null;
+                }
             }
         }
 
