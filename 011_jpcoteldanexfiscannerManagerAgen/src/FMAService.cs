@@ -433,6 +433,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         private void AgentThread()
         {
             string methodName = "FMAService.AgentThread";
+            bool failed = false;
             trace.Info(methodName, "Start.");
             
             try
@@ -512,6 +513,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 trace.Error(methodName, "Exception occured.");
                 trace.Exception(methodName, e);
+                failed = !(e is ThreadInterruptedException);
             }
 
             try
@@ -616,6 +618,21 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 trace.Error(methodName, "Exception occured.");
                 trace.Exception(methodName, e);
+            }
+            if (failed)
+            {
+                // 開始処理に失敗した場合はサービスを停止する
+                ThreadPool.QueueUserWorkItem(delegate
+                {
+                    try
+                    {
+                        Stop();
+                    }
+                    catch (System.Exception se)
+                    {
+                        trace.Exception(methodName, se);
+                    }
+                });
             }
             trace.Info(methodName, "End.");
         }
