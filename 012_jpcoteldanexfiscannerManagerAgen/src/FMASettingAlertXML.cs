@@ -1902,6 +1902,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     }
                 }
 
+                // 文書ノードまで遡った場合は、ルート要素を親とする
+                if (parentNode is XmlDocument)
+                {
+                    parentNode = xmlDoc.DocumentElement;
+                }
+
                 // 親ノードがない場合には、上のタグから作成する
                 if (parentNode == null)
                 {
