@@ -69,14 +69,15 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
                 IntPtr tmpBufPtr = IntPtr.Zero;
                 FMASTIInfoCommon.WriteDetailTraceLog(funcName, "Call Win32API.GetDeviceList.");
-                // The first call only reads the device count, which is then used to size the
-                // buffer.
+                // The first call only reads the device count; the list it hands back is freed.
                 fmasStill.GetDeviceList(0, 0, out deviceCount, ref tmpBufPtr);
-                // The buffer holds deviceCount entries; for example, 3 devices take 3 times the
-                // size of STI_DEVICE_INFORMATIONW.
-                fmasBuffPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(fmasStiInfo) * deviceCount);
-                // The second call fills the buffer with the device entries; deviceCount is read
-                // again at this point.
+                if (tmpBufPtr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(tmpBufPtr);
+                    tmpBufPtr = IntPtr.Zero;
+                }
+                // The second call hands back a new buffer with the device entries, which is freed
+                // below; deviceCount is read again at this point.
                 fmasStill.GetDeviceList(0, 0, out deviceCount, ref fmasBuffPtr);
                 deviceAddress = fmasBuffPtr.ToInt64();
 
@@ -153,7 +154,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     FMASTIInfoCommon.WriteDetailTraceLog(funcName, "Memory Free.");
                     // Runs on every path after the buffer is allocated, including when an
                     // exception is thrown.
-                    Marshal.FreeCoTaskMem(fmasBuffPtr);
+                    Marshal.FreeHGlobal(fmasBuffPtr);
                 }
             }
         }
