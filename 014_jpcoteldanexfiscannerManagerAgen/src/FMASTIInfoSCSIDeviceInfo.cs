@@ -32,6 +32,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             try
             {
+                deviceSCSIList = null;
+
                 //必要な情報を取得するクラスをインスタンス化する。
                 FMASTIInfoWMI objWmi = new FMASTIInfoWMI();
 
@@ -39,8 +41,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 if (!objWmi.CheckSCSIDriverStatus())
                 {
                     FMASTIInfoCommon.WriteDetailTraceLog(funcName, "End : SCSI Driver is Disabled or Not Installed.");
-                    // Returns without touching deviceSCSIList, so a list from an earlier call is
-                    // kept as it was.
+                    // Returns with deviceSCSIList left null, so no list from an earlier call is
+                    // kept.
                     return;
                 }
 
