@@ -84,9 +84,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 //総数分ループする
                 foreach (ManagementObject devSCSI in collection)
                 {
-                    // A device whose Caption is null throws here and ends the whole scan, leaving
-                    // an empty list.
-                    strDirver = devSCSI["Caption"].ToString();
+                    // A device whose Caption is null yields an empty string here and is skipped.
+                    strDirver = Convert.ToString(devSCSI["Caption"]);
                     if (!string.IsNullOrEmpty(strDirver))
                     {
                         devicelist.Add(strDirver);
