@@ -31,7 +31,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// StiCreateInstanceW has to be cast to uint before it is compared with them.
         /// </summary>
         public const uint STIERR_NO_MATCH = 0x80070491;      // There is no match with a device identifier.
-        public const uint STIERR_DEVICE_NOT_READY = 0x80070021; // A device installed in the system is not ready for use. 
+        public const uint STIERR_DEVICE_NOT_READY = 0x80070015; // A device installed in the system is not ready for use. 
         // COMException.ErrorCode of a device list with no matching device
         public const int STI_E_NODEVICE = unchecked((int)STIERR_NO_MATCH);
         public const int StiDeviceTypeScanner = (int)STI_DEVICE_TYPE.StiDeviceTypeScanner;
@@ -352,7 +352,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             /// <param name="dwMode">A STI_DEVICE_CREATE_xxx value or a combination value. If STI_DEVICE_CREATE_BOTH is passed in dwMode, CreateDevice returns an IStiDevice interface for exclusive access of the device. If STI_DEVICE_CREATE_STATUS is passed in dwMode, CreateDevice returns an IStiDevice interface for nonexclusive access of the device for status monitoring only.</param>
             /// <param name="pStiDev">Receives an IStiDevice interface pointer that the application can use to control still image scanning operations.</param>
             /// <param name="punkOuter">Reserved.</param>
-            void CreateDevice([In, MarshalAs(UnmanagedType.LPWStr)] string pwszDeviceName, [In] uint dwMode, [Out, MarshalAs(UnmanagedType.Interface)] out IStiDevice pStiDev, [In, Out] object punkOuter);
+            void CreateDevice([In, MarshalAs(UnmanagedType.LPWStr)] string pwszDeviceName, [In] uint dwMode, [Out, MarshalAs(UnmanagedType.Interface)] out IStiDevice pStiDev, [In, Out, MarshalAs(UnmanagedType.IUnknown)] object punkOuter);
 
 
             /// <summary>
@@ -414,7 +414,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             /// </summary>
             /// <param name="pwszDeviceName">A pointer to a string containing the device ID of the device to use. To enable or disable event notifications for all still image devices of class STI, pass NULL or an empty string.</param>
             /// <param name="pbCurrentState">Indirectly receives a value indicating whether hardware event notifications are enabled. A value of TRUE indicates hardware event notifications are enabled. A value of FALSE indicates hardware event notifications are disabled.</param>
-            void GetHwNotificationState([In, MarshalAs(UnmanagedType.LPWStr)] string pwszDeviceName, [In, Out] ref bool pbCurrentState);
+            void GetHwNotificationState([In, MarshalAs(UnmanagedType.LPWStr)] string pwszDeviceName, [In, Out, MarshalAs(UnmanagedType.Bool)] ref bool pbCurrentState);
 
 
             /// <summary>
