@@ -139,13 +139,18 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             bool exclusiveAddressUse = FMACommonLib.SetExclusiveAddressUse(ref properties);
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, String.Format("exclusiveAddressUse={0}", exclusiveAddressUse));
 
-            // Everyone のセキュリティ識別子を用意
-            SecurityIdentifier identifier = new SecurityIdentifier("S-1-1-0");
+            // 実行ユーザーのセキュリティ識別子を用意
+            SecurityIdentifier identifier = WindowsIdentity.GetCurrent().User;
             // DACL を用意
             DiscretionaryAcl dacl = new DiscretionaryAcl(false, false, 1);
             // DACL にアクセス許可エントリを追加
             dacl.AddAccess(AccessControlType.Allow,
                             identifier,
+                            -1,
+                            InheritanceFlags.None,
+                            PropagationFlags.None);
+            dacl.AddAccess(AccessControlType.Allow,
+                            new SecurityIdentifier(WellKnownSidType.LocalSystemSid, null),
                             -1,
                             InheritanceFlags.None,
                             PropagationFlags.None);
