@@ -504,7 +504,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     {
                         trace.Exception(methodName, ex);
                         trace.Info(methodName, "Mutex.OpenExisting() Error.");
-                        return false;
+                        return true;
                     }
 
                     mtxUpd.Close();
@@ -2184,9 +2184,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// リトライ間隔を計算
         /// </summary>
         /// <param name="retryIntervalRange">リトライ間隔のランダムレンジ(ms)</param>
-        /// <param name="retryInterval">リトライ間隔(s)</param>
+        /// <param name="retryInterval">リトライ間隔(ms)</param>
         /// <param name="rnd">乱数</param>
-        /// <returns>リトライ間隔(s)</returns>
+        /// <returns>リトライ間隔(ms)</returns>
         public static int GetRetryInterval(int retryIntervalRange, int retryInterval, Random rnd)
         {
             int interval = 0;
