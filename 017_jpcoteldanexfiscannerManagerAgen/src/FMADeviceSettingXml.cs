@@ -76,10 +76,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
         /// <summary>
         /// Setting this checks that a Model element with the name exists before storing it. The
-        /// check looks up the lower-cased name, but the name is stored unchanged, and the
+        /// check looks up the lower-cased name, the name is stored lower-cased as well, and the
         /// Support_Model_* getters build their XPath from the stored value. XPath attribute
-        /// matching is case-sensitive, so the getters only find the same element when the stored
-        /// name is already lower case.
+        /// matching is case-sensitive, so the getters find the same element the check found.
         /// </summary>
         public string Target_ModelName
         {set{
@@ -93,7 +92,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             // Until this runs, ModelNameAttr is empty, so every Support_Model_* getter queries
             // Model[@name=''].
-            ModelNameAttr = value;
+            ModelNameAttr = value.ToLower();
         }}
 
         /// <summary>
