@@ -148,6 +148,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     ErrorCode_SendServer = srcFmaSendErrList.ErrorCode_SendServer;
                     ErrorCode_SendMail = srcFmaSendErrList.ErrorCode_SendMail;
                     ErrorCode_SendTrap = srcFmaSendErrList.ErrorCode_SendTrap;
+                    if (srcFmaSendErrList.IsExistErrorCode_OutuptMib() == true)
+                    {
+                        ErrorCode_OutuptMib = srcFmaSendErrList.ErrorCode_OutuptMib;
+                    }
 
                     // A None event kind is skipped here too, so a new code only gets an EventKind
                     // element when the source has a real one.
