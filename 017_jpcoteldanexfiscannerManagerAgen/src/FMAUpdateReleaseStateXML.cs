@@ -352,18 +352,20 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                 return true;
             }
 
+            bool exceeded = false;
             foreach (FMAUpdateReleaseStatus status in updateErrorStatusList)
             {
-                // The list is read in order, and the first entry of type UpdateError or
-                // MustUpdateError decides the answer for the whole list. None entries and any
-                // unlisted types are passed over.
+                // The list is read in order. The first retryable UpdateError or MustUpdateError
+                // entry answers true; entries over the limit are passed over, as are None
+                // entries and any unlisted types.
                 switch ((UpdateErrorType)status.updateErrorType)
                 {
                     case UpdateErrorType.UpdateError:
                         if (status.updateErrorCount > MAX_UPDATEERRORCOUNT_LIMIT)
                         {
                             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Can Retry False.");
-                            return false;
+                            exceeded = true;
+                            break;
                         }
                         else
                         {
@@ -376,7 +378,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent {
                 }
             }
             FMATrace.TraceLogWrite(FMATrace.TraceLogType.Info, "CanUpdateAllRetry().End.");
-            return true;
+            return !exceeded;
         }
 
         /// <summary>
