@@ -72,11 +72,20 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 
                 // Both the product list and the External entries are read before InitXMLFile,
                 // because the reset rewrites the file and any data not captured here is lost.
-                UpdateProductInfo[] arr = ReadUpdateInfo();
+                UpdateProductInfo[] arr = null;
+                try
+                {
+                    arr = ReadUpdateInfo();
+                }
+                catch (Exception readEx)
+                {
+                    FMATrace.TraceLogWrite(FMATrace.TraceLogType.Warning, "ReadUpdateInfo Exception = " + readEx.Message);
+                }
                 ArrayList list = null;
-                // External is only collected when present; list stays null otherwise, so no
-                // External element is recreated after the reset.
-                if (ExistXMLElement("External"))
+                // External is only collected when present and the product list was read (a
+                // missing file fails both); list stays null otherwise, so no External element is
+                // recreated after the reset.
+                if (arr != null && ExistXMLElement("External"))
                 {
 
                     list = GetExternalSOPSettingList();
@@ -115,8 +124,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             catch (Exception ex)
             {
-                // Any failure, including a missing file or an unparsable value in ReadUpdateInfo,
-                // is only logged, so Init never throws and the file may be left half restored.
+                // Any other failure is only logged, so Init never throws and the file may be left
+                // half restored.
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Error, "Exception = " + ex.Message);
             }
         }
