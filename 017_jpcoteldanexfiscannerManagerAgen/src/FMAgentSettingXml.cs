@@ -484,6 +484,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 Setting_TestMailTimeout = srcFmAgentSetting.Setting_TestMailTimeout;
             }
+            if (srcFmAgentSetting.IsExistSetting_IsMultiManagedScanner())
+            {
+                Setting_IsMultiManagedScanner = srcFmAgentSetting.Setting_IsMultiManagedScanner;
+            }
             if (srcFmAgentSetting.IsExistSetting_MaxManagedScanner())
             {
                 Setting_MaxManagedScanner = srcFmAgentSetting.Setting_MaxManagedScanner;
