@@ -163,6 +163,9 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 taskInfo = ReadDataFromNode(xmlDoc);
                 if (taskInfo == null)
                 {
+                    // An Event that cannot be turned back into a task is removed so that the
+                    // queue can move on to the next one.
+                    DeleteCurrentTask();
                     return null;
                 }
             }
