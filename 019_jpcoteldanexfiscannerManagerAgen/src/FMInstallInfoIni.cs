@@ -647,8 +647,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             else
             {
-                // SetCmdArray catches and logs its own exceptions, so an over-long or failed
-                // command write does not stop the rest of this method.
+                // SetCmdArray logs and rethrows its exceptions, so an over-long or failed
+                // command write stops the rest of this method.
                 this.SetCmdArray(KEY_SETUPCMD_BASE, this.setUpCmdArray);
             }
             if (Win32.WritePrivateProfileString(
@@ -812,6 +812,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 trace.Info(METHOD_NAME, "Exception.");
                 trace.Exception(METHOD_NAME, ex);
+                throw;
             }
         }
 
