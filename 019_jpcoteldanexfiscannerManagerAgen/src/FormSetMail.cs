@@ -790,7 +790,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             settings.SmtpAddress = textBoxSMTPHostName.Text.Trim();
 
             // ポート番号
-            settings.SmtpPortNumber = int.Parse(textBoxSMTPPortNo.Text.Trim());
+            settings.SmtpPortNumber = FMSettingUtil.CheckPortNumber(textBoxSMTPPortNo.Text.Trim(), DEFAULT_PORT, trace);
 
             // ログオン情報を利用して認証を行う
             settings.NeedSrvAuthority = checkBoxSMTPLogin.Checked;
