@@ -210,11 +210,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 
             this.toMailSettingsBase = mailSettings;
 
+            this.registMailAddressList = mailAddressList;
+
             try
             {
                 // 各コントロールに設定ファイルからデータを設定
                 GetSettings(mailSettings);
-                this.registMailAddressList = mailAddressList;
             }
             catch (FMAException ex)
             {
@@ -497,7 +498,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				{
 					// Stored dates written in UTC carry a Z suffix, so Parse returns local time
 					// and .Date gives the local day.
-					textBoxStartDateHijra.Text = DateTime.Parse(mailSettings.notifyStartDate).Date.ToString(dateViewFormat);
+					textBoxStartDateHijra.Text = DateTime.Parse(mailSettings.notifyStartDate, CultureInfo.InvariantCulture).Date.ToString(dateViewFormat);
 				}
 			}
 			else
@@ -676,7 +677,11 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			}
 
 			// スキャナ情報通知待機時間
-			this.toMailSettingsEdit.scanInterval = (int)this.comboBoxScanInterval.SelectedItem;
+			// With nothing selected, the loaded value is kept.
+			this.toMailSettingsEdit.scanInterval = (this.comboBoxScanInterval.SelectedItem != null) ?
+				(int)this.comboBoxScanInterval.SelectedItem :
+				((this.toMailSettingsBase != null) ? this.toMailSettingsBase.scanInterval :
+				new SendScannerInfoMailSettings().scanInterval);
 
 			// メッセージを添付する
 			this.toMailSettingsEdit.attachMessage = this.checkBoxAddMsg.Checked;
@@ -1263,11 +1268,21 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			DateTime curValue = DateTime.Today;
 			if (AMUtil.IsHijra() == true || AMUtil.IsBuddhist() == true)
 			{
+				// An unreadable start date leaves the label as it is. It is reported when the
+				// settings are checked.
+				DateTime startDate;
+				if (!DateTime.TryParse(textBoxStartDateHijra.Text, out startDate))
+				{
+					trace.Info(fn, "End : Invalid start date.");
+					return;
+				}
+
 				// When today is the stored start date of an existing entry, the next date is
 				// always computed from the interval. Otherwise a start date of today makes the
 				// next mail today, and any other start date goes through GetNextScheduleDate.
 				if ((this.toMailSettingsBase == null) ||
-					(curValue.Date != DateTime.Parse(this.toMailSettingsBase.notifyStartDate).Date))
+					String.IsNullOrEmpty(this.toMailSettingsBase.notifyStartDate) ||
+					(curValue.Date != DateTime.Parse(this.toMailSettingsBase.notifyStartDate, CultureInfo.InvariantCulture).Date))
 				{
 					if (DateTime.Parse(textBoxStartDateHijra.Text).Date != curValue)
 					{
@@ -1289,6 +1304,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			{
 				// This mirrors the branch above, using the picker value instead of the text box.
 				if ((this.toMailSettingsBase == null) ||
+					String.IsNullOrEmpty(this.toMailSettingsBase.notifyStartDate) ||
 					(curValue.Date != DateTime.Parse(this.toMailSettingsBase.notifyStartDate).Date))
 				{
 					if (this.dateTimeStartDate.Value.Date != curValue)
