@@ -147,10 +147,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             }
             finally
             {
-                // The static trace is disposed and nulled even when the join times out, so a
-                // thread still running after this would fail on its next trace call.
-                trace.Dispose();
-                trace = null;
+                // The static trace is kept while the thread is still running after the join
+                // wait, so its next trace call does not fail.
+                if (thread == null || !thread.IsAlive)
+                {
+                    trace.Dispose();
+                    trace = null;
+                }
             }
         }
 
