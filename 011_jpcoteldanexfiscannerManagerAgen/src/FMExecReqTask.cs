@@ -186,11 +186,14 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             {
                 // トレースオブジェクトを開放して
                 // サービス停止時のログを出力できるようにする
-                trace.Dispose();
                 // After this point the shared trace is gone, so nothing in this class may log
-                // again. ThreadJoin must therefore be the last call made on the task, and it runs
-                // even when Join timed out or threw, so the service-stop log can open the file.
-                trace = null;
+                // again. ThreadJoin must therefore be the last call made on the task; the trace
+                // is kept while the worker is still running after the join wait.
+                if (thread == null || !thread.IsAlive)
+                {
+                    trace.Dispose();
+                    trace = null;
+                }
             }
         }
         #endregion
