@@ -4893,7 +4893,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     if (AMUtil.IsHijra() || AMUtil.IsBuddhist())
                     {
                         sendScannerInfo.nextNotifyDatetime = FMACommonLib.GetNextScheduleDate(trace,
-                            System.DateTime.Parse(sendScannerInfo.notifyStartDate),
+                            System.DateTime.Parse(sendScannerInfo.notifyStartDate, CultureInfo.InvariantCulture),
                             sendScannerInfo.dateInterval, false).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.FFFFFFFK", CultureInfo.InvariantCulture);
                     }
                     else
