@@ -88,12 +88,18 @@ namespace AgentTests
         [Fact]
         public void TheLockErrorTargetsGoTogetherAndOffIsKeptAsAnException()
         {
-            // unchecking the mail target unchecks the server target, which decides what is kept
-            Open();
-            Click(LockSendMail, Ok);
-            AnswerMessage();
-            Close();
-            Assert.Contains("<ExceptErrorList>\n    <ErrorCode ID=\"10048005\">", File.ReadAllText(SettingsFile).Replace("\r", ""));
+            // unchecking the mail target unchecks the server target, which decides what is kept;
+            // also in a file that has no exception list yet
+            string shipped = File.ReadAllText(SettingsFile);
+            foreach (string settings in new[] { shipped, shipped.Replace("<ExceptErrorList />", "") })
+            {
+                File.WriteAllText(SettingsFile, settings);
+                Open();
+                Click(LockSendMail, Ok);
+                AnswerMessage();
+                Close();
+                Assert.Contains("<ExceptErrorList>\n    <ErrorCode ID=\"10048005\">", File.ReadAllText(SettingsFile).Replace("\r", ""));
+            }
         }
 
         [Fact]
