@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Xml;
 using jp.co.teldanex.AriesManager.AriesUtil;
 using jp.co.teldanex.fiscannerManager.Agent;
 using Xunit;
@@ -173,6 +174,21 @@ namespace AgentTests
             taskFile.WriteTask(Task(OperateTaskFile.SendMethod.InformInventory, "second"));
             Assert.Equal(new[] { "first" }, taskFile.ReadTask().TaskData);
             taskFile.DeleteCurrentTask();
+            Assert.Equal(new[] { "second" }, taskFile.ReadTask().TaskData);
+        }
+
+        [Fact]
+        public void TaskFileDropsATaskThatCannotBeReadBackAndGoesOnWithTheNext()
+        {
+            OperateTaskFile taskFile = TaskFile(true);
+            taskFile.WriteTask(Task(OperateTaskFile.SendMethod.InformInventory, "first"));
+            taskFile.WriteTask(Task(OperateTaskFile.SendMethod.InformInventory, "second"));
+            var file = new XmlDocument();
+            file.Load(agent.Home.ComApp + "FMTaskFile.xml");
+            file.SelectSingleNode("Tasks/Event").InnerText = "<TaskInfo>";  // cut short
+            file.Save(agent.Home.ComApp + "FMTaskFile.xml");
+
+            Assert.Null(taskFile.ReadTask());
             Assert.Equal(new[] { "second" }, taskFile.ReadTask().TaskData);
         }
 
