@@ -298,6 +298,28 @@ namespace AgentTests
         }
 
         [Fact]
+        public void ARecipientsScanIntervalThatTheListLacksIsKeptWhenTheRecipientIsEdited()
+        {
+            Settings.MailNotification_ToMailAddress = new[] { "old@example.test" };
+            Settings.SetSendScannnerInfoMailSettings(new SendScannerInfoMailSettings { mailAddress = "old@example.test", scanInterval = 2500 });
+            var form = new FormSetMail(agent.Trace);
+            Set(form, "checkBoxMail", true);
+            Set(form, "textBoxSMTPHostName", "127.0.0.1");
+            ((ListBox)Find(form, "listBoxToMailAddress")).SelectedIndex = 0;
+
+            Exception error = null;
+            Assert.Equal(new[] { "The recipient settings have changed. Save the changes?" },
+                Answering(() => Click(form, "buttonEditToMailAddress_Click"), dialog =>
+                {
+                    try { Click(dialog, "buttonOK_Click"); }
+                    catch (Exception e) { error = e; dialog.DialogResult = DialogResult.Cancel; }
+                }));
+            Assert.Null(error);
+            Click(form, "buttonOK_Click");
+            Assert.Equal(2500, Settings.GetSendScannnerInfoMailSettings("old@example.test").scanInterval);
+        }
+
+        [Fact]
         public void RecipientDialogSendsAScannerInfoTestMail()
         {
             using (var smtp = Receiver.Smtp(out int port))
