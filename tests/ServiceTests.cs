@@ -251,9 +251,10 @@ namespace AgentTests
     }
 
     /// <summary>
-    /// Rules of the start and of the queue sender, in a run of their own: the start waits out a busy
-    /// server that gave no server information yet, and the queue sender drops items older than
-    /// Task/EventLimitDays (here 0: all of them) instead of sending them.
+    /// Rules of the start and of the queue sender, in runs of their own: the start waits out a busy
+    /// server that gave no server information yet, and stops the service once its retries are over;
+    /// the queue sender drops items older than Task/EventLimitDays (here 0: all of them) instead of
+    /// sending them.
     /// </summary>
     public class ServiceRuleTests
     {
@@ -272,6 +273,21 @@ namespace AgentTests
                 Assert.NotEmpty(run.Received("InformInventory"));
                 Assert.Contains("Task Expired. DeleteTask", run.Log("execeventtasklog.log"));
                 Assert.DoesNotContain(run.Received("NotifyScannerStatus"), s => s.Contains("  errStatus=3"));
+            }
+        }
+
+        [Fact]
+        public void AStartWhoseServerRetriesAreOverStopsTheService()
+        {
+            bool stopped = false;
+            using (var run = new ServiceRun("busy", "<GetServerInfo><GetServerInfoStartRetryCount>0</GetServerInfoStartRetryCount></GetServerInfo>",
+                new RequestTaskItem[0], r =>
+                {
+                    for (int i = 0; i < 40 && !stopped; i++, Thread.Sleep(500)) stopped = r.Log("FMAService.log").Contains("FMAService.OnStop");
+                }, r => true))
+            {
+                Assert.True(stopped);
+                Assert.Contains("Retry over.", run.Log("FMAService.log"));
             }
         }
     }
