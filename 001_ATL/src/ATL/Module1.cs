@@ -18,13 +18,13 @@ namespace ATL
         [SpecialName]
         public unsafe static void Link(NodeHandle* self, NodeHandle* other)
         {
-            Module1.ln(self, other);
+            Module1.Link(self, other);
         }
 
         [SpecialName]
         public unsafe static void Release(NodeHandle* self)
         {
-            Module1.mn(self);
+            Module1.Release(self);
         }
     }
 }
@@ -39,7 +39,7 @@ namespace std
         [SpecialName]
         public unsafe static void Exchange(NativeRef* self, NativeRef* other)
         {
-            Module1.ge(self, other);
+            Module1.Exchange(self, other);
         }
     }
 }

@@ -37,19 +37,19 @@ namespace jp_co_teldanex_AriesManager_AmCab
         }
 
         /// <summary>NodeHandle.Link: the handle takes the other's node.</summary>
-        public static unsafe void ln(NodeHandle* self, NodeHandle* other)
+        public static unsafe void Link(NodeHandle* self, NodeHandle* other)
         {
             *self = *other;
         }
 
         /// <summary>NodeHandle.Release: the handle lets its node go.</summary>
-        public static unsafe void mn(NodeHandle* self)
+        public static unsafe void Release(NodeHandle* self)
         {
             *self = default(NodeHandle);
         }
 
         /// <summary>NativeRef.Exchange: the two swap what they refer to.</summary>
-        public static unsafe void ge(NativeRef* self, NativeRef* other)
+        public static unsafe void Exchange(NativeRef* self, NativeRef* other)
         {
             NativeRef tmp = *self;
             *self = *other;
