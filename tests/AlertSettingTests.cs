@@ -8,7 +8,7 @@ using Xunit;
 namespace AgentTests
 {
     /// <summary>
-    /// The alert settings program FMASettingAlert.exe (012) started through the start script on a
+    /// The alert settings program FMASettingAlert.exe started through the start script on a
     /// screen of its own and used with the mouse; what it keeps is comapp/FMASendErrorList.xml.
     /// The form stands at the top left of the bare screen, so its controls have fixed places.
     /// </summary>

@@ -7,8 +7,8 @@ using Xunit;
 namespace AgentTests
 {
     /// <summary>
-    /// The scanner as the agent sees it: FMASTIInfo.exe (014) and FMClientInfo's inventory and status
-    /// (008), on the scanner descriptions of stubs/scanner (AGENT_SCANNER).
+    /// The scanner as the agent sees it: FMASTIInfo.exe and FMClientInfo's inventory and status,
+    /// on the scanner descriptions of stubs/scanner (AGENT_SCANNER).
     /// </summary>
     [Collection("InstalledAgent")]
     public class ScannerTests

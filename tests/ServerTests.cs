@@ -52,7 +52,7 @@ namespace AgentTests
     }
 
     /// <summary>
-    /// FMServer's calls (010) against the server stand-in, and UploadFiCollectInfo.exe (007).
+    /// FMServer's calls against the server stand-in, and UploadFiCollectInfo.exe.
     /// </summary>
     [Collection("InstalledAgent")]
     public class ServerTests

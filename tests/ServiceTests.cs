@@ -10,7 +10,7 @@ using Xunit;
 namespace AgentTests
 {
     /// <summary>
-    /// One run of the agent service FMAService.exe (011) under mono-service through the start script
+    /// One run of the agent service FMAService.exe under mono-service through the start script
     /// (./run.sh --service, then --stop), against the server stand-in, Debian's SMTP server
     /// (python3-aiosmtpd) and Debian's snmptrapd, each on a free port of 127.0.0.1. The run is kept
     /// for the tests to read: the service's trace logs, the request file, what the stand-ins got.

@@ -80,7 +80,7 @@ namespace AgentTests
     }
 
     /// <summary>
-    /// The settings program FMSetting.exe (019): its dialogs built in this process on the tests' X server
+    /// The settings program FMSetting.exe: its dialogs built in this process on the tests' X server
     /// and used through their own handlers, as the buttons run them, on the fixture's installed agent.
     /// Message boxes and the dialogs a handler opens are answered while they are shown.
     /// </summary>

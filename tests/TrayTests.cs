@@ -15,8 +15,8 @@ using Xunit;
 namespace AgentTests
 {
     /// <summary>
-    /// The tray program FMAMainU.exe (004) started through the start script on a screen with a tray,
-    /// polling the service's FMRemoteInterface (011, over the service's UIEventTask state) that this
+    /// The tray program FMAMainU.exe started through the start script on a screen with a tray,
+    /// polling the service's FMRemoteInterface (over the service's UIEventTask state) that this
     /// test serves on the service's IPC port as the service does; its menu used with the mouse.
     /// </summary>
     public sealed class TrayTests : IDisposable

@@ -14,7 +14,7 @@ using Xunit;
 namespace AgentTests
 {
     /// <summary>
-    /// The updater FMAUpdaterS.exe (015) run through the start script against the server stand-in:
+    /// The updater FMAUpdaterS.exe run through the start script against the server stand-in:
     /// FindAllTask's list downloaded (MD5 checked), version-checked, installed, reported, and the
     /// state files FMAUpdateState.xml and FMAUpdateErrorState.xml written.
     /// </summary>
@@ -186,7 +186,7 @@ namespace AgentTests
     }
 
     /// <summary>
-    /// The updater UI's form (016 FormUpdMain) driven in-process as the updater drives it over IPC
+    /// The updater UI's form (FormUpdMain) driven in-process as the updater drives it over IPC
     /// (FMAUpdaterUIRemote: the update list, then the dialog), answered with its buttons; its answer is
     /// what it hands the updater (FMAUpdaterExecRemote.setControlExecProc).
     /// </summary>

@@ -1,9 +1,9 @@
 /* Stand-in for the settings libraries of the scanner software's three settings kinds in the install
    folder's CheckVL\ (FMACheckPSTwainEnv.dll, FMACheckPSIsisEnv.dll, FMACheckPSCaptureEnv.dll: one
    copy of this library under each name), called through CallExtVLDll:
-   getImportEnvVersion(version) by the inventory (008 FMSoftwareInfo.GetVersionInfoFromCheckDLL), and
-   Export_setting(folder, display info, lcid, message) by the settings program's export (019
-   FMSettingEnv.SaveEnvSetting), which then packs the folder with this library into the cab.
+   getImportEnvVersion(version) by the inventory (FMSoftwareInfo.GetVersionInfoFromCheckDLL), and
+   Export_setting(folder, display info, lcid, message) by the settings program's export
+   (FMSettingEnv.SaveEnvSetting), which then packs the folder with this library into the cab.
    Each copy, FMACheck<NAME>.dll, reports the lines setting.<NAME>=<version> (the software's settings
    can be imported and exported here) and setting.<NAME>.<key>=<value> (its settings) of the
    description file ($AGENT_SCANNER, see ../scanner/README.txt). */

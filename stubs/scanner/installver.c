@@ -2,8 +2,8 @@
    one copy of this library under each name the agent loads), called through CallExtVLDll:
    getInstallVersion(version, display version) returns the install state, GetSCASupportLevel()
    the support level, Versioncheck(new, old) whether a package's version is later than the installed
-   one (the updater, 015 CallExtDll), getSoftwareExternalInfo(lcid, info) the software's external
-   information (008 FMSoftwareInfo). Each copy reports the line install.<NAME>= of the description file
+   one (the updater, CallExtDll), getSoftwareExternalInfo(lcid, info) the software's external
+   information (FMSoftwareInfo). Each copy reports the line install.<NAME>= of the description file
    ($AGENT_SCANNER), else install.*=, as "<state> <version> <display version> <support level>";
    with neither, the software is not installed (state 0, level 0); its external information is the
    line external.<NAME>=, none: empty. */
@@ -50,7 +50,7 @@ int Versioncheck(const char *newVL, const char *oldVL)
 }
 
 /* Writes external.<NAME>= into info, UTF-16 (LPWStr) of 1024 characters and the terminator, and
-   returns 1 (the caller, 008 FMSoftwareInfo, takes the text only then); none: empty and 0. */
+   returns 1 (the caller, FMSoftwareInfo, takes the text only then); none: empty and 0. */
 int getSoftwareExternalInfo(int lcid, uint16_t *info)
 {
     char key[300], line[1024];

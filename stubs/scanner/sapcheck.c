@@ -1,5 +1,5 @@
 /* Stand-in for ScandAll PRO's ScandAllPRO_check.dll (build/bin/ScandAllPRO_check.dll), called by
-   FMASetSAPEnv (006) and FMSettingEnv (019): getSAPInstallDir(dir) returns 2 (installed, a version
+   FMASetSAPEnv and FMSettingEnv: getSAPInstallDir(dir) returns 2 (installed, a version
    that imports and exports settings) and the install folder, ending with '/', from sap_dir= of the
    description file ($AGENT_SCANNER; a relative folder is taken from the folder of this library,
    the install folder); without sap_dir= it returns 0 (not installed). */

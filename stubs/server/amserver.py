@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for the central admin server that the agent reports to and takes its tasks from
-(010 FMServer through the client AMServer.AMService, 007 UploadFiCollectInfo).
+(FMServer through the client AMServer.AMService, UploadFiCollectInfo).
 
     python3 amserver.py PORT RECEIVED_DIR [TASKS_FILE]
 
