@@ -1830,7 +1830,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 catch
                 {
                     // The fallback always evaluates to 0.
-                    return Int32.Parse("0");
+                    return 0;
                 }
             }
 
@@ -1857,7 +1857,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Int32.Parse("0");
+                    return 0;
                 }
             }
 
@@ -1882,7 +1882,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Int32.Parse("0");
+                    return 0;
                 }
             }
 
@@ -1907,7 +1907,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Int32.Parse("0");
+                    return 0;
                 }
             }
 
@@ -1932,7 +1932,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Int32.Parse("0");
+                    return 0;
                 }
             }
 
@@ -1957,7 +1957,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Int32.Parse("0");
+                    return 0;
                 }
             }
 
@@ -1982,7 +1982,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Int32.Parse("0");
+                    return 0;
                 }
             }
 

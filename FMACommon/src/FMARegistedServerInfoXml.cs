@@ -86,7 +86,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     // Parsing a literal always yields 3. It sits in the catch, so a change to a
                     // non-numeric literal would throw from the getter.
-                    return Int32.Parse("3");
+                    return 3;
                 }
 
             }
@@ -108,7 +108,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Int32.Parse("0");
+                    return 0;
                 }
 
             }
@@ -131,7 +131,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Boolean.Parse("false");
+                    return false;
                 }
             }
             set
@@ -154,7 +154,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Boolean.Parse("true");
+                    return true;
                 }
             }
             set
@@ -174,7 +174,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Boolean.Parse("true");
+                    return true;
                 }
             }
             set
@@ -209,7 +209,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Boolean.Parse("false");
+                    return false;
                 }
             }
             set
@@ -229,7 +229,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return Boolean.Parse("false");
+                    return false;
                 }
             }
             set

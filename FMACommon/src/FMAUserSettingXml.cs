@@ -574,7 +574,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 						if (isForceMerge == false)
 						{
 							settings.nextNotifyDatetime      = "";
-							settings.lastNotifyThroughput    = int.Parse("-1");
+							settings.lastNotifyThroughput    = -1;
 						}
 						this.SetSendScannnerInfoMailSettings(settings);
 					}
@@ -711,7 +711,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("false");
+					return false;
 				}
 			}
 			set
@@ -839,7 +839,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("true");
+					return true;
 				}
 			}
 			set
@@ -872,7 +872,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("true");
+					return true;
 				}
 			}
 			set
@@ -939,7 +939,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return int.Parse("30");
+					return 30;
 				}
 			}
 			set
@@ -971,7 +971,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("false");
+					return false;
 				}
 			}
 			set
@@ -1028,7 +1028,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return int.Parse("9");
+					return 9;
 				}
 			}
 			set
@@ -1061,7 +1061,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				catch
 				{
 					// Defaults to true when the value is missing or malformed.
-					return bool.Parse("true");
+					return true;
 				}
 			}
 			set
@@ -1095,7 +1095,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("false");
+					return false;
 				}
 			}
 			set
@@ -1127,7 +1127,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("false");
+					return false;
 				}
 			}
 			set
@@ -1160,7 +1160,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("false");
+					return false;
 				}
 			}
 			set
@@ -1297,7 +1297,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return int.Parse("25");
+					return 25;
 				}
 			}
 			set
@@ -1329,7 +1329,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("false");
+					return false;
 				}
 			}
 			set
@@ -1517,37 +1517,37 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_SENDSCANNERINFO, mailAddress));
 			// bool.Parse accepts only True or False, in any case and with surrounding spaces.
 			// Anything else, such as "1" or empty text, falls to the default in the catch.
-			try { returnValue.sendScannerInfo = bool.Parse(value); } catch { returnValue.sendScannerInfo = bool.Parse("false"); }
+			try { returnValue.sendScannerInfo = bool.Parse(value); } catch { returnValue.sendScannerInfo = false; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_NAME, mailAddress));
 			// Unlike sendScannerInfo, every report item defaults to true. Enabling reports for a
 			// recipient with no stored items therefore sends all of them.
-			try { returnValue.name            = bool.Parse(value); } catch { returnValue.name            = bool.Parse("true"); }
+			try { returnValue.name            = bool.Parse(value); } catch { returnValue.name            = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_IPADDRESS, mailAddress));
-			try { returnValue.ipAddress       = bool.Parse(value); } catch { returnValue.ipAddress       = bool.Parse("true"); }
+			try { returnValue.ipAddress       = bool.Parse(value); } catch { returnValue.ipAddress       = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_MODEL, mailAddress));
-			try { returnValue.model           = bool.Parse(value); } catch { returnValue.model           = bool.Parse("true"); }
+			try { returnValue.model           = bool.Parse(value); } catch { returnValue.model           = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_SERIALNO, mailAddress));
-			try { returnValue.serialNo        = bool.Parse(value); } catch { returnValue.serialNo        = bool.Parse("true"); }
+			try { returnValue.serialNo        = bool.Parse(value); } catch { returnValue.serialNo        = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_MACADDRESS, mailAddress));
-			try { returnValue.macAddress      = bool.Parse(value); } catch { returnValue.macAddress      = bool.Parse("true"); }
+			try { returnValue.macAddress      = bool.Parse(value); } catch { returnValue.macAddress      = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_OSNAME, mailAddress));
-			try { returnValue.osName          = bool.Parse(value); } catch { returnValue.osName          = bool.Parse("true"); }
+			try { returnValue.osName          = bool.Parse(value); } catch { returnValue.osName          = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_COLLECTEDDATETIME, mailAddress));
-			try { returnValue.collectedDatetime = bool.Parse(value); } catch { returnValue.collectedDatetime = bool.Parse("true"); }
+			try { returnValue.collectedDatetime = bool.Parse(value); } catch { returnValue.collectedDatetime = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_INITIALUSE, mailAddress));
-			try { returnValue.initialUse      = bool.Parse(value); } catch { returnValue.initialUse      = bool.Parse("true"); }
+			try { returnValue.initialUse      = bool.Parse(value); } catch { returnValue.initialUse      = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_INTERFACE, mailAddress));
-			try { returnValue.connectInterface = bool.Parse(value); } catch { returnValue.connectInterface = bool.Parse("true"); }
+			try { returnValue.connectInterface = bool.Parse(value); } catch { returnValue.connectInterface = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_TOTALTHROUGHPUT, mailAddress));
-			try { returnValue.totalThroughput = bool.Parse(value); } catch { returnValue.totalThroughput = bool.Parse("true"); }
+			try { returnValue.totalThroughput = bool.Parse(value); } catch { returnValue.totalThroughput = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_CONSUMALBEINFO, mailAddress));
-			try { returnValue.consumableInfo = bool.Parse(value); } catch { returnValue.consumableInfo = bool.Parse("true"); }
+			try { returnValue.consumableInfo = bool.Parse(value); } catch { returnValue.consumableInfo = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_OPERATINGSTATUS, mailAddress));
-			try { returnValue.operatingStatus = bool.Parse(value); } catch { returnValue.operatingStatus = bool.Parse("true"); }
+			try { returnValue.operatingStatus = bool.Parse(value); } catch { returnValue.operatingStatus = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_ERRORSTATUS, mailAddress));
-			try { returnValue.errorStatus     = bool.Parse(value); } catch { returnValue.errorStatus     = bool.Parse("true"); }
+			try { returnValue.errorStatus     = bool.Parse(value); } catch { returnValue.errorStatus     = true; }
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_SOFTWAREVERSION, mailAddress));
-			try { returnValue.softwareVersion = bool.Parse(value); } catch { returnValue.softwareVersion = bool.Parse("true"); }
+			try { returnValue.softwareVersion = bool.Parse(value); } catch { returnValue.softwareVersion = true; }
 
 			value                     = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_SENDTRIGGER, mailAddress));
 			// Enum.Parse accepts a member name or a number. A number with no matching member is
@@ -1556,17 +1556,17 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			try { returnValue.triggerType = (FMSendMailTriggerType) Enum.Parse(typeof(FMSendMailTriggerType), value); }  catch { returnValue.triggerType = (FMSendMailTriggerType) Enum.Parse(typeof(FMSendMailTriggerType), "0");      }
 			value                     = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_DATEINTERVAL, mailAddress));
 			// A missing or unparsable interval reads as 1.
-			try { returnValue.dateInterval = int.Parse(value); }                                                  catch { returnValue.dateInterval    = int.Parse("1");           }
+			try { returnValue.dateInterval = int.Parse(value); }                                                  catch { returnValue.dateInterval    = 1;           }
 
 			// Stored and returned as raw text, with no date parsing, so no default applies.
 			returnValue.notifyStartDate   = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_NOTIFYSTARTDATE, mailAddress));
 			value                     = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_SCANINTERVAL, mailAddress));
 			// A missing or unparsable interval reads as 1000.
-			try { returnValue.scanInterval = int.Parse(value); }                                                  catch { returnValue.scanInterval    = int.Parse("1000");        }
+			try { returnValue.scanInterval = int.Parse(value); }                                                  catch { returnValue.scanInterval    = 1000;        }
 
 			value                         = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_ATTACHMESSAGE, mailAddress));
 			// Messages are off unless stored as True.
-			try { returnValue.attachMessage   = bool.Parse(value); } catch { returnValue.attachMessage   = bool.Parse("false"); }
+			try { returnValue.attachMessage   = bool.Parse(value); } catch { returnValue.attachMessage   = false; }
 			// Raw text with no default, like notifyStartDate.
 			returnValue.message           = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_MESSAGE, mailAddress));
 
@@ -1575,7 +1575,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 			value                     = this.ReadXML(string.Format(TAG_MAILNOTIFICATION_NOTIFYSCANNERINFO_LASTNOTIFYTHROUGHPUT, mailAddress));
 			// Falls back to -1 when the value is missing or unparsable. The merge writes the same
 			// -1 to reset it.
-			try { returnValue.lastNotifyThroughput = int.Parse(value); }                                          catch { returnValue.lastNotifyThroughput = int.Parse("-1");          }
+			try { returnValue.lastNotifyThroughput = int.Parse(value); }                                          catch { returnValue.lastNotifyThroughput = -1;          }
 
 			return returnValue;
 		}
@@ -1643,7 +1643,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("false");
+					return false;
 				}
 			}
 			set
@@ -1724,7 +1724,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				}
 				catch
 				{
-					return bool.Parse("true");
+					return true;
 				}
 			}
 			set

@@ -1063,7 +1063,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_TRACELOG_LEVEL, value.ToString()); }
@@ -1143,7 +1143,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 catch
                 {
                     // 60000 ms is the 60 seconds given in the summary above.
-                    return int.Parse("60000");
+                    return 60000;
                 }
             }
             set { WriteXML(TAG_SCANNERTOOL_TIMEOUT, value.ToString()); }
@@ -1167,7 +1167,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5");
+                    return 5;
                 }
             }
             set { WriteXML(TAG_SCANNERTOOL_RETRY, value.ToString()); }
@@ -1205,7 +1205,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 catch
                 {
                     // 3000 ms is the 3 seconds given in the summary above.
-                    return int.Parse("3000");
+                    return 3000;
                 }
             }
             set { WriteXML(TAG_SCANNERTOOL_DELAY, value.ToString()); }
@@ -1229,7 +1229,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_SCANNERTOOL_SKIPDRIVERCHECK, value.ToString()); }
@@ -1253,7 +1253,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5000");
+                    return 5000;
                 }
             }
             set { WriteXML(TAG_FMAINVENTORYCTRL_MUTEXWAIT, value.ToString()); }
@@ -1281,7 +1281,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("30000");
+                    return 30000;
                 }
             }
             set { WriteXML(TAG_FMAMAINSCTRL_PROGRAMEXITTIMEOUT, value.ToString()); }
@@ -1309,7 +1309,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_LANGUAGE_SENDLANG, value.ToString()); }
@@ -1337,7 +1337,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5");
+                    return 5;
                 }
             }
             set { WriteXML(TAG_SETTING_TOMAILADDRMAXNUM, value.ToString()); }
@@ -1365,7 +1365,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("100000");
+                    return 100000;
                 }
             }
             set { WriteXML(TAG_SETTING_MAILTIMEOUT, value.ToString()); }
@@ -1393,7 +1393,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("30000");
+                    return 30000;
                 }
             }
             set { WriteXML(TAG_SETTING_TESTMAILTIMEOUT, value.ToString()); }
@@ -1423,7 +1423,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return bool.Parse("false");
+                    return false;
                 }
             }
             // The setter writes "True" or "False" with a capital first letter, because that is
@@ -1453,7 +1453,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("8");
+                    return 8;
                 }
             }
             set { WriteXML(TAG_SETTING_MAXMANAGEDSCANNER, value.ToString()); }
@@ -1483,7 +1483,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return bool.Parse("true");
+                    return true;
                 }
             }
             set { WriteXML(TAG_UPDATER_DELETEUPDATER, value.ToString()); }
@@ -1511,7 +1511,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("30000");
+                    return 30000;
                 }
             }
             set { WriteXML(TAG_IPCCONNECTION_TIMEOUT, value.ToString()); }
@@ -1556,7 +1556,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("25");
+                    return 25;
                 }
             }
             set { WriteXML(TAG_FMANETWORKERRORCTRL_MAXCOUNT, value.ToString()); }
@@ -1584,7 +1584,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5");
+                    return 5;
                 }
             }
             set { WriteXML(TAG_FMALOGOFFTIMERCTRL_INTERVALTIME, value.ToString()); }
@@ -1612,7 +1612,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_FMASTISUPPORTMODE_SUPPORTTYPE, value.ToString()); }
@@ -1640,7 +1640,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("30");
+                    return 30;
                 }
             }
             set { WriteXML(TAG_STATISTICS_LIMITDAYS, value.ToString()); }
@@ -1668,7 +1668,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("30");
+                    return 30;
                 }
             }
             set { WriteXML(TAG_TASK_EVENTLIMITDAYS, value.ToString()); }
@@ -1696,7 +1696,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("10000");
+                    return 10000;
                 }
             }
             set { WriteXML(TAG_TASK_EVENTCHECKINTERVAL, value.ToString()); }
@@ -1724,7 +1724,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5000");
+                    return 5000;
                 }
             }
             set { WriteXML(TAG_TASK_EVENTTHREADWAITTIME, value.ToString()); }
@@ -1752,7 +1752,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5000");
+                    return 5000;
                 }
             }
             set { WriteXML(TAG_TASK_REQUESTCHECKINTERVAL, value.ToString()); }
@@ -1780,7 +1780,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5000");
+                    return 5000;
                 }
             }
             set { WriteXML(TAG_TASK_REQUESTTHREADWAITTIME, value.ToString()); }
@@ -1808,7 +1808,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_SERVICESTART_WAITBASETIME, value.ToString()); }
@@ -1836,7 +1836,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("10000");
+                    return 10000;
                 }
             }
             set { WriteXML(TAG_SERVICESTART_WAITRANDOMTIME, value.ToString()); }
@@ -1864,7 +1864,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_UPDATESCHEDULE_WAITBASETIME, value.ToString()); }
@@ -1893,7 +1893,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 catch
                 {
                     // Without a configured value, the random wait spans up to 600000 ms.
-                    return int.Parse("600000");
+                    return 600000;
                 }
             }
             set { WriteXML(TAG_UPDATESCHEDULE_WAITRANDOMTIME, value.ToString()); }
@@ -1921,7 +1921,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_STATISTICS_WAITBASETIME, value.ToString()); }
@@ -1949,7 +1949,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("600000");
+                    return 600000;
                 }
             }
             set { WriteXML(TAG_STATISTICS_WAITRANDOMTIME, value.ToString()); }
@@ -1977,7 +1977,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_LOGON_WAITBASETIME, value.ToString()); }
@@ -2005,7 +2005,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("10000");
+                    return 10000;
                 }
             }
             set { WriteXML(TAG_LOGON_WAITRANDOMTIME, value.ToString()); }
@@ -2033,7 +2033,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_LOGOFF_WAITBASETIME, value.ToString()); }
@@ -2061,7 +2061,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1000");
+                    return 1000;
                 }
             }
             set { WriteXML(TAG_LOGOFF_WAITRANDOMTIME, value.ToString()); }
@@ -2089,7 +2089,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_SERVICESTOP_WAITBASETIME, value.ToString()); }
@@ -2117,7 +2117,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1000");
+                    return 1000;
                 }
             }
             set { WriteXML(TAG_SERVICESTOP_WAITRANDOMTIME, value.ToString()); }
@@ -2153,7 +2153,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
                 
                 val = ReadXML(TAG_SCANNERSTATUS_SCANNERSTATUSRETRYINTERVAL);
@@ -2163,7 +2163,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
                 
                 val = ReadXML(TAG_SCANNERSTATUS_SCANNERSTATUSRETRYINTERVALRANGE);
@@ -2173,7 +2173,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -2229,7 +2229,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
 
                 val = ReadXML(TAG_SCANNERSTATUS_SCANNERSTATUSDISPLAYRETRYINTERVAL);
@@ -2239,7 +2239,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
 
                 val = ReadXML(TAG_SCANNERSTATUS_SCANNERSTATUSDISPLAYRETRYINTERVALRANGE);
@@ -2249,7 +2249,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -2302,7 +2302,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("1");
+                    result.count = 1;
                 }
 
                 val = ReadXML(TAG_SCANNERSTATUS_LASTSCANNERSTATUSRETRYINTERVAL);
@@ -2312,7 +2312,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
 
                 val = ReadXML(TAG_SCANNERSTATUS_LASTSCANNERSTATUSRETRYINTERVALRANGE);
@@ -2322,7 +2322,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -2375,7 +2375,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
 
                 val = ReadXML(TAG_GETSERVERINFO_GETSERVERINFORETRYINTERVAL);
@@ -2385,7 +2385,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
 
                 val = ReadXML(TAG_GETSERVERINFO_GETSERVERINFORETRYINTERVALRANGE);
@@ -2395,7 +2395,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -2447,7 +2447,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("1");
+                    result.count = 1;
                 }
 
                 val = ReadXML(TAG_GETSERVERINFO_GETSERVERINFODISPLAYRETRYINTERVAL);
@@ -2457,7 +2457,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("1000");
+                    result.interval = 1000;
                 }
 
                 val = ReadXML(TAG_GETSERVERINFO_GETSERVERINFODISPLAYRETRYINTERVALRANGE);
@@ -2467,7 +2467,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("2000");
+                    result.intervalRange = 2000;
                 }
 
                 return result;
@@ -2521,7 +2521,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     // The default count of -1 is outside the normal range of retry counts. What
                     // the caller does with it is not defined here.
-                    result.count = int.Parse("-1");
+                    result.count = -1;
                 }
 
                 val = ReadXML(TAG_GETSERVERINFO_GETSERVERINFOSTARTRETRYINTERVAL);
@@ -2584,7 +2584,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
 
                 val = ReadXML(TAG_INVENTORY_INVENTORYRETRYINTERVAL);
@@ -2594,7 +2594,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
 
                 val = ReadXML(TAG_INVENTORY_INVENTORYRETRYINTERVALRANGE);
@@ -2604,7 +2604,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -2656,7 +2656,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("1");
+                    result.count = 1;
                 }
 
                 val = ReadXML(TAG_INVENTORY_INVENTORYDISPLAYRETRYINTERVAL);
@@ -2666,7 +2666,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("1000");
+                    result.interval = 1000;
                 }
 
                 val = ReadXML(TAG_INVENTORY_INVENTORYDISPLAYRETRYINTERVALRANGE);
@@ -2676,7 +2676,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("2000");
+                    result.intervalRange = 2000;
                 }
 
                 return result;
@@ -2729,7 +2729,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
 
                 val = ReadXML(TAG_FINDALLTASK_FINDALLTASKRETRYINTERVAL);
@@ -2741,7 +2741,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     // The defaults for this set are much larger than for the others: an interval
                     // of 180000 ms with a range of 60000 ms.
-                    result.interval = int.Parse("180000");
+                    result.interval = 180000;
                 }
 
                 val = ReadXML(TAG_FINDALLTASK_FINDALLTASKRETRYINTERVALRANGE);
@@ -2751,7 +2751,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("60000");
+                    result.intervalRange = 60000;
                 }
 
                 return result;
@@ -2804,7 +2804,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
 
                 val = ReadXML(TAG_FINDALLTASK_FINDALLTASKDISPLAYRETRYINTERVAL);
@@ -2814,7 +2814,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
 
                 val = ReadXML(TAG_FINDALLTASK_FINDALLTASKDISPLAYRETRYINTERVALRANGE);
@@ -2824,7 +2824,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -2879,7 +2879,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     // Download retries default to 30 attempts, each with a 100000 ms interval and
                     // a 100000 ms range.
-                    result.count = int.Parse("30");
+                    result.count = 30;
                 }
 
                 val = ReadXML(TAG_DOWNLOAD_DOWNLOADRETRYINTERVAL);
@@ -2889,7 +2889,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("100000");
+                    result.interval = 100000;
                 }
 
                 val = ReadXML(TAG_DOWNLOAD_DOWNLOADRETRYINTERVALRANGE);
@@ -2899,7 +2899,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("100000");
+                    result.intervalRange = 100000;
                 }
 
                 return result;
@@ -2952,7 +2952,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
 
                 val = ReadXML(TAG_DOWNLOAD_DOWNLOADDISPLAYRETRYINTERVAL);
@@ -2962,7 +2962,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
 
                 val = ReadXML(TAG_DOWNLOAD_DOWNLOADDISPLAYRETRYINTERVALRANGE);
@@ -2972,7 +2972,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -3036,7 +3036,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("30000");
+                    result.interval = 30000;
                 }
 
                 val = ReadXML(TAG_NOTIFYRESULT_NOTIFYRESULTRETRYINTERVALRANGE);
@@ -3046,7 +3046,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("30000");
+                    result.intervalRange = 30000;
                 }
 
                 return result;
@@ -3099,7 +3099,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
 
                 val = ReadXML(TAG_NOTIFYRESULT_NOTIFYRESULTDISPLAYRETRYINTERVAL);
@@ -3109,7 +3109,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
 
                 val = ReadXML(TAG_NOTIFYRESULT_NOTIFYRESULTDISPLAYRETRYINTERVALRANGE);
@@ -3119,7 +3119,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -3172,7 +3172,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("3");
+                    result.count = 3;
                 }
 
                 val = ReadXML(TAG_QUEUEPROCESS_QUEUEPROCESSRETRYINTERVAL);
@@ -3182,7 +3182,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("3000");
+                    result.interval = 3000;
                 }
 
                 val = ReadXML(TAG_QUEUEPROCESS_QUEUEPROCESSRETRYINTERVALRANGE);
@@ -3192,7 +3192,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.intervalRange = int.Parse("4000");
+                    result.intervalRange = 4000;
                 }
 
                 return result;
@@ -3245,7 +3245,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.count = int.Parse("1");
+                    result.count = 1;
                 }
 
                 val = ReadXML(TAG_COLLECTINFO_UPLOADRETRYINTERVAL);
@@ -3255,7 +3255,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    result.interval = int.Parse("1000");
+                    result.interval = 1000;
                 }
 
                 val = ReadXML(TAG_COLLECTINFO_UPLOADRETRYINTERVALRANGE);
@@ -3267,7 +3267,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     // The default range is 0, so without a configured value the interval has no
                     // spread.
-                    result.intervalRange = int.Parse("0");
+                    result.intervalRange = 0;
                 }
 
                 return result;
@@ -3317,7 +3317,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("600000");
+                    return 600000;
                 }
             }
             set { WriteXML(TAG_COLLECTINFO_UPLOADTIMEOUT, value.ToString()); }
@@ -3345,7 +3345,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("10000");
+                    return 10000;
                 }
             }
             set { WriteXML(TAG_WEBSERVICE_WEBSERVICESENDTIMEOUT, value.ToString()); }
@@ -3373,7 +3373,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("10000");
+                    return 10000;
                 }
             }
             set { WriteXML(TAG_WEBSERVICE_WEBSERVICEDISPLAYSENDTIMEOUT, value.ToString()); }
@@ -3402,7 +3402,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("10000");
+                    return 10000;
                 }
             }
             set { WriteXML(TAG_THREAD_WAITTIME, value.ToString()); }
@@ -3430,7 +3430,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1000");
+                    return 1000;
                 }
             }
             set { WriteXML(TAG_MAINU_THREAD_WAITTIME, value.ToString()); }
@@ -3458,7 +3458,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1000");
+                    return 1000;
                 }
             }
             set { WriteXML(TAG_FMSETTING_THREAD_WAITTIME, value.ToString()); }
@@ -3486,7 +3486,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_SERVICE_TYPE, value.ToString()); }
@@ -3541,7 +3541,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_SERVICE_SIZE, value.ToString()); }
@@ -3569,7 +3569,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_SERVICE_GENERATION, value.ToString()); }
@@ -3597,7 +3597,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_SERVICE_DAYS, value.ToString()); }
@@ -3625,7 +3625,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_SERVICEREMOTE_TYPE, value.ToString()); }
@@ -3678,7 +3678,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_SERVICEREMOTE_SIZE, value.ToString()); }
@@ -3706,7 +3706,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_SERVICEREMOTE_GENERATION, value.ToString()); }
@@ -3734,7 +3734,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_SERVICEREMOTE_DAYS, value.ToString()); }
@@ -3762,7 +3762,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_EVENTTASK_TYPE, value.ToString()); }
@@ -3815,7 +3815,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_EVENTTASK_SIZE, value.ToString()); }
@@ -3843,7 +3843,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_EVENTTASK_GENERATION, value.ToString()); }
@@ -3871,7 +3871,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_EVENTTASK_DAYS, value.ToString()); }
@@ -3899,7 +3899,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_REQUESTTASK_TYPE, value.ToString()); }
@@ -3982,7 +3982,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5");
+                    return 5;
                 }
             }
             set { WriteXML(TAG_TRACE_REQUESTTASK_GENERATION, value.ToString()); }
@@ -4010,7 +4010,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_REQUESTTASK_DAYS, value.ToString()); }
@@ -4038,7 +4038,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_SETTING_TYPE, value.ToString()); }
@@ -4091,7 +4091,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_SETTING_SIZE, value.ToString()); }
@@ -4119,7 +4119,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5");
+                    return 5;
                 }
             }
             set { WriteXML(TAG_TRACE_SETTING_GENERATION, value.ToString()); }
@@ -4147,7 +4147,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_SETTING_DAYS, value.ToString()); }
@@ -4175,7 +4175,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_MAINU_TYPE, value.ToString()); }
@@ -4228,7 +4228,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_MAINU_SIZE, value.ToString()); }
@@ -4256,7 +4256,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_MAINU_GENERATION, value.ToString()); }
@@ -4284,7 +4284,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_MAINU_DAYS, value.ToString()); }
@@ -4312,7 +4312,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_EVENTMONITOR_TYPE, value.ToString()); }
@@ -4394,7 +4394,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5");
+                    return 5;
                 }
             }
             set { WriteXML(TAG_TRACE_EVENTMONITOR_GENERATION, value.ToString()); }
@@ -4422,7 +4422,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_EVENTMONITOR_DAYS, value.ToString()); }
@@ -4450,7 +4450,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERS_TYPE, value.ToString()); }
@@ -4503,7 +4503,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERS_SIZE, value.ToString()); }
@@ -4531,7 +4531,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERS_GENERATION, value.ToString()); }
@@ -4559,7 +4559,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERS_DAYS, value.ToString()); }
@@ -4587,7 +4587,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERSSELF_TYPE, value.ToString()); }
@@ -4640,7 +4640,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERSSELF_SIZE, value.ToString()); }
@@ -4668,7 +4668,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERSSELF_GENERATION, value.ToString()); }
@@ -4696,7 +4696,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERSSELF_DAYS, value.ToString()); }
@@ -4725,7 +4725,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERU_TYPE, value.ToString()); }
@@ -4778,7 +4778,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERU_SIZE, value.ToString()); }
@@ -4806,7 +4806,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERU_GENERATION, value.ToString()); }
@@ -4834,7 +4834,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_UPDATERU_DAYS, value.ToString()); }
@@ -4862,7 +4862,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_STIINFO_TYPE, value.ToString()); }
@@ -4915,7 +4915,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_STIINFO_SIZE, value.ToString()); }
@@ -4943,7 +4943,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_STIINFO_GENERATION, value.ToString()); }
@@ -4971,7 +4971,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_STIINFO_DAYS, value.ToString()); }
@@ -4999,7 +4999,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_EXECSCHEDULEINVENTORYTASK_TYPE, value.ToString()); }
@@ -5052,7 +5052,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_EXECSCHEDULEINVENTORYTASK_SIZE, value.ToString()); }
@@ -5080,7 +5080,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_EXECSCHEDULEINVENTORYTASK_GENERATION, value.ToString()); }
@@ -5108,7 +5108,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_EXECSCHEDULEINVENTORYTASK_DAYS, value.ToString()); }
@@ -5136,7 +5136,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5000");
+                    return 5000;
                 }
             }
             set { WriteXML(TAG_TASK_SCHEDULEINVENTORYWAITTIME, value.ToString()); }
@@ -5164,7 +5164,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_EXECAUTOUPDATETASK_TYPE, value.ToString()); }
@@ -5217,7 +5217,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_EXECAUTOUPDATETASK_SIZE, value.ToString()); }
@@ -5245,7 +5245,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_EXECAUTOUPDATETASK_GENERATION, value.ToString()); }
@@ -5273,7 +5273,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_EXECAUTOUPDATETASK_DAYS, value.ToString()); }
@@ -5301,7 +5301,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("5000");
+                    return 5000;
                 }
             }
             set { WriteXML(TAG_TASK_AUTOUPDATEWAITTIME, value.ToString()); }
@@ -5330,7 +5330,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_INSTUTIL_TYPE, value.ToString()); }
@@ -5383,7 +5383,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_INSTUTIL_SIZE, value.ToString()); }
@@ -5411,7 +5411,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_INSTUTIL_GENERATION, value.ToString()); }
@@ -5439,7 +5439,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_INSTUTIL_DAYS, value.ToString()); }
@@ -5467,7 +5467,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_UPLOADFICOLLECTINFO_TYPE, value.ToString()); }
@@ -5520,7 +5520,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_UPLOADFICOLLECTINFO_SIZE, value.ToString()); }
@@ -5548,7 +5548,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_UPLOADFICOLLECTINFO_GENERATION, value.ToString()); }
@@ -5576,7 +5576,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_UPLOADFICOLLECTINFO_DAYS, value.ToString()); }
@@ -5604,7 +5604,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_PSIPNETSTATUS_TYPE, value.ToString()); }
@@ -5657,7 +5657,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1024");
+                    return 1024;
                 }
             }
             set { WriteXML(TAG_TRACE_PSIPNETSTATUS_SIZE, value.ToString()); }
@@ -5685,7 +5685,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("3");
+                    return 3;
                 }
             }
             set { WriteXML(TAG_TRACE_PSIPNETSTATUS_GENERATION, value.ToString()); }
@@ -5713,7 +5713,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("1");
+                    return 1;
                 }
             }
             set { WriteXML(TAG_TRACE_PSIPNETSTATUS_DAYS, value.ToString()); }
@@ -5741,7 +5741,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_SNMP_SUPPORT_MODE_DISPLAY_TYPE, value.ToString()); }
@@ -5798,7 +5798,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("600000");
+                    return 600000;
                 }
             }
             set { WriteXML(TAG_MAINTENANCE_INTERVAL, value.ToString()); }
@@ -5828,7 +5828,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 {
                     // The default range is 0, which means the interval is fixed unless the file
                     // sets a range.
-                    return int.Parse("0");
+                    return 0;
                 }
             }
             set { WriteXML(TAG_MAINTENANCE_INTERVALRANGE, value.ToString()); }
@@ -5856,7 +5856,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
                 catch
                 {
-                    return int.Parse("180000");
+                    return 180000;
                 }
             }
             set { WriteXML(TAG_PSIPNET_STATUS_INTERVAL, value.ToString()); }
