@@ -378,7 +378,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                             else
                             {
                                 // チェック成功
-                                trace.Info(method, string.Format("CheckDll : OK."));
+                                trace.Info(method, "CheckDll : OK.");
                             }
                         }
                     }
@@ -395,7 +395,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         else
                         {
                             // チェック成功
-                            trace.Info(method, string.Format("CheckDll : OK."));
+                            trace.Info(method, "CheckDll : OK.");
                         }
                     }
                 }

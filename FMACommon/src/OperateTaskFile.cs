@@ -146,7 +146,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 }
 
                 // do nothing if the readTaskXml file exists but is readonly
-                if (((int)File.GetAttributes(readTaskXml) & (int)FileAttributes.ReadOnly) == (int)FileAttributes.ReadOnly)
+                if ((File.GetAttributes(readTaskXml) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                 {
                     trace.Info(method, "end. return=null  (Read XML is ReadOnly)");
                     return null;

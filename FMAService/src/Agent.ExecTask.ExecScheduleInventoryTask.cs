@@ -142,7 +142,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				catch (Exception excep)
 				{
 					//thread.joinで例外は発生しない
-					trace.Info(METHOD_NAME, String.Format("End : This isn't error."));
+					trace.Info(METHOD_NAME, "End : This isn't error.");
 					trace.Exception(METHOD_NAME, excep);
 				}
 			}

@@ -142,7 +142,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             catch (Exception ex)
             {
                 //スレッドの終了状態の如何に関わらず正常終了
-                trace.Info(methodName, string.Format("{0}", "End : This isn't error."));
+                trace.Info(methodName, "End : This isn't error.");
                 trace.Exception(methodName, ex);
             }
             finally

@@ -178,7 +178,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 catch (Exception e)
                 {
                     // スレッドが停止中ならExceptionが発生する
-                    trace.Info(METHOD_NAME, string.Format("End : This isn't error."));
+                    trace.Info(METHOD_NAME, "End : This isn't error.");
                     trace.Exception(METHOD_NAME, e);
                 }
             }
@@ -1400,7 +1400,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     obj.SetEventStatus(sendScannerInfo.ScannerTypeName, 
                         sendScannerInfo.SerialNo,
                         FMSendEventStatus.Occured);
-                    trace.Detail(METHOD_NAME, string.Format("End:ErrorEvent Send."));
+                    trace.Detail(METHOD_NAME, "End:ErrorEvent Send.");
                     return;
                 }
                 // エラー解除情報送信

@@ -1961,7 +1961,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         {
             string methodName = "FMASettingAlertXML.SaveXMLFile";
             // 開始ログ
-            FMASettingAlertCommon.traceDateil(methodName, String.Format("Start."));
+            FMASettingAlertCommon.traceDateil(methodName, "Start.");
             int retryCount = 0;
             // At most 20 attempts, with a 300 ms pause after each failure, so about 6 seconds of
             // waiting before the loop stops.
