@@ -117,7 +117,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
         /// </summary>
         internal void ThreadJoin() {
             String METHOD_NAME = "ExecEventTask.ThreadJoin";
-            bool joined = true;
 
             try {
                 try {
@@ -134,7 +133,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                     trace.Info(METHOD_NAME, String.Format("thread join and wait. threadStopLimit={0}", threadStopLimit));
 
                     //スレッドの停止要求が成功するまで待つ
-                    joined = thread.Join(threadStopLimit);
+                    thread.Join(threadStopLimit);
                     trace.Info(METHOD_NAME, "end.");
                 }
                 catch (Exception excep) {
@@ -146,7 +145,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             finally {
                 // The trace is static and disposed here, so the worker must not log after this
                 // point; it is kept while the worker is still running after the join wait.
-                if (joined) {
+                if (thread == null || !thread.IsAlive) {
                     trace.Dispose();
                     trace = null;
                 }
