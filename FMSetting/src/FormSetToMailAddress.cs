@@ -1284,10 +1284,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 					String.IsNullOrEmpty(this.toMailSettingsBase.notifyStartDate) ||
 					(curValue.Date != DateTime.Parse(this.toMailSettingsBase.notifyStartDate, CultureInfo.InvariantCulture).Date))
 				{
-					if (DateTime.Parse(textBoxStartDateHijra.Text).Date != curValue)
+					if (startDate.Date != curValue)
 					{
 						this.labelNextScheduleView.Text = FMACommonLib.GetNextScheduleDate(trace,
-							DateTime.Parse(textBoxStartDateHijra.Text).Date, (int)upDownDateInterval.Value, true).ToString(dateViewFormat);
+							startDate.Date, (int)upDownDateInterval.Value, true).ToString(dateViewFormat);
 					}
 					else
 					{
@@ -1297,7 +1297,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				else
 				{
 					this.labelNextScheduleView.Text = FMACommonLib.GetNextScheduleDate(trace,
-						DateTime.Parse(textBoxStartDateHijra.Text).Date, (int)upDownDateInterval.Value, true).ToString(dateViewFormat);
+						startDate.Date, (int)upDownDateInterval.Value, true).ToString(dateViewFormat);
 				}
 			}
 			else
