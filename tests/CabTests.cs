@@ -64,6 +64,11 @@ namespace AgentTests
         {
             Assert.Equal(3, AMUtil.Win32ExecProcess("sh -c \"pwd; exit 3\"", dir, out string output));
             Assert.Equal(dir + "\n", output);
+            // more output than a pipe holds (64 KiB) is read while the program runs
+            string more = null;
+            var run = System.Threading.Tasks.Task.Run(() => AMUtil.Win32ExecProcess("sh -c \"head -c 100000 /dev/zero | tr -c x x\"", dir, out more));
+            Assert.True(run.Wait(30000));
+            Assert.Equal(new string('x', 100000), more);
         }
 
         [Fact]

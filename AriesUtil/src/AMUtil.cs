@@ -3759,9 +3759,9 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
         }
         
         /// <summary>
-        /// Reads a certificate from the file and returns true only when its Issuer string equals
-        /// the text of one of the Issuer nodes in DigitalSignature.xml. The comparison is
-        /// case-sensitive.
+        /// Reads a certificate from the file and returns true only when it verifies (signature,
+        /// chain to a trusted root, revocation) and its Issuer string equals the text of one of
+        /// the Issuer nodes in DigitalSignature.xml. The comparison is case-sensitive.
         /// </summary>
         public static bool VerifyDigitalSignature(string filePath)
         {
@@ -3794,6 +3794,11 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
             catch (Exception e)
             {
                 throw new AMException(AMExceptionType.Error, AMExceptionCause.FileAccess, "Failed to read a file " + filePath + ".", e);
+            }
+            // 証明書の検証
+            if (!x509Cert.Verify())
+            {
+                return false;
             }
 
             if (!File.Exists(dsXmlFile))
@@ -4513,20 +4518,13 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
                     Win32CloseHandle(writeHandle);
                     writeHandle = IntPtr.Zero;
 
-                    // プロセス終了待ち
-                    Win32WaitForSingleObject(pi.hProcess, INFINITE);
-
-                    // リターンコード取得
-                    uint retCode = 0;
-                    Win32GetExitCodeProcess(pi.hProcess, ref retCode);
-                    exitCode = (int)retCode;
-
                     // パイプからデータ読み込み
                     const UInt32 BUFF_SIZE = 4096;
                     Int32 readSize;
                     sbyte* buff = stackalloc sbyte[(int)BUFF_SIZE];
                     stdoutStr = "";
-                    // The pipe is drained only after the child has exited. Output is read in
+                    // The pipe is drained before the wait for the child's exit, so a child that
+                    // writes more than the pipe holds is not left blocked. Output is read in
                     // 4096-byte chunks and decoded with the system ANSI code page. The loop ends
                     // when ReadFile fails or returns zero bytes, which happens once no writer is
                     // left.
@@ -4538,6 +4536,14 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
                             stdoutStr += new string(buff, 0, (int)readSize, System.Text.Encoding.Default);
                         }
                     } while (ret == true && readSize > 0);
+
+                    // プロセス終了待ち
+                    Win32WaitForSingleObject(pi.hProcess, INFINITE);
+
+                    // リターンコード取得
+                    uint retCode = 0;
+                    Win32GetExitCodeProcess(pi.hProcess, ref retCode);
+                    exitCode = (int)retCode;
                 }
                 catch
                 {
