@@ -230,8 +230,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         AMScannerStatusInfo scannerStatusInfo = clientInfo.GetScannerStatusForPSIPNet(out connection);
                         trace.Info(methodName, string.Format("connection={0}", connection));
                         // The status task is sent only for a scanner on a PSIP network connection.
-                        // Otherwise the remembered addresses and status are reset, so the next
-                        // PSIP pass resends the inventory and the status.
+                        // Otherwise the remembered status is reset, so the next PSIP pass resends
+                        // the status; the addresses are kept, so no inventory is filed each pass.
                         if (scannerStatusInfo != null && connection == FMScannerConnection.Network)
                         {
                             FMScannerStatus status = this.RunFtscInfo(clientInfo);
@@ -251,8 +251,6 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         }
                         else
                         {
-                            oldIPAddress = string.Empty;
-                            oldMacAddress = string.Empty;
                             oldStatus = (FMScannerStatus)(-1);
                         }
                     }
