@@ -14,7 +14,8 @@ namespace AgentTests
             string dir = Path.Combine(agent.Dir, "import");
             Directory.CreateDirectory(Path.Combine(dir, "template"));
             File.WriteAllText(Path.Combine(dir, "FMAUser_Setting.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>"
-                + "<FMAUser_Setting><XMLInfo><Version>100</Version></XMLInfo><Central><UpdateInterval>120</UpdateInterval></Central></FMAUser_Setting>");
+                + "<FMAUser_Setting><XMLInfo><Version>100</Version></XMLInfo><Central><UpdateInterval>120</UpdateInterval></Central>"
+                + "<MailNotification><AdditionalMailHeader><AddHeader>X-A: 1</AddHeader><AddHeader>X-B: 2</AddHeader></AdditionalMailHeader></MailNotification></FMAUser_Setting>");
             File.WriteAllText(Path.Combine(dir, "FMAgent_Setting.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>"
                 + "<FMAgent_Setting><XMLInfo><Version>100</Version></XMLInfo><Central><RegularProcessTime>360</RegularProcessTime></Central></FMAgent_Setting>");
             File.WriteAllText(Path.Combine(dir, "template", "Mail_Test.txt"), "imported");
@@ -29,7 +30,10 @@ namespace AgentTests
                 string dir = SettingsFolder(agent);
                 Assert.Equal(0, agent.Run(out string output, "InstUtil.exe", "-e", dir, "-norestart", "-settingcopy", "-copytmp"));
                 Assert.Contains("SUCCESS:", output);
-                Assert.Contains(">120<", File.ReadAllText(agent.ComApp + "Tmp_FMAUser_Setting.xml"));
+                string user = File.ReadAllText(agent.ComApp + "Tmp_FMAUser_Setting.xml");
+                Assert.Contains(">120<", user);
+                Assert.Contains(">X-A: 1</AddHeader>", user);
+                Assert.Contains(">X-B: 2</AddHeader>", user);
                 Assert.Contains(">360<", File.ReadAllText(agent.ComApp + "Tmp_FMAgent_Setting.xml"));
                 Assert.Contains(">720<", File.ReadAllText(agent.ComApp + "FMAgent_Setting.xml"));
                 Assert.True(File.Exists(agent.ComApp + "old_setting/FMAgent_Setting.xml"));

@@ -1479,11 +1479,13 @@ namespace jp.co.teldanex.fiscannerManager.Agent
 				// Assigning null writes nothing, so it does not clear headers already stored.
 				if (value != null)
 				{
+					// The stored headers are replaced: each entry gets an AddHeader of its own, in
+					// array order.
+					RemoveAllXML(TAG_MAILNOTIFICATION_ADDTIONALMAILHEADER_ADDHEADER);
+					int no = 0;
 					foreach (string data in value)
 					{
-						// Every entry is written to the same AddHeader path, once per header, in
-						// array order.
-						WriteXML(TAG_MAILNOTIFICATION_ADDTIONALMAILHEADER_ADDHEADER, data);
+						WriteXML(string.Format(TAG_MAILNOTIFICATION_ADDTIONALMAILHEADER_ADDHEADER + "[@No='{0}']", no++), data);
 					}
 				}
 			}
