@@ -375,6 +375,22 @@ namespace AgentTests
                 Assert.Contains("Disc/" + file, cab);
             }
             Assert.Equal(dir, Settings.ExportScannerSetting_SaveInFolder);
+
+            // user settings of a newer version: the error is shown, and the dialog still lists what it exports
+            string settings = agent.Home.ComApp + "FMAUser_Setting.xml", text = File.ReadAllText(settings);
+            File.WriteAllText(settings, text.Replace(">100</Version>", ">200</Version>"));
+            FormSaveEnv form = null;
+            try
+            {
+                Assert.Single(Answering(() => form = new FormSaveEnv(agent.Trace)));
+            }
+            finally
+            {
+                File.WriteAllText(settings, text);
+            }
+            Click(form, "FormSaveEnv_Load");
+            Assert.NotEmpty(((ComboBox)Find(form, "comboBoxSaveResource")).Items);
+            form.Dispose();
         }
 
         /// <summary>

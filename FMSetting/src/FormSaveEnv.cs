@@ -43,12 +43,12 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             this.InitializeComponent();
             try
             {
-                // If either call throws, the error is shown and the form still opens. In that case
-                // settingEnv stays null.
-                this.getSettings();
-
                 // 環境保存機能での処理を行うインスタンス生成
                 this.settingEnv = new FMSettingEnv(this.trace);
+
+                // If the settings cannot be read, the error is shown and the form still opens,
+                // with the save folder empty.
+                this.getSettings();
             }
             catch (FMAException eofe)
             {
