@@ -3880,7 +3880,7 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                         exScanner.InvConsumable.SetConsumableClearDatetime(AMConsumableType.PrintCartridge, System.DateTime.Now);
                     }
                     // PrintCartridge状態が通常かつ、判定フラグが立っている場合はクリア
-                    if (inv.Inventory.invConsumable.PrintCartridgeStatus == AMConsumableStatus.Normal
+                    if (exScanner.InvConsumable.PrintCartridgeStatus == AMConsumableStatus.Normal
                         && flag.GetConsumableFlag(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PrintCartridge) != 0)
                     {
                         flag.SetConsumableFlagData(exScanner.ScannerTypeName, exScanner.SerialNo, AMConsumableType.PrintCartridge, 0);
