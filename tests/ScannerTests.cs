@@ -63,6 +63,8 @@ namespace AgentTests
             using (AgentHome home = Scanner("other.txt"))
             {
                 Assert.Equal(254, home.Run(out _, "FMASTIInfo.exe"));
+                // a scanner found but not supported: the SCSI scanners are looked at too
+                Assert.Contains("Call GetSCSIDeviceInfo.", File.ReadAllText(Directory.GetFiles(home.ComApp + "logs", "STI*.log")[0]));
 
                 string setting = home.ComApp + "FMAgent_Setting.xml";
                 File.WriteAllText(setting, File.ReadAllText(setting).Replace(

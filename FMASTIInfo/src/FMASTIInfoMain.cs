@@ -131,28 +131,22 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 //未対応の場合はSCSI情報取得を行う
                 //----------------------------------------
                 FMASTIInfoCommon.WriteDetailTraceLog(strMethodName, "STI Create Result = " + iResult.ToString());
-                // The SCSI search only runs when device enumeration found nothing at all; a
-                // non-empty list that still ends in NotSupport or NotFound never reaches the SCSI
-                // check.
-                if (deList == null || deList.Count == 0)
+                // Only these two codes are passed on, so CreateSCSIDeviceInfo can safely
+                // return stiResult unchanged as its fallback.
+                if (iResult == FMASTIINFO_RESULT_NOTSUPPORT
+                    || iResult == FMASTIINFO_RESULT_NOTFOUND)
                 {
-                    // Only these two codes are passed on, so CreateSCSIDeviceInfo can safely
-                    // return stiResult unchanged as its fallback.
-                    if (iResult == FMASTIINFO_RESULT_NOTSUPPORT
-                        || iResult == FMASTIINFO_RESULT_NOTFOUND)
-                    {
-                        List<FMASTIInfoSupportScannerInfo> scsiDeviceList;
+                    List<FMASTIInfoSupportScannerInfo> scsiDeviceList;
 
-                        FMASTIInfoCommon.WriteDetailTraceLog(strMethodName, "Call GetSCSIDeviceInfo.");
-                        scsiDeviceList = new List<FMASTIInfoSupportScannerInfo>();
-                        GetSCSIDeviceInfo(ref scsiDeviceList);
-                        FMASTIInfoCommon.WriteDetailTraceLog(strMethodName, "GetSCSIDeviceInfo Success.");
+                    FMASTIInfoCommon.WriteDetailTraceLog(strMethodName, "Call GetSCSIDeviceInfo.");
+                    scsiDeviceList = new List<FMASTIInfoSupportScannerInfo>();
+                    GetSCSIDeviceInfo(ref scsiDeviceList);
+                    FMASTIInfoCommon.WriteDetailTraceLog(strMethodName, "GetSCSIDeviceInfo Success.");
 
-                        // A SCSI scanner that needs a module or is SOP-only replaces the STI
-                        // result; otherwise the STI result stands.
-                        iResult = CreateSCSIDeviceInfo(iResult, scsiDeviceList);
-                        FMASTIInfoCommon.WriteDetailTraceLog(strMethodName, "SCSI Create Result = " + iResult.ToString());
-                    }
+                    // A SCSI scanner that needs a module or is SOP-only replaces the STI
+                    // result; otherwise the STI result stands.
+                    iResult = CreateSCSIDeviceInfo(iResult, scsiDeviceList);
+                    FMASTIInfoCommon.WriteDetailTraceLog(strMethodName, "SCSI Create Result = " + iResult.ToString());
                 }
 
                 //----------------------------------------
