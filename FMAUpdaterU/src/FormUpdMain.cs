@@ -805,7 +805,8 @@ namespace jp.co.teldanex.fiscannerManager.Agent
                 waitStroneDialogEvent.WaitOne();
 
                 FMATrace.TraceLogWrite(FMATrace.TraceLogType.Detail, "Accept Event to stop");
-                stopProc();
+                // stopProc changes the list and the buttons, so it runs on the UI thread.
+                Invoke(new MethodInvoker(stopProc));
             }
             catch (ThreadAbortException tae)
             {
