@@ -380,10 +380,10 @@ namespace jp.co.teldanex.fiscannerManager.Agent
             /// <summary>
             /// GetSTILaunchInformation obtains information cached by the still image event process when a still image event occurs.
             /// </summary>
-            /// <param name="pwszDeviceName">A pointer to a string containing the device ID of the still image device on which a still image event was triggered. If NULL, the device ID is not returned.</param>
+            /// <param name="pwszDeviceName">A caller-supplied buffer (STI_MAX_INTERNAL_NAME_LENGTH characters) that receives the device ID of the still image device on which a still image event was triggered. If NULL, the device ID is not returned.</param>
             /// <param name="pdwEventCode">A pointer to the still image event type that the event parameter of both the STINotify structure and the DLLEntryPoint function identifies. A NULL value indicates that the event type is not returned.</param>
-            /// <param name="pwszEventName">A pointer to a string containing the name of the still image event that launched the still image event process. If NULL, the string name is not returned.</param>
-            void GetSTILaunchInformation([In, Out, MarshalAs(UnmanagedType.LPWStr)] ref string pwszDeviceName, [In, Out] ref int pdwEventCode, [In, Out, MarshalAs(UnmanagedType.LPWStr)] ref string pwszEventName);
+            /// <param name="pwszEventName">A caller-supplied buffer that receives the name of the still image event that launched the still image event process. If NULL, the string name is not returned.</param>
+            void GetSTILaunchInformation([Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder pwszDeviceName, [In, Out] ref int pdwEventCode, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder pwszEventName);
 
 
             /// <summary>
