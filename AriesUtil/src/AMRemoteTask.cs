@@ -40,9 +40,8 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 			{
 				this.remoteValue = new NameValueCollection();
 			}
-			// Add keeps duplicate keys as several values under one key rather than replacing the
-			// earlier one.
-			this.remoteValue.Add(key, value);
+			// Set replaces a value stored earlier under the key.
+			this.remoteValue.Set(key, value);
 		}
 
 		public String GetValue(String key)
@@ -56,8 +55,7 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 			{
 				return string.Empty;
 			}
-			// Returns only the first value stored for a duplicated key; a missing key or an empty
-			// container gives an empty string, never null.
+			// A missing key or an empty container gives an empty string, never null.
 			return value[0];
 		}
 
@@ -79,8 +77,6 @@ namespace jp.co.teldanex.AriesManager.AriesUtil
 				return new String[0];
 			}
 
-			// AllKeys lists each key once, so values added later for a duplicated key are not
-			// exported.
 			foreach (String elem in remoteValue.AllKeys)
 			{
 				info = elem + "=" + GetValue(elem);
